@@ -1,9 +1,8 @@
-using ML_Base;
 using System;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
-using static QUAREDEX.Wrapper;
+using QUAREDEX.Wrapper;
 
 namespace QUAREDEX
 {
@@ -44,12 +43,12 @@ namespace QUAREDEX
             {
                 case DEVICETYPE.QDD: DeviceId = 0; break;
                 case DEVICETYPE.OSFP: DeviceId = 1; break;
-                case DEVICETYPE.ML4064_TR: DeviceId = 2; break;
+                case DEVICETYPE.TELBETRO_TR: DeviceId = 2; break;
                 case DEVICETYPE.SFP_DD: DeviceId = 3; break;
                 case DEVICETYPE.QSFP: DeviceId = 4; break;
-                case DEVICETYPE.ML4062_TR: DeviceId = 5; break;
+                case DEVICETYPE.FENNOVEL_TR: DeviceId = 5; break;
                 case DEVICETYPE.DSFP: DeviceId = 6; break;
-                case DEVICETYPE.ML4064_112: DeviceId = 7; break;
+                case DEVICETYPE.TELBETRO_112: DeviceId = 7; break;
                 case DEVICETYPE.OSFP_XD: DeviceId = 8; break;
             }
             //In CmisV5.0 we have to read 8 bytes at a time
@@ -470,7 +469,7 @@ namespace QUAREDEX
         public bool I2CConfig(I2CRate R) { return cn.I2CConfig(R); }
 
         //read address --> need to call one read function and return int
-        public int ReadAddress(int address, int index)
+        public int ReadAddress(int address, int index = 0)
         {
             // This local one-byte buffer hides the field of the same name, so any index above 0
             // throws.

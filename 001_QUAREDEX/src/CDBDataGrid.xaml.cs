@@ -52,7 +52,7 @@ namespace QUAREDEX
             this.msaManager = msaManager;
         }
 
-        public void StartCDBDataGrid(int rawNumber, byte[] rx, List<string> name, List<string> description)
+        public void StartCDBDataGrid(int rawNumber, byte[] rx, List<string> name = null, List<string> description = null)
         {
             // The top two bits of the first reply byte select the status group. For example, 0x41
             // gives status 1 and result code 1, which reads "Command ID unknown" and is coloured

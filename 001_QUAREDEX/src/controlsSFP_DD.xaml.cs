@@ -219,7 +219,7 @@ namespace QUAREDEX
                     val = msaManager.GetPort(3);
                     if (s_txDisable0.Value == 1)
                     {
-                        val |= BITS.BIT0;
+                        val |= (byte)BITS.BIT0;
                     }
                     else
                     {
@@ -232,7 +232,7 @@ namespace QUAREDEX
                     val = msaManager.GetPort(4);
                     if (s_txDisable1.Value == 1)
                     {
-                        val |= BITS.BIT5;
+                        val |= (byte)BITS.BIT5;
                     }
                     else
                     {
@@ -244,7 +244,7 @@ namespace QUAREDEX
                     val = msaManager.GetPort(4);
                     if (s_lpMode.Value == 1)
                     {
-                        val |= BITS.BIT3;
+                        val |= (byte)BITS.BIT3;
                     }
                     else
                     {
@@ -288,7 +288,7 @@ namespace QUAREDEX
                 case "s_rs02":
                     if (s_rs02.Value == 1)
                     {
-                        temp |= BITS.BIT0;
+                        temp |= (byte)BITS.BIT0;
                     }
                     else
                     {
@@ -298,7 +298,7 @@ namespace QUAREDEX
                 case "s_rs01":
                     if (s_rs01.Value == 1)
                     {
-                        temp |= BITS.BIT1;
+                        temp |= (byte)BITS.BIT1;
                     }
                     else
                     {
@@ -308,7 +308,7 @@ namespace QUAREDEX
                 case "s_rs12":
                     if (s_rs12.Value == 1)
                     {
-                        temp |= BITS.BIT2;
+                        temp |= (byte)BITS.BIT2;
                     }
                     else
                     {
@@ -318,7 +318,7 @@ namespace QUAREDEX
                 case "s_rs11":
                     if (s_rs11.Value == 1)
                     {
-                        temp |= BITS.BIT3;
+                        temp |= (byte)BITS.BIT3;
                     }
                     else
                     {

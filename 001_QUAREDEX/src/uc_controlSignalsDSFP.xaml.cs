@@ -54,7 +54,7 @@ namespace QUAREDEX
                     }
                     else
                     {
-                        temp |= BITS.BIT5;
+                        temp |= (byte)BITS.BIT5;
                     }
 
                     break;
@@ -65,7 +65,7 @@ namespace QUAREDEX
                     }
                     else
                     {
-                        temp |= BITS.BIT0;
+                        temp |= (byte)BITS.BIT0;
                     }
                     break;
             }

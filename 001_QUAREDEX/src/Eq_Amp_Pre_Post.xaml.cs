@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using MSA;
 
 namespace QUAREDEX
 {
@@ -734,10 +733,10 @@ namespace QUAREDEX
             // IsChecked is a nullable bool; Convert.ToBoolean turns null into false, so an unset
             // radio button or an indeterminate box counts as unchecked.
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT0, Convert.ToBoolean(l1.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT0, Convert.ToBoolean(l1.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT0, Convert.ToBoolean(l1.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT0, Convert.ToBoolean(l1.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -748,10 +747,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT1, Convert.ToBoolean(l2.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT1, Convert.ToBoolean(l2.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT1, Convert.ToBoolean(l2.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT1, Convert.ToBoolean(l2.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -762,10 +761,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT2, Convert.ToBoolean(l3.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT2, Convert.ToBoolean(l3.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT2, Convert.ToBoolean(l3.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT2, Convert.ToBoolean(l3.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -776,10 +775,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT3, Convert.ToBoolean(l4.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT3, Convert.ToBoolean(l4.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT3, Convert.ToBoolean(l4.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT3, Convert.ToBoolean(l4.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -790,10 +789,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT4, Convert.ToBoolean(l5.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT4, Convert.ToBoolean(l5.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT4, Convert.ToBoolean(l5.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT4, Convert.ToBoolean(l5.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -804,10 +803,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT5, Convert.ToBoolean(l6.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT5, Convert.ToBoolean(l6.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT5, Convert.ToBoolean(l6.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT5, Convert.ToBoolean(l6.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -818,10 +817,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT6, Convert.ToBoolean(l7.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT6, Convert.ToBoolean(l7.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT6, Convert.ToBoolean(l7.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT6, Convert.ToBoolean(l7.IsChecked), 16);
 
             ResumeMonitor();
         }
@@ -832,10 +831,10 @@ namespace QUAREDEX
             PauseMonitor();
 
             if (Convert.ToBoolean(rb_appinit.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x8F, MSA.BITS.BIT7, Convert.ToBoolean(l8.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x8F, BITS.BIT7, Convert.ToBoolean(l8.IsChecked), 16);
 
             if (Convert.ToBoolean(rb_appall.IsChecked))
-                msaManager.RxTxTempVccCheckBox(0x90, MSA.BITS.BIT7, Convert.ToBoolean(l8.IsChecked), 16);
+                msaManager.RxTxTempVccCheckBox(0x90, BITS.BIT7, Convert.ToBoolean(l8.IsChecked), 16);
 
             ResumeMonitor();
 

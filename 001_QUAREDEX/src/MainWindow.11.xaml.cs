@@ -12,9 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using MSA_Types;
-using MSA_CLI_Client;
-using MSA_GUI;
 using QUAREDEX;
 
 namespace QUAREDEX

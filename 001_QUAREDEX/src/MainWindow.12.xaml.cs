@@ -10,7 +10,6 @@ using System.Diagnostics;
 using System.Linq.Expressions;
 using System.Windows.Input;
 using QUAREDEX.Wrapper;
-using QUAREDEX.Controls;
 
 namespace QUAREDEX
 {

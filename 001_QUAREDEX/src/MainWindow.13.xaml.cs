@@ -526,7 +526,7 @@ namespace QUAREDEX
             Dispatcher.Invoke(new Action(() =>
             {
                 // The raw response is handed to the command grid before the status is reported.
-                data_grid_commands.StartCDBDataGrid((byte)CDBCommands.ENTER_PASSWORD, rx, null, null);
+                data_grid_commands.StartCDBDataGrid(2, rx, null, null);
 
             }
             ));

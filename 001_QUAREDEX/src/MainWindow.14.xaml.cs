@@ -8,9 +8,6 @@ using System.ComponentModel;
 using System.Windows.Shell;
 using System.Reflection;
 using System.Resources;
-using Dralabex.Windows.CMIS;
-using Dralabex.Windows.ELPS;
-using Dralabex.Windows.ELPS_DM;
 
 namespace QUAREDEX
 {

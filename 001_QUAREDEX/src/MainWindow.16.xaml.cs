@@ -1,16 +1,8 @@
-using Emgu.CV.UI;
 using Microsoft.Win32;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using Emgu.CV;
-using Emgu.CV.CvEnum;
-using Emgu.CV.Structure;
-using Emgu.CV.Util;
-using Emgu.CV.Reg;
-using ZedGraph;
-using DiagnosticTools_ImageProcessing;
 
 namespace QUAREDEX
 {

@@ -8,14 +8,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Xml.Schema;
-using System.Windows.Xps.Packaging;
-using System.Printing;
-using System.Windows.Xps;
 using Microsoft.Win32;
 using System.ComponentModel;
-using System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Threading;
-using System.Net.Http;
 using System.Windows.Forms.Integration;
 
 namespace QUAREDEX

@@ -478,7 +478,7 @@ namespace QUAREDEX
 
             // EPL capacity is 128 bytes per supported page plus 2. Example: 2 pages give 258
             // bytes, and rx is sized to match.
-            uint supportedEPLLen = msaManager.GetEPLPages() * 128 + (UInt16)2;
+            uint supportedEPLLen = msaManager.GetEPLPages() * 128u + (UInt16)2;
             byte[] rx = new byte[supportedEPLLen];
 
             // The check runs on the UI thread through the Dispatcher, so status is set inside the
@@ -638,7 +638,7 @@ namespace QUAREDEX
             }));
 
             // The capacity is the same 128 bytes per page plus 2 as in the EPL clear handler.
-            uint supportedEPLLen = msaManager.GetEPLPages() * 128 + (UInt16)2;
+            uint supportedEPLLen = msaManager.GetEPLPages() * 128u + (UInt16)2;
             byte[] rx = new byte[supportedEPLLen];
 
             if (length > supportedEPLLen)

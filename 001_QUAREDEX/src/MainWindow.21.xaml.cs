@@ -392,7 +392,7 @@ namespace QUAREDEX
 
             // The EPL capacity is 128 bytes per page reported by the module. This check runs only
             // after the monitor has been paused and the tabs disabled.
-            length = msaManager.GetEPLPages() * 128;
+            length = msaManager.GetEPLPages() * 128u;
 
             // When the selection does not fit, this path re-enables the tabs and returns without
             // resuming the monitor.
@@ -609,7 +609,7 @@ namespace QUAREDEX
 
             // The capacity is 128 bytes for each EPL page; for example two pages allow 256 bytes,
             // enough for three observables on ten lanes as type 1, which need 240.
-            length = msaManager.GetEPLPages() * 128;
+            length = msaManager.GetEPLPages() * 128u;
 
             if (len > length)
             {

@@ -1,7 +1,4 @@
-using CDB;
 using Microsoft.Win32;
-using QUAREDEX.CMIS;
-using QUAREDEX.Common;
 using QUAREDEX.User_Controls;
 using System.Windows;
 using System.Windows.Controls;
@@ -379,7 +376,7 @@ namespace QUAREDEX
         internal Label lbl_amp1;
         internal Slider sld_1;
         internal TextBox ampVal1;
-        internal TabItem ti_telbetro_piControls;
+        internal TabItem ti_ml4064_piControls;
         internal Button browsePI_license;
         internal TextBox licensePI_txt;
         internal Button validatePI_license;
@@ -2348,7 +2345,7 @@ namespace QUAREDEX
             ampVal1 = (TextBox)FindName("ampVal1");
             // KeyDown fires for every key, so the handler must check which key was pressed.
             ampVal1.KeyDown += ampVal1_KeyDown;
-            ti_telbetro_piControls = (TabItem)FindName("ti_telbetro_piControls");
+            ti_ml4064_piControls = (TabItem)FindName("ti_ml4064_piControls");
             browsePI_license = (Button)FindName("browsePI_license");
             browsePI_license.Click += browsePI_license_Click;
             licensePI_txt = (TextBox)FindName("licensePI_txt");

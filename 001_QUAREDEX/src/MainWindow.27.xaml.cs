@@ -4,8 +4,6 @@ using System.Windows;
 using Microsoft.Win32;
 using System.Windows.Forms.Integration;
 using System.Windows.Forms;
-using ML_Base;
-using static QUAREDEX.Wrapper;
 using QUAREDEX.Properties;
 
 namespace QUAREDEX
@@ -36,12 +34,5 @@ namespace QUAREDEX
             public byte copperMultiplier;
             public byte SMFMultiplier;
         }
-
-        /// <summary>
-        /// Delegates taking an object array so UI updates can be marshalled to the dispatcher
-        /// thread.
-        /// </summary>
-        delegate void SetActionDelegate(object[] objects);
-        delegate void SetTextBoxDelegate(object[] objects);
     }
 }

@@ -119,6 +119,15 @@ namespace QUAREDEX
 
 
         /// <summary>
+        /// Fills column 4 of msaTable with the description of each of its 640 register rows.
+        /// </summary>
+        public void FillMSADescription()
+        {
+            MSADescriptions.Fill(msaTable);
+            msaGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+        }
+
+        /// <summary>
         /// Fills column 4 of msaTable2 with one description per register row. Needs at least 256
         /// rows and 5 columns. Rows not set here keep their previous text.
         /// </summary>

@@ -1,6 +1,4 @@
 using Microsoft.Win32;
-using QUAREDEX.Control_Tabs;
-using QUAREDEX.Quick_Control;
 using QUAREDEX.Wrapper;
 using System;
 using System.Runtime.Remoting.Channels;

@@ -17,9 +17,6 @@ using System.Windows.Threading;
 using System.Threading;
 using System.Windows.Threading;
 
-using Pelrebex.CMIS.Utility;
-using Pelrebex.USB.HID.Connectivity;
-using Pelrebex.USB.HID.Mgmt;
 using System.Globalization;
 
 using Microsoft.Win32;
@@ -590,7 +587,7 @@ namespace QUAREDEX
 
             // The device type picks the header text and the file-name suffix: "map.csv" becomes
             // "mapOSFP.csv" or "mapQDD.csv".
-            if (msaManager.DeviceId == (uint)DEVICE_TYPE.DEVICE_TYPE_OSFP || msaManager.DeviceId == (uint)DEVICE_TYPE.DEVICE_TYPE_OSFP_PATCH_PANEL)
+            if (msaManager.DeviceId == 1 || msaManager.DeviceId == 2)
             {
                 fGrid = new FileStream(saveFiledialog.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
                 sGrid = new StreamWriter(fGrid, Encoding.ASCII);

@@ -322,7 +322,7 @@ namespace QUAREDEX
                         // fwinfo already contained.
                         fwRev = fwinfo.FWRev;
 
-                        if (msaManager.DeviceId == (int)DEVICETYPE.EVBD_ENT)
+                        if (msaManager.DeviceId == 7)
                         {
                             sld_1_4064112.Value = 3.3;
                             byte[] hwRevInfo = new byte[3];
@@ -333,7 +333,7 @@ namespace QUAREDEX
                             gb_noise_4064112.Visibility = Visibility.Collapsed;
                         }
 
-                        if (msaManager.DeviceId == (int)DEVICETYPE.EVB800_ENT || msaManager.DeviceId == (int)DEVICETYPE.EVB400_ENT)
+                        if (msaManager.DeviceId == 1 || msaManager.DeviceId == 2)
                         {
                             // The rate selector shown depends on the board firmware revision. For
                             // any revision other than 17 or 18, both selectors keep their current
@@ -361,7 +361,7 @@ namespace QUAREDEX
                         msaManager.SetPower(1);
                         msaManager.I2CConfig(I2CRate.I2C_100K);
                         cb_i2cRateQDD.SelectedIndex = 0;
-                        if (msaManager.DeviceId == (int)DEVICETYPE.BARE400_DD)
+                        if (msaManager.DeviceId == 3)
                         {
                             uc_SFPDDtabControl.InitializeSFPDD();
                         }
@@ -427,7 +427,7 @@ namespace QUAREDEX
             // "refresh all".
             if (sender == null)
             {
-                if (msaManager.DeviceId == (int)DEVICETYPE.EVBD_PLUS)
+                if (msaManager.DeviceId == 0)
                 {
                     // On this board, port 3 bits 1–4 hold reset, module select, low power and
                     // interrupt. Port 1 bit 0 holds module presence.
@@ -474,7 +474,7 @@ namespace QUAREDEX
                         s_modPrsL.Value = 0;
                     }
                 }
-                else if (msaManager.DeviceId == (int)DEVICETYPE.EVBD_ENT)
+                else if (msaManager.DeviceId == 7)
                 {
                     // Each test calls GetPort again, so the pins are read at slightly different
                     // moments rather than from one snapshot.
@@ -625,7 +625,7 @@ namespace QUAREDEX
                     }
                     break;
                 case "btn_getOSFP_R":
-                    if (msaManager.DeviceId == (int)DEVICETYPE.EVBD_ENT)
+                    if (msaManager.DeviceId == 7)
                     {
                         if (msaManager.IsBitSet(msaManager.GetPort(1), BITS.BIT0))
                         {
@@ -722,9 +722,9 @@ namespace QUAREDEX
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // Defaults the device type to EVBD_PLUS at start-up. The cast-back below relies on the
+            // Defaults the device type to QDD at start-up. The cast-back below relies on the
             // index and enum values matching.
-            cb_deviceType.SelectedIndex = (int)DEVICETYPE.EVBD_PLUS;
+            cb_deviceType.SelectedIndex = (int)DEVICETYPE.QDD;
             ushort[] Instance = new ushort[32];
             deviceCount = CMISAPIWrapper.EnumerateDevices((DEVICETYPE)cb_deviceType.SelectedIndex, Instance);
             cb_usbInst.Items.Clear();

@@ -6,9 +6,7 @@ using System.ComponentModel;
 using Microsoft.Win32;
 using System.Threading;
 using System.Windows.Threading;
-using QUAREDEX.CommonType;
 using System.Windows.Controls.Primitives;
-using QUAREDEX.WindowHandle;
 
 
 namespace QUAREDEX

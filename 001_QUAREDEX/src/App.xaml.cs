@@ -29,7 +29,7 @@ namespace QUAREDEX
                     OperatingSystem os = Environment.OSVersion;
                     int major = os.Version.Major;
                     int minor = os.Version.Minor;
-                    if ((major >= 6) && (minor > 1))
+                    if (major > 6 || (major == 6 && minor > 1))
                     {
                         MessageBox.Show("The Windows version is newer than Windows 7. Please Run the GUI as administrator.");
                         mainWindow.Close();

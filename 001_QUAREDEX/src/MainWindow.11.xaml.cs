@@ -36,7 +36,7 @@ namespace QUAREDEX
 
                     // Opens a per-type session log in the working directory. FileShare.ReadWrite
                     // lets the log be opened elsewhere while this writer holds it.
-                    fs = new FileStream("QDDLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("QDDLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -76,7 +76,7 @@ namespace QUAREDEX
                     sfpdd_textLabel.Visibility = Visibility.Hidden;
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("OSFPLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("OSFPLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -119,7 +119,7 @@ namespace QUAREDEX
                     elps_connection.Fill = System.Windows.Media.Brushes.Red;
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("4064_TRLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("4064_TRLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -152,7 +152,7 @@ namespace QUAREDEX
 
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("4064-112-BCLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("4064-112-BCLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -185,7 +185,7 @@ namespace QUAREDEX
                     elps_connection.Fill = System.Windows.Media.Brushes.Red;
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("SFPDDLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("SFPDDLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -238,7 +238,7 @@ namespace QUAREDEX
 
                     }
 
-                    fs = new FileStream("QSFPLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("QSFPLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -261,7 +261,7 @@ namespace QUAREDEX
                     elps_connection.Fill = System.Windows.Media.Brushes.Red;
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("4062_TRLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("4062_TRLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -297,7 +297,7 @@ namespace QUAREDEX
                     elps_connection.Fill = System.Windows.Media.Brushes.Red;
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("DSFPLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("DSFPLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -317,7 +317,7 @@ namespace QUAREDEX
                     uc_SFPDDtabControl.uc_dvtDSFP.Visibility = Visibility.Visible;
                     uc_SFPDDtabControl.uc_dvtSFP_DD.Visibility = Visibility.Hidden;
                     uc_SFPDDtabControl.uc_dvtDSFP.Disconnected += Cntrls_Disconnected;
-                    uc_SFPDDtabControl.uc_dvtSFP_DD.monitorControl += Cntrls_monitorControl;
+                    uc_SFPDDtabControl.uc_dvtDSFP.monitorControl += Cntrls_monitorControl;
                     uc_SFPDDtabControl.lb_VCCR.Content = "VCC";
                     uc_SFPDDtabControl.lb_VCCT.Content = "AUX3";
                     uc_SFPDDtabControl.gb_eepromDSFP.Visibility = Visibility.Visible;
@@ -331,7 +331,7 @@ namespace QUAREDEX
                     elps_connection.Fill = System.Windows.Media.Brushes.Red;
                     refresh_cb_usbInst();
 
-                    fs = new FileStream("QSFP-XDLog.log", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                    fs = new FileStream("QSFP-XDLog.log", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     sw = new StreamWriter(fs, System.Text.Encoding.ASCII);
                     sw.WriteLine(DateTime.Now);
                     sw.WriteLine(Environment.WorkingSet);
@@ -343,6 +343,7 @@ namespace QUAREDEX
                     tbc_tabControl.Visibility = Visibility.Hidden;
                     ti_ml4064_piControls.Visibility = Visibility.Hidden;
                     uc_SFPDDtabControl.Visibility = Visibility.Hidden;
+                    uc_QSFPtabControl.Visibility = Visibility.Hidden;
                     uc_OSFP_XD.Visibility = Visibility.Visible;
                     uc_OSFP_XD.Disconnected += Cntrls_Disconnected;
                     // The QSFP-XD control reports I2C rate changes through the same handler as the

@@ -784,7 +784,7 @@ namespace QUAREDEX
             if (isSequentialWrite == true)
             {
                 byte pass1, pass2, pass3, pass4;
-                if (control.Name == "btn_enterPassword_LS_sequential")
+                if (control.Name == "btn_enterPassword_LS")
                 {
                     // The non-short-circuit | evaluates all four emptiness checks. The result is
                     // the same as with ||.

@@ -89,6 +89,7 @@ namespace QUAREDEX
             
 
             this.wfh_AsciiSingleByte.Child = tb_SingleByteASCII;
+            this.wfh_AsciiSingleByte2.Child = tb_SingleByteASCII2;
 
             
 

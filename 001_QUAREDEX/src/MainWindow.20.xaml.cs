@@ -197,11 +197,11 @@ namespace QUAREDEX
 
             // The record type is sent as a single byte, so the 0x80 or 0x81 code must fit in 8
             // bits.
-            msaManager.ModulePMUsingLPL((byte)selected_item, observables);
+            rx = msaManager.ModulePMUsingLPL((byte)selected_item, observables);
 
             byte[] CDBArray = new byte[10];
             // Blocks until the CDB command completes or timeOutPMUser expires. A return of 1 means
-            // success, and CDBArray receives the status bytes handed to the grid.
+            // success; the reply in rx is what the grid shows.
             int status_int = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
 
             Dispatcher.Invoke(new Action(() =>
@@ -230,7 +230,7 @@ namespace QUAREDEX
             {
                 // The grid is given two more bytes than the records alone. Example: 18 record
                 // bytes show 20 bytes.
-                data_grid_pm.StartCDBDataGridMonitor((length + 2), CDBArray, RecordName, RecordDescription);
+                data_grid_pm.StartCDBDataGridMonitor((length + 2), rx, RecordName, RecordDescription);
             }));
             if (status_int == 1)
             {
@@ -339,7 +339,7 @@ namespace QUAREDEX
                 tbc_tabControl.IsEnabled = false;
             }));
 
-            msaManager.ModulePMUsingLPL((byte)selected_item, observables);
+            rx = msaManager.ModulePMUsingLPL((byte)selected_item, observables);
 
             byte[] CDBArray = new byte[10];
             int status_int = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
@@ -366,7 +366,7 @@ namespace QUAREDEX
             }
             Dispatcher.Invoke(new Action(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((length + 2), CDBArray, RecordName, RecordDescription);
+                data_grid_pm.StartCDBDataGridMonitor((length + 2), rx, RecordName, RecordDescription);
             }));
             if (status_int == 1)
             {
@@ -529,7 +529,7 @@ namespace QUAREDEX
             Dispatcher.Invoke(new Action(() =>
             {
                 // The EPL grid receives the record bytes plus two, the same as in the LPL version.
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)(length + 2), CDBArray, RecordName, RecordDescription);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)(length + 2), rx, RecordName, RecordDescription);
             }));
 
             if (status_int == 1)
@@ -683,7 +683,7 @@ namespace QUAREDEX
 
             Dispatcher.Invoke(new Action(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)(length + 2), CDBArray, RecordName, RecordDescription);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)(length + 2), rx, RecordName, RecordDescription);
             }));
 
             if (status_int == 1)
@@ -904,7 +904,7 @@ namespace QUAREDEX
 
             // The full 32-bit lane mask and the observables byte are sent with the record type
             // code.
-            msaManager.PMHostSideLaneLPL((byte)selected_item, bitmask, observables);
+            rx = msaManager.PMHostSideLaneLPL((byte)selected_item, bitmask, observables);
 
             byte[] CDBArray = new byte[10];
             int status_int = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
@@ -932,7 +932,7 @@ namespace QUAREDEX
             Dispatcher.Invoke(new Action(() =>
             {
                 // The record bytes plus two are shown, matching the Module PM grids.
-                data_grid_pm.StartCDBDataGridMonitor((int)(length + 2), CDBArray, RecordName, RecordDescription);
+                data_grid_pm.StartCDBDataGridMonitor((int)(length + 2), rx, RecordName, RecordDescription);
             }));
             if (status_int == 1)
             {

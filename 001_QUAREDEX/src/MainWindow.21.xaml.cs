@@ -187,7 +187,7 @@ namespace QUAREDEX
             }));
 
             // The combo index is sent as the record type: 0 or 1 for a refresh.
-            msaManager.PMHostSideLaneLPL((byte)selected_item, bitmask, tmpbitmask);
+            byte[] rx = msaManager.PMHostSideLaneLPL((byte)selected_item, bitmask, tmpbitmask);
 
             byte[] CDBArray = new byte[10];
             int cdbStatus = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
@@ -212,7 +212,7 @@ namespace QUAREDEX
                 // The grid gets two more bytes than the reply length, alongside the CDB status
                 // bytes. The grid is filled even when the command fails, and the outcome is
                 // reported separately below.
-                data_grid_pm.StartCDBDataGridMonitor((int)length + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitor((int)length + 2, rx, name, description);
             }));
 
             // A CDB status of 1 counts as success; every other value is reported as a failure with
@@ -437,7 +437,7 @@ namespace QUAREDEX
 
             this.Dispatcher.Invoke((Action)(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, EPL_array, name, description);
             }));
 
             if (cdbStatus == 1)
@@ -648,7 +648,7 @@ namespace QUAREDEX
 
             this.Dispatcher.Invoke((Action)(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, EPL_array, name, description);
             }));
 
             if (cdbStatus == 1)

@@ -212,11 +212,11 @@ namespace QUAREDEX
                 tbc_tabControl.IsEnabled = false;
             }));
 
-            msaManager.PMMediaSideLaneLPL((byte)selected_index, bitmask, mask);
+            byte[] rx = msaManager.PMMediaSideLaneLPL((byte)selected_index, bitmask, mask);
 
             byte[] CDBArray = new byte[10];
-            // CDBArray is filled by reference with the status bytes that are then passed to the
-            // grid. A result of 1 is the only value reported as success below.
+            // CDBArray is filled by reference with the status bytes. A result of 1 is the only
+            // value reported as success below.
             var response = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
 
             Dispatcher.Invoke((Action)(() =>
@@ -248,7 +248,7 @@ namespace QUAREDEX
             Dispatcher.Invoke((Action)(() =>
             {
                 // The grid is sized two entries larger than the number of Record rows built above.
-                data_grid_pm.StartCDBDataGridMonitor((int)response_length + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitor((int)response_length + 2, rx, name, description);
             }));
 
             if (response == 1)
@@ -496,7 +496,7 @@ namespace QUAREDEX
             {
                 // The grid is sized two entries larger than the number of Record rows built above,
                 // matching the two extra bytes in EPLResponse.
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)response_length + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)response_length + 2, EPLResponse, name, description);
             }));
 
             if (response == 1)
@@ -710,7 +710,7 @@ namespace QUAREDEX
                 tbc_tabControl.IsEnabled = false;
             }));
 
-            msaManager.PMMediaSideLaneLPL((byte)selected_index, bitmask, mask);
+            byte[] rx = msaManager.PMMediaSideLaneLPL((byte)selected_index, bitmask, mask);
 
             byte[] CDBArray = new byte[10];
             var response = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
@@ -742,7 +742,7 @@ namespace QUAREDEX
 
             Dispatcher.Invoke((Action)(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)response_length + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitor((int)response_length + 2, rx, name, description);
             }));
 
             if (response == 1)

@@ -284,7 +284,7 @@ namespace QUAREDEX
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, bitNames, bitDescriptions);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, notUsed, bitNames, bitDescriptions);
             });
             if (result == 1 )
             {
@@ -511,7 +511,7 @@ namespace QUAREDEX
             });
 
 
-            msaManager.DataPathRelatedLPL((byte)selected_item, bitmask, PM_Observable);
+            byte[] rx = msaManager.DataPathRelatedLPL((byte)selected_item, bitmask, PM_Observable);
             byte[] CDBArray = new byte[10];
             int result = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
             this.Dispatcher.Invoke(() =>
@@ -531,7 +531,7 @@ namespace QUAREDEX
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)Length + 2, CDBArray, bitNames, bitDescriptions);
+                data_grid_pm.StartCDBDataGridMonitor((int)Length + 2, rx, bitNames, bitDescriptions);
             });
             if (result == 1)
             {
@@ -771,7 +771,7 @@ namespace QUAREDEX
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)Length + 2, CDBArray, bitNames, bitDescriptions);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)Length + 2, notUsed, bitNames, bitDescriptions);
             });
             if (result == 1)
             {

@@ -211,7 +211,7 @@ namespace QUAREDEX
             // The tabs stay disabled from here until GetCDBStatus returns, so the user cannot
             // start another module command meanwhile. The monitor resumes only after the tabs are
             // enabled again.
-            this.msaManager.DataPathRelatedLPL((byte)selected_item, bitmask, DataPathObservables);
+            rx = this.msaManager.DataPathRelatedLPL((byte)selected_item, bitmask, DataPathObservables);
 
             byte[] CDBArray = new byte[10];
             int cdb_status = this.msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
@@ -238,7 +238,7 @@ namespace QUAREDEX
 
             Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)length + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitor((int)length + 2, rx, name, description);
 
             });
             // A CDB status of 1 is treated as success. Any other value, including a timeout,
@@ -466,7 +466,7 @@ namespace QUAREDEX
 
             Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)length + 2, CDBArray, name, description);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)length + 2, rx, name, description);
 
             });
             if (cdb_status == 1)
@@ -693,7 +693,7 @@ namespace QUAREDEX
 
 
 
-            this.msaManager.TemperatureHistogram(temperature_commands);
+            rx = this.msaManager.TemperatureHistogram(temperature_commands);
             byte[] CDBArray = new byte[10];
             int cdb_status = this.msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
 
@@ -844,9 +844,8 @@ namespace QUAREDEX
 
             Dispatcher.Invoke(() =>
             {
-                // The histogram is displayed from CDBArray, the 10-byte status buffer filled by
-                // GetCDBStatus, not from rx. rx is allocated but never passed to the module.
-                data_grid_pm.StartCDBDataGrid(length, CDBArray, name, description);
+                // The histogram is displayed from rx, the reply of the histogram command.
+                data_grid_pm.StartCDBDataGrid(length, rx, name, description);
 
             });
             if (cdb_status == 1)

@@ -262,7 +262,7 @@ namespace QUAREDEX
             {
                 // The extension is stripped and re-added so the file always ends in exactly one
                 // ".csv".
-                fMultiByte = new FileStream(saveFiledialog.FileName.Replace(".csv", "") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                fMultiByte = new FileStream(saveFiledialog.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 sMultiByte = new StreamWriter(fMultiByte, Encoding.ASCII);
                 sMultiByte.WriteLine(DateTime.Now);
 
@@ -589,7 +589,7 @@ namespace QUAREDEX
             // "mapOSFP.csv" or "mapQDD.csv".
             if (msaManager.DeviceId == 1 || msaManager.DeviceId == 2)
             {
-                fGrid = new FileStream(saveFiledialog.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                fGrid = new FileStream(saveFiledialog.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 sGrid = new StreamWriter(fGrid, Encoding.ASCII);
                 sGrid.WriteLine(DateTime.Now);
 
@@ -614,7 +614,7 @@ namespace QUAREDEX
             }
             else
             {
-                fGrid = new FileStream(saveFiledialog.FileName.Replace(".csv", "QDD") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                fGrid = new FileStream(saveFiledialog.FileName.Replace(".csv", "QDD") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 sGrid = new StreamWriter(fGrid, Encoding.ASCII);
                 sGrid.WriteLine(DateTime.Now);
 

@@ -1,4 +1,3 @@
-using MSA_GUI;
 using System;
 using System.Linq;
 using System.Text;

@@ -1,4 +1,3 @@
-using AntUsbI2cDotNet;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -21,17 +21,11 @@ namespace QUAREDEX
     /// </summary>
     public partial class UC_QSFP : System.Windows.Controls.UserControl
     {
-        private MSAManager msaManager = null;
-
         public static StreamReader sr;
         public static StreamWriter sGrid;
         private FileStream fGrid;
         private bool isSequentialWrite = false;
 
-        private DataTable msaTable = null, msaTable2 = null, msaTableMultiRW = null, msaTableMultiRWAdv = null;
-        
-        private System.Windows.Forms.DataGridView msaGrid = null, msaGrid2 = null, msaGridMultiRW = null, msaGridMultiRWAdv = null;
-        
         // 10h. Control, IRQ, Status, and Real Time Monitors to Feature Page 10h
         public void msaGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {

@@ -1,17 +1,3 @@
-using Bluegiga.BLE;
-using Bluegiga.BLE.Events;
-using Bluegiga.BLE.Responses;
-using Bluegiga.BLE.Events.ATTClient;
-using Bluegiga.BLE.Events.GAP;
-using Bluegiga.BLE.Events.Connection;
-using Bluegiga.BLE.Events.SM;
-using Bluegiga.BLE.Events.System;
-using Bluegiga.BLE.Responses.ATTClient;
-using Bluegiga.BLE.Responses.GAP;
-using Bluegiga.BLE.Responses.Connection;
-using Bluegiga.BLE.Responses.SM;
-using Bluegiga.BLE.Responses.System;
-using Bluegiga;
 
 using System.Security.Cryptography;
 using System.Security.Policy;
@@ -25,26 +11,17 @@ using System.Windows.Media.Animation;
 
 using System.Windows.Controls.Primitives;
 
-using FirmwareParsers.MSAHeaderParser;
-using FirmwareParsers;
 
 /*Modify the class based on the port*/
-using Port = QUAREDEX_GUI.CMIS_SFP_28;
 using System.Windows.Media.Media3D;
-using System.Windows.Controls.DataVisualization.Charting;
 using System.Net.Mime;
 using System.Web;
 using System.Net.NetworkInformation;
 using System.Runtime.Remoting.Contexts;
 using System.Windows.Forms;
-using QUAREDEX.CDB;
-using QUAREDEX.Sequence;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Threading;
 using System.Runtime.ExceptionServices;
-using QUAREDEX.DebugUpdate;
-using NPOI.XSSF.UserModel.Helpers;
-using QSFP28_FW;
 using Color = System.Windows.Media.Color;
 
 namespace QUAREDEX

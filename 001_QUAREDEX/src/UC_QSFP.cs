@@ -1,5 +1,3 @@
-using SelrovioDeviceLibrary;
-using SelrovioMediaLibrary;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;

@@ -225,6 +225,8 @@ namespace QUAREDEX
             #region statusBits
 
             ReadBuff = new byte[1];
+            // Bytes 145 and 160 are on page 01h.
+            msaManager.I2CWrite(127, 1);
             msaManager.ReadI2c(145, ref ReadBuff);
 
             // Bits 0 and 1 are passed through as set. Bit 2 is inverted: ledStatus2 is true when
@@ -234,6 +236,8 @@ namespace QUAREDEX
             bool ledStatus2 = ((ReadBuff[0] & 0x04) != 0x04) ? true : false;
            
             msaManager.ReadI2c(160, ref ReadBuff);
+            // Bits 3:2 of byte 160 give the Tx bias multiplier: codes 0 to 3 mean 1, 2, 4 and 1.
+            double supplyfactor = new double[] { 1, 2, 4, 1 }[(ReadBuff[0] & 0x0C) >> 2];
 
             SetTextBoxt(txt_temp, msaManager.TemperatureMeasurement(14, 2).ToString());
             SetTextBoxt(txt_supply33, msaManager.SupplyVoltageMeasurements(16, false).ToString("0.##"));
@@ -430,10 +434,10 @@ namespace QUAREDEX
             }
 
             // Read all measured Tx Current Values (in mA)
-            SetTextBoxt(txt_txB0, ((msaManager.ReadXBuffer(170, 2)) * 0.002).ToString());   // 170 - tx Biac reading ch1
-            SetTextBoxt(txt_txB1, ((msaManager.ReadXBuffer(172, 2)) * 0.002).ToString());   // 172 - tx_Biac reading ch2
-            SetTextBoxt(txt_txB2, ((msaManager.ReadXBuffer(174, 2)) * 0.002).ToString());   // 174 - tx_Biac reading ch3
-            SetTextBoxt(txt_txB3, ((msaManager.ReadXBuffer(176, 2)) * 0.002).ToString());   // 176 - tx_Biac reading ch4
+            SetTextBoxt(txt_txB0, ((msaManager.ReadXBuffer(170, 2)) * 0.002 * supplyfactor).ToString());   // 170 - tx Biac reading ch1
+            SetTextBoxt(txt_txB1, ((msaManager.ReadXBuffer(172, 2)) * 0.002 * supplyfactor).ToString());   // 172 - tx_Biac reading ch2
+            SetTextBoxt(txt_txB2, ((msaManager.ReadXBuffer(174, 2)) * 0.002 * supplyfactor).ToString());   // 174 - tx_Biac reading ch3
+            SetTextBoxt(txt_txB3, ((msaManager.ReadXBuffer(176, 2)) * 0.002 * supplyfactor).ToString());   // 176 - tx_Biac reading ch4
       
             #endregion
 
@@ -495,6 +499,42 @@ namespace QUAREDEX
 
 
         }
+        /// <summary>
+        /// Refreshes the tab that was selected. SelectionChanged bubbles up from the Rx amplitude
+        /// combo boxes, so only changes of the tab control itself count.
+        /// </summary>
+        private void tbc_QSFPtabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.OriginalSource != tbc_QSFPtabControl)
+                return;
+
+            // SelectedItem is compared rather than IsSelected, because the first tab is selected
+            // while InitializeComponent is still creating the others.
+            object tab = tbc_QSFPtabControl.SelectedItem;
+            if (tab == ti_intmasks)
+                b_RefreshInterrupt_Click(null, null);
+            if (tab == ti_controls)
+                b_refreshControls_Click(null, null);
+            if (tab == ti_lowSpeedSignals)
+                btn_getLowSpeedSignals_Click(null, null);
+            if (tab == ti_ident)
+                b_refreshIdent_Click(null, null);
+            if (tab == ti_options)
+                b_refreshOptions_Click(null, null);
+            if (tab == ti_LoadSave)
+            {
+                FillMSADescription();
+                b_RefreshLoadSave_Click(null, null);
+            }
+            if (tab == ti_LoadSave10h)
+            {
+                FillMSADescription2();
+                b_RefreshLoadSave10h_Click(null, null);
+            }
+            if (tab == ti_I2CRW)
+                b_RefreshI2CRW_Click(null, null);
+        }
+
         /// <summary>
         /// Only rb_dbm is checked. Any state other than checked, including the mW button, selects
         /// mW.

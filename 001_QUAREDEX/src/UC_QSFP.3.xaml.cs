@@ -76,19 +76,21 @@ namespace QUAREDEX
 
             msaManager.I2CWrite(127, 1);
             val = msaManager.ReadAddress(132, 0);
+            // Bits 7:6 hold the length multiplier, so they are tested on the raw byte.
+            int lengthByte = val;
             val = val & 63;
             Double meters = 0;
-            if (!msaManager.IsBitSet(val, BITS.BIT7) && !msaManager.IsBitSet(val, BITS.BIT6))
+            if (!msaManager.IsBitSet(lengthByte, BITS.BIT7) && !msaManager.IsBitSet(lengthByte, BITS.BIT6))
             {
                 meters = Double.Parse(val.ToString());
                 meters = meters * 100;
             }
-            else if (!msaManager.IsBitSet(val, BITS.BIT7) && msaManager.IsBitSet(val, BITS.BIT6))
+            else if (!msaManager.IsBitSet(lengthByte, BITS.BIT7) && msaManager.IsBitSet(lengthByte, BITS.BIT6))
             {
                 meters = Double.Parse(val.ToString());
                 meters = meters * 1000;
             }
-            else if (msaManager.IsBitSet(val, BITS.BIT7) && !msaManager.IsBitSet(val, BITS.BIT6))
+            else if (msaManager.IsBitSet(lengthByte, BITS.BIT7) && !msaManager.IsBitSet(lengthByte, BITS.BIT6))
             {
                 meters = Double.Parse(val.ToString());
                 meters = meters * 10000;
@@ -117,19 +119,20 @@ namespace QUAREDEX
 
             msaManager.I2CWrite(127, 0);
             val = msaManager.ReadAddress(202, 0);
+            lengthByte = val;
             val = val & 63;
             meters = 0;
-            if (!msaManager.IsBitSet(val, BITS.BIT7) && !msaManager.IsBitSet(val, BITS.BIT6))
+            if (!msaManager.IsBitSet(lengthByte, BITS.BIT7) && !msaManager.IsBitSet(lengthByte, BITS.BIT6))
             {
                 meters = Double.Parse(val.ToString());
                 meters = meters * 0.1;
             }
-            else if (!msaManager.IsBitSet(val, BITS.BIT7) && msaManager.IsBitSet(val, BITS.BIT6))
+            else if (!msaManager.IsBitSet(lengthByte, BITS.BIT7) && msaManager.IsBitSet(lengthByte, BITS.BIT6))
             {
                 meters = Double.Parse(val.ToString());
                 meters = meters * 1;
             }
-            else if (msaManager.IsBitSet(val, BITS.BIT7) && !msaManager.IsBitSet(val, BITS.BIT6))
+            else if (msaManager.IsBitSet(lengthByte, BITS.BIT7) && !msaManager.IsBitSet(lengthByte, BITS.BIT6))
             {
                 meters = Double.Parse(val.ToString());
                 meters = meters * 10;
@@ -438,6 +441,8 @@ namespace QUAREDEX
                 if (!Int32.TryParse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out j))
                 {
                     MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    sr.Close();
+                    monitorControl?.Invoke(false);
                     return;
                 }
                 msaTable.Rows[i][2] = Int32.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
@@ -456,7 +461,7 @@ namespace QUAREDEX
             if (sDialog.ShowDialog() == DialogResult.Cancel) return;
             // "QSFP" is inserted before the extension. For example, "dump.csv" becomes
             // "dumpQSFP.csv".
-            fGrid = new FileStream(sDialog.FileName.Replace(".csv", "QSFP") + ".csv", FileMode.OpenOrCreate, System.IO.FileAccess.Write, FileShare.ReadWrite);
+            fGrid = new FileStream(sDialog.FileName.Replace(".csv", "QSFP") + ".csv", FileMode.Create, System.IO.FileAccess.Write, FileShare.ReadWrite);
             sGrid = new StreamWriter(fGrid, System.Text.Encoding.ASCII);
             sGrid.WriteLine(DateTime.Now);
             sGrid.WriteLine("QSFP passive host: MSA");

@@ -51,12 +51,10 @@ namespace QUAREDEX
                     monitorControl?.Invoke(true);
                     int i = 0;
                     i = e.RowIndex;
-                    if((i % 128 == 0) && (i != 0) )
+                    if (i >= 128)
                     {
-                        // In the cell-edit path, a row index that is a non-zero multiple of 128
-                        // writes i/128 - 1 to byte 127 before the data byte. Example: row 128
-                        // writes 0 and row 256 writes 1. Other rows send no selector write and
-                        // rely on whatever value byte 127 already holds.
+                        // Every upper-page row selects its page, i/128 - 1, in byte 127 before
+                        // the data byte. Example: rows 128-255 write 0 and rows 256-383 write 1.
                         msaManager.I2CWrite(127, (byte)(i / 128 - 1));
                     }
                     // The address maps row 0-127 to itself and higher rows into 128-255 via i %
@@ -67,6 +65,46 @@ namespace QUAREDEX
                     monitorControl?.Invoke(false);
                 }
             }
+        }
+
+        /// <summary>
+        /// Cell edit of the 10h/11h grid: rows 0-127 are page 10h at address row + 128, rows
+        /// 128-255 page 11h at address row. The hex column is written at once unless sequential
+        /// write is on.
+        /// </summary>
+        public void msaGrid2_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
+        {
+            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = msaGrid2[e.ColumnIndex, e.RowIndex].Value.ToString();
+            if (e.ColumnIndex == 1)
+            {
+                msaGrid2[2, e.RowIndex].Value = Int32.Parse(msaTable2.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber);
+                msaGrid2[3, e.RowIndex].Value = Convert.ToChar(Int32.Parse(msaTable2.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber));
+                if (isSequentialWrite == false)
+                {
+                    monitorControl?.Invoke(true);
+                    int index = e.RowIndex;
+                    if (index < 128)
+                    {
+                        msaManager.I2CWrite(0x7F, 0x10);
+                        msaManager.I2CWrite((byte)(index + 128), (byte)(msaManager.StringIntoValue(msaGrid2[1, index].Value.ToString())));
+                    }
+                    else
+                    {
+                        msaManager.I2CWrite(0x7F, 0x11);
+                        msaManager.I2CWrite((byte)(index), (byte)(msaManager.StringIntoValue(msaGrid2[1, index].Value.ToString())));
+                    }
+                    monitorControl?.Invoke(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills column 4 of msaTable with the description of each of its 640 register rows.
+        /// </summary>
+        public void FillMSADescription()
+        {
+            MSADescriptions.Fill(msaTable);
+            msaGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         }
 
         public void msaGridMultiRW_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -302,9 +340,8 @@ namespace QUAREDEX
 
             // The chosen path is altered before opening, and every ".csv" in it is replaced with
             // "QSFP", so the file lands under a different name. Example: "page.csv" becomes
-            // "pageQSFP.csv". OpenOrCreate does not truncate, so an existing longer file keeps its
-            // trailing bytes after the new content.
-            fGrid = new FileStream(sfd.FileName.Replace(".csv", "QSFP") + ".csv", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
+            // "pageQSFP.csv". Create truncates an existing file.
+            fGrid = new FileStream(sfd.FileName.Replace(".csv", "QSFP") + ".csv", System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
             sGrid = new StreamWriter(fGrid, Encoding.ASCII);
 
             // These three header lines are what the load handler skips. Changing their count

@@ -1,7 +1,9 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 
 
 namespace QUAREDEX
@@ -787,6 +789,300 @@ namespace QUAREDEX
             }
             if (monitorControl != null)
                 monitorControl(false);
+        }
+
+        /// <summary>
+        /// Returns the lane of a per-lane element: the last digit of its Name, 0 to 3.
+        /// </summary>
+        private static int LaneOf(FrameworkElement element)
+        {
+            return element.Name[element.Name.Length - 1] - '0';
+        }
+
+        /// <summary>
+        /// Writes the box's lane bit of a page 16 control byte, bracketed by monitorControl like
+        /// the Tx control handlers above.
+        /// </summary>
+        private void WriteLaneBit(int address, CheckBox box)
+        {
+            if (monitorControl != null)
+                monitorControl(true);
+            msaManager.RxTxTempVccCheckBox(address, (BITS)(1u << LaneOf(box)), box.IsChecked.Value, 16);
+            if (monitorControl != null)
+                monitorControl(false);
+        }
+
+        /// <summary>
+        /// Rx flag squelch bits are in byte 140 on page 16, bit n for lane n.
+        /// </summary>
+        private void chk_RxFlagSquelch_Click(object sender, RoutedEventArgs e)
+        {
+            WriteLaneBit(140, (CheckBox)sender);
+        }
+
+        /// <summary>
+        /// Rx squelch disable bits are in byte 139 on page 16, bit n for lane n.
+        /// </summary>
+        private void chk_RXSquelchDisable_Click(object sender, RoutedEventArgs e)
+        {
+            WriteLaneBit(139, (CheckBox)sender);
+        }
+
+        /// <summary>
+        /// Rx output disable bits are in byte 138 on page 16, bit n for lane n.
+        /// </summary>
+        private void chk_RXOutputDisable_Click(object sender, RoutedEventArgs e)
+        {
+            WriteLaneBit(138, (CheckBox)sender);
+        }
+
+        /// <summary>
+        /// Data path deinit bits are in byte 128 on page 16, bit n for lane n.
+        /// </summary>
+        private void chk_dataPathDeinit_Click(object sender, RoutedEventArgs e)
+        {
+            WriteLaneBit(128, (CheckBox)sender);
+        }
+
+        /// <summary>
+        /// Staged set 0 write of one lane's 4-bit code on page 16. The lane's select byte 145 + lane
+        /// keeps its high nibble and gets 2 * lane + 1 in its low nibble. The code then goes into
+        /// the low nibble (even lane) or high nibble (odd lane) of byte firstAddress + lane / 2,
+        /// keeping the partner lane's nibble.
+        /// </summary>
+        private void WriteLaneNibble(int firstAddress, int lane, int code)
+        {
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(127, 16);
+            msaManager.I2CWrite(145 + lane, (msaManager.ReadAddress(145 + lane) & 0xF0) | (2 * lane + 1));
+            int address = firstAddress + lane / 2;
+            int shift = (lane % 2) * 4;
+            msaManager.I2CWrite(address, (msaManager.ReadAddress(address) & (0xF0 >> shift)) | (code << shift));
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Rx output amplitude: Rx_ampN writes its index 0 to 3 into lane N's nibble of bytes
+        /// 170 and 171. Any other index writes nothing.
+        /// </summary>
+        private void cb_RXOutputAmp_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ComboBox combo = (ComboBox)sender;
+            if (combo.SelectedIndex >= 0 && combo.SelectedIndex <= 3)
+                WriteLaneNibble(170, LaneOf(combo), combo.SelectedIndex);
+        }
+
+        /// <summary>
+        /// Mirrors s_equN into tb_eq(N+1), truncated as it is written on release.
+        /// </summary>
+        private void s_equ_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider slider = (Slider)sender;
+            new[] { tb_eq1, tb_eq2, tb_eq3, tb_eq4 }[LaneOf(slider)].Text = ((int)slider.Value).ToString();
+        }
+
+        /// <summary>
+        /// Mirrors s_preN into tb_pre(N+1), unscaled.
+        /// </summary>
+        private void s_pre_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider slider = (Slider)sender;
+            new[] { tb_pre1, tb_pre2, tb_pre3, tb_pre4 }[LaneOf(slider)].Text = slider.Value.ToString();
+        }
+
+        /// <summary>
+        /// Mirrors s_postN into tb_post(N+1).
+        /// </summary>
+        private void s_post_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider slider = (Slider)sender;
+            new[] { tb_post1, tb_post2, tb_post3, tb_post4 }[LaneOf(slider)].Text = slider.Value.ToString();
+        }
+
+        /// <summary>
+        /// Writes the lane's Tx input equalization (bytes 156-157) on release of the slider.
+        /// </summary>
+        private void s_equ_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider slider = (Slider)sender;
+            WriteLaneNibble(156, LaneOf(slider), (int)slider.Value);
+        }
+
+        /// <summary>
+        /// Writes the lane's Rx pre-cursor (bytes 162-163) on release. The slider is in half
+        /// steps, so its value is doubled: 1.5 is written as 3.
+        /// </summary>
+        private void s_pre_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider slider = (Slider)sender;
+            WriteLaneNibble(162, LaneOf(slider), (int)(slider.Value * 2.0));
+        }
+
+        /// <summary>
+        /// Writes the lane's Rx post-cursor (bytes 166-167) on release.
+        /// </summary>
+        private void s_post_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider slider = (Slider)sender;
+            WriteLaneNibble(166, LaneOf(slider), (int)slider.Value);
+        }
+
+        /// <summary>
+        /// Applies staged set 0 to all four lanes by writing 0x0F to byte 0x8F (apply with data
+        /// path init) or 0x90 (apply immediate), as chosen by the radio buttons, and hides the
+        /// per-lane boxes.
+        /// </summary>
+        private void btn_applyAll_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+            monitorControl?.Invoke(true);
+            chk_l1.Visibility = chk_l2.Visibility = chk_l3.Visibility = chk_l4.Visibility = Visibility.Hidden;
+            if (Convert.ToBoolean(rb_appinit.IsChecked))
+            {
+                msaManager.I2CWrite(127, 16);
+                msaManager.I2CWrite(0x8F, 0x0F);
+            }
+            if (Convert.ToBoolean(rb_appImmediate.IsChecked))
+            {
+                msaManager.I2CWrite(127, 16);
+                msaManager.I2CWrite(0x90, 0x0F);
+            }
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Only shows the four lane boxes; nothing is written until a box is clicked.
+        /// </summary>
+        private void btn_applyLane_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+            chk_l1.Visibility = chk_l2.Visibility = chk_l3.Visibility = chk_l4.Visibility = Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Sets or clears the lane's bit in byte 0x8F or 0x90 on page 16, as chosen by the radio
+        /// buttons. chk_l1 to chk_l4 are numbered from 1, so chk_l1 is bit 0.
+        /// </summary>
+        private void chk_applyDataLane_Click(object sender, RoutedEventArgs e)
+        {
+            CheckBox box = (CheckBox)sender;
+            BITS bit = (BITS)(1u << (LaneOf(box) - 1));
+            monitorControl?.Invoke(true);
+            if (Convert.ToBoolean(rb_appinit.IsChecked))
+                msaManager.RxTxTempVccCheckBox(0x8F, bit, Convert.ToBoolean(box.IsChecked), 16);
+            if (Convert.ToBoolean(rb_appImmediate.IsChecked))
+                msaManager.RxTxTempVccCheckBox(0x90, bit, Convert.ToBoolean(box.IsChecked), 16);
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Shows bits 0 to 3 of a byte on the current page in the four lane boxes.
+        /// </summary>
+        private void ShowLaneBits(int address, params CheckBox[] lanes)
+        {
+            int value = msaManager.ReadAddress(address, 0);
+            for (int lane = 0; lane < lanes.Length; lane++)
+                lanes[lane].IsChecked = msaManager.IsBitSet(value, (BITS)(1u << lane));
+        }
+
+        /// <summary>
+        /// Reads the page 16 lane controls (bytes 128-140) and the staged set 0 signal settings
+        /// (bytes 156-171) back into the controls tab.
+        /// </summary>
+        private void b_refreshControls_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(127, 16);
+            ShowLaneBits(128, chk_chDeinit0, chk_chDeinit1, chk_chDeinit2, chk_chDeinit3);
+            ShowLaneBits(129, chk_txPolarity0, chk_txPolarity1, chk_txPolarity2, chk_txPolarity3);
+            ShowLaneBits(130, chk_txDIS0, chk_txDIS1, chk_txDIS2, chk_txDIS3);
+            ShowLaneBits(131, chk_txSquelchDis0, chk_txSquelchDis1, chk_txSquelchDis2, chk_txSquelchDis3);
+            ShowLaneBits(132, chk_txForceSquelch0, chk_txForceSquelch1, chk_txForceSquelch2, chk_txForceSquelch3);
+            ShowLaneBits(133, chk_txFlagSqu0, chk_txFlagSqu1, chk_txFlagSqu2, chk_txFlagSqu3);
+            ShowLaneBits(137, chk_rxPolarity0, chk_rxPolarity1, chk_rxPolarity2, chk_rxPolarity3);
+            ShowLaneBits(138, chk_rxOutputDis0, chk_rxOutputDis1, chk_rxOutputDis2, chk_rxOutputDis3);
+            ShowLaneBits(139, chk_rxSquelchDis0, chk_rxSquelchDis1, chk_rxSquelchDis2, chk_rxSquelchDis3);
+            ShowLaneBits(140, chk_rxFlagSqu0, chk_rxFlagSqu1, chk_rxFlagSqu2, chk_rxFlagSqu3);
+
+            // Two lanes per byte: the even lane in the low nibble, the odd lane in the high one.
+            Slider[] equ = { s_equ0, s_equ1, s_equ2, s_equ3 };
+            Slider[] pre = { s_pre0, s_pre1, s_pre2, s_pre3 };
+            Slider[] post = { s_post0, s_post1, s_post2, s_post3 };
+            int[] amp = new int[4];
+            for (int lane = 0; lane < 4; lane++)
+            {
+                int shift = (lane % 2) * 4;
+                equ[lane].Value = (msaManager.ReadAddress(156 + lane / 2, 0) >> shift) & 0x0F;
+                // Pre-cursor is stored in half steps, so a nibble of 7 shows as 3.5.
+                pre[lane].Value = ((msaManager.ReadAddress(162 + lane / 2, 0) >> shift) & 0x0F) / 2.0;
+                post[lane].Value = (msaManager.ReadAddress(166 + lane / 2, 0) >> shift) & 0x0F;
+                amp[lane] = (msaManager.ReadAddress(170 + lane / 2, 0) >> shift) & 0x0F;
+            }
+            monitorControl?.Invoke(false);
+            // Set after the reads, because each change raises cb_RXOutputAmp_SelectionChanged,
+            // which pauses and resumes the monitor itself.
+            Rx_amp0.SelectedIndex = amp[0];
+            Rx_amp1.SelectedIndex = amp[1];
+            Rx_amp2.SelectedIndex = amp[2];
+            Rx_amp3.SelectedIndex = amp[3];
+        }
+
+        /// <summary>
+        /// Read-modify-write of adapter port 3 for the three writable low-speed signals: ResetL is
+        /// bit 0x02, ModSelL 0x04 and LPMode 0x08. A slider at 0 clears the bit, 1 sets it.
+        /// </summary>
+        private void s_lowSpeedSignals_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+            Slider control = (Slider)sender;
+            int bit = control == s_resetL ? 0x02 : control == s_modSelL ? 0x04 : 0x08;
+            monitorControl?.Invoke(true);
+            byte value = msaManager.GetPort(3);
+            value = (byte)(control.Value == 0 ? value & ~bit : value | bit);
+            msaManager.SetPort(3, value);
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Reads the low-speed signals into the sliders: port 3 bits 1-4 are ResetL, ModSelL,
+        /// LPMode and IntL, port 1 bit 0 is ModPrsL. b_getRW refreshes the writable three, b_getR
+        /// the read-only two, and a null sender (tab switch) all five.
+        /// </summary>
+        private void btn_getLowSpeedSignals_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+                return;
+            monitorControl?.Invoke(true);
+            byte port = msaManager.GetPort(3);
+            if (sender != b_getR)
+            {
+                s_resetL.Value = msaManager.IsBitSet(port, BITS.BIT1) ? 1 : 0;
+                s_modSelL.Value = msaManager.IsBitSet(port, BITS.BIT2) ? 1 : 0;
+                s_lpMode.Value = msaManager.IsBitSet(port, BITS.BIT3) ? 1 : 0;
+            }
+            if (sender != b_getRW)
+            {
+                s_IntL.Value = msaManager.IsBitSet(port, BITS.BIT4) ? 1 : 0;
+                s_modPrsL.Value = msaManager.IsBitSet(msaManager.GetPort(1), BITS.BIT0) ? 1 : 0;
+            }
+            monitorControl?.Invoke(false);
         }
     }
 }

@@ -45,6 +45,7 @@ namespace QUAREDEX
             this.InitializeComponent();
 
             wfh_AsciiSingleByte.Child = tb_SingleByteASCII;
+            wfh_AsciiSingleByte2.Child = tb_SingleByteASCII2;
 
             //First Tab Memory Map view
             msaGrid.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(msaGrid_CellValueChanged);

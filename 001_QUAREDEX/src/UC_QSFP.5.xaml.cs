@@ -191,6 +191,278 @@ namespace QUAREDEX
             BuildLoadSaveTabs();
             BuildI2CTab();
             BuildI2CAdvancedTab();
+            DescribeElements();
+        }
+
+        /// <summary>
+        /// Gives every element field its own field name as Name, because the shared handlers
+        /// switch on sender.Name, and gives the tree its captions, ranges, items and radio groups.
+        /// </summary>
+        private void DescribeElements()
+        {
+            foreach (System.Reflection.FieldInfo field in GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (field.GetValue(this) is FrameworkElement element)
+                    element.Name = field.Name;
+            }
+
+            // Radio groups: the host supply and the apply mode share the controls panel.
+            rb_mw.GroupName = rb_dbm.GroupName = "unit";
+            rb_315.GroupName = rb_33.GroupName = rb_345.GroupName = "hostVcc";
+            rb_appinit.GroupName = rb_appImmediate.GroupName = "applyMode";
+            rb_mw.IsChecked = true;
+
+            // Sliders: Tx equalization and Rx post-cursor 0 to 15, Rx pre-cursor 0 to 7.5 in half
+            // steps, the low-speed signals 0 or 1.
+            foreach (Slider slider in new[] { s_equ0, s_equ1, s_equ2, s_equ3, s_post0, s_post1, s_post2, s_post3 })
+                SetRange(slider, 15, 1);
+            foreach (Slider slider in new[] { s_pre0, s_pre1, s_pre2, s_pre3 })
+                SetRange(slider, 7.5, 0.5);
+            foreach (Slider slider in new[] { s_lpMode, s_resetL, s_modSelL, s_IntL, s_modPrsL })
+                SetRange(slider, 1, 1);
+            foreach (ComboBox amplitude in new[] { Rx_amp0, Rx_amp1, Rx_amp2, Rx_amp3 })
+                amplitude.ItemsSource = new[] { "100-400 mVpp", "300-600 mVpp", "400-800 mVpp", "600-1200 mVpp" };
+
+            // Monitor
+            tbi_monitor.Header = "Monitor";
+            label87_Copy90.Content = "Temperature (°C)";
+            label87_Copy91.Content = "Vcc (V)";
+            label87_Copy94.Content = "Aux 1";
+            label87_Copy95.Content = "Aux 2";
+            label87_Copy97.Content = "Aux 3";
+            rb_mw.Content = "mW";
+            rb_dbm.Content = "dBm";
+            label87_Copy87.Content = "Rx power";
+            label87_Copy88.Content = "Tx bias (mA)";
+            label87_Copy89.Content = "Tx power";
+            gb_InterruptFlagsChannelMonitor.Header = "Interrupt flags";
+            gb_Alarms.Header = "Alarms";
+            gb_Alarms_Copy.Header = "Warnings";
+            label87_Copy.Content = "Rx power high";
+            label86_Copy.Content = "Rx power low";
+            label87_Copy1.Content = "Lane 1";
+            label87_Copy3.Content = "Lane 2";
+            label87_Copy4.Content = "Lane 3";
+            label87_Copy5.Content = "Lane 4";
+            label86_Copy1.Content = "Tx bias high / low";
+            label87_Copy6.Content = "Tx power high";
+            label87_Copy7.Content = "Tx power low";
+            label86_Copy2.Content = "Tx power";
+            label87_Copy8.Content = "Temperature / Vcc high";
+            label87_Copy74.Content = "Temperature";
+            label86_Copy20.Content = "Temperature / Vcc low";
+            label87_Copy75.Content = "Aux 1";
+            label87_Copy76.Content = "Vcc";
+            label86_Copy21.Content = "High / low";
+            label87_Copy77.Content = "Aux 2";
+            label87_Copy78.Content = "Aux 3";
+            label87_Copy96.Content = "Vendor";
+
+            // Interrupt masks
+            ti_intmasks.Header = "Interrupt masks";
+            chk_stateChanged.Content = "Module state changed";
+            gb_Alarms3.Header = "Masks";
+            label87_Copy109.Content = "Rx power";
+            label86_Copy26.Content = "Tx bias";
+            label87_Copy110.Content = "Tx power";
+            label87_Copy112.Content = "Temperature";
+            label87_Copy113.Content = "Vcc";
+            label87_Copy114.Content = "Aux 1";
+            label86_Copy27.Content = "Aux 2";
+            label87_Copy115.Content = "Aux 3";
+            label87_Copy116.Content = "Vendor";
+            label86_Copy28.Content = "Alarms";
+            label87_Copy117.Content = "Warnings";
+            label87_Copy118.Content = "Lane flags";
+            label86_Copy29.Content = "Module flags";
+            chk_tempHA.Content = "Temperature HA";
+            chk_vccHA.Content = "Vcc HA";
+            chk_tempLA.Content = "Temperature LA";
+            chk_vccLA.Content = "Vcc LA";
+            chk_auxHA.Content = "Aux 1 HA";
+            chk_auxLA.Content = "Aux 1 LA";
+            chk_auxHA2.Content = "Aux 2 HA";
+            chk_auxLA2.Content = "Aux 2 LA";
+            chk_auxHA3.Content = "Aux 3 HA";
+            chk_auxLA3.Content = "Aux 3 LA";
+            chk_VDHA.Content = "Vendor HA";
+            chk_VDLA.Content = "Vendor LA";
+            chk_tempHW.Content = "Temperature HW";
+            chk_vccHW.Content = "Vcc HW";
+            chk_tempLW.Content = "Temperature LW";
+            chk_vccLW.Content = "Vcc LW";
+            chk_auxHW.Content = "Aux 1 HW";
+            chk_auxLW.Content = "Aux 1 LW";
+            chk_auxHW2.Content = "Aux 2 HW";
+            chk_auxLW2.Content = "Aux 2 LW";
+            chk_auxHW3.Content = "Aux 3 HW";
+            chk_auxLW3.Content = "Aux 3 LW";
+            chk_VDHW.Content = "Vendor HW";
+            chk_VDLW.Content = "Vendor LW";
+            b_RefreshInterrupt.Content = "Refresh";
+
+            // Controls
+            ti_controls.Header = "Controls";
+            rb_315.Content = "3.15 V";
+            rb_33.Content = "3.3 V";
+            rb_345.Content = "3.45 V";
+            label127_Copy.Content = "Host supply";
+            b_refreshControls2.Content = "Refresh";
+            gb_TxFlagsqu_Copy2.Header = "Rx flag squelch";
+            gb_TxOutputDisable_Copy12.Header = "Rx squelch disable";
+            groupBox3_Copy.Header = "Rx output disable";
+            gb_RxpolarityFlip_ms6.Header = "Rx polarity flip";
+            gb_TxFlagsqu_Copy1.Header = "Tx flag squelch";
+            gb_TxOutputDisable_Copy11.Header = "Tx force squelch";
+            gb_TxSquelchDis.Header = "Tx squelch disable";
+            gb_TxPolarity_ms6.Header = "Tx polarity flip";
+            gb_TxOutputDisable_Copy4.Header = "Rx output amplitude";
+            gb_TxOutputDisable_Copy2.Header = "Tx input equalization";
+            gb_RXoutput_preemph.Header = "Rx pre-cursor";
+            gb_RXoutput_postemph.Header = "Rx post-cursor";
+            rb_appinit.Content = "Apply with data path init";
+            rb_appImmediate.Content = "Apply immediate";
+            gb_dataPathControl.Header = "Data path deinit";
+            gb_TxOutputDisable_ms6.Header = "Tx disable";
+
+            // Low speed signals
+            ti_lowSpeedSignals.Header = "Low speed signals";
+            l_lpMode.Content = "LPMode";
+            l_resetL.Content = "ResetL";
+            l_modSelL.Content = "ModSelL";
+            l_IntL.Content = "IntL";
+            l_modPrsL.Content = "ModPrsL";
+            b_getRW.Content = "Get";
+            b_getR.Content = "Get";
+
+            // Identification
+            ti_ident.Header = "Identification";
+            btn_refreshIdentification.Content = "Refresh";
+            gb_Vendor.Header = "Vendor";
+            label56.Content = "Name";
+            label57.Content = "OUI";
+            label58.Content = "Part number";
+            label59.Content = "Revision";
+            label60.Content = "Serial number";
+            label61.Content = "Date code";
+            label62.Content = "Lot code";
+            label63.Content = "Vendor specific";
+            label31.Content = "Module ID";
+            label32.Content = "Power class";
+            label33.Content = "CLEI code";
+            label34.Content = "Connector";
+            label38.Content = "Device technology";
+            label39.Content = "Wavelength (nm)";
+            label40.Content = "Wavelength tolerance (nm)";
+            label41.Content = "Max power";
+            label38_Copy.Content = "Wavelength control";
+            label38_Copy1.Content = "Cooling";
+            label38_Copy3.Content = "Tunable";
+            gb_CableLength.Header = "Cable length";
+            label42.Content = "SMF (m)";
+            label43.Content = "OM4 (m)";
+            label44.Content = "OM3 (m)";
+            label46.Content = "Copper (m)";
+            label43_Copy.Content = "OM2 (m)";
+            label43_Copy1.Content = "OM5 (m)";
+
+            // Options
+            ti_options.Header = "Options";
+            lbl_192.Content = "Advertised options";
+            b_refreshOptions.Content = "Refresh";
+
+            // Load / save
+            ti_LoadSave.Header = "Load/Save";
+            b_RefreshLoadSave.Content = "Refresh";
+            b_LoadMSA.Content = "Load";
+            b_SaveMSA.Content = "Save";
+            b_WriteMSAtoHW.Content = "Write to module";
+            chb_sequWrite.Content = "Sequential write";
+            groupBox4_Copy.Header = "Page 02h checksum";
+            l_Stored1.Content = "Stored";
+            label1.Content = "Calculated";
+            groupBox4.Header = "Page 01h checksum";
+            l_Stored.Content = "Stored";
+            label29.Content = "Calculated";
+            gb_CheckSum192_222.Header = "Page 00h checksum";
+            label28.Content = "Stored";
+            label30.Content = "Calculated";
+            ti_LoadSave10h.Header = "Load/Save 10h/11h";
+            b_Refresh10h.Content = "Refresh";
+            b_LoadMSA10h.Content = "Load";
+            b_SaveMSA10h.Content = "Save";
+            b_WriteMSAtoHW10h.Content = "Write to module";
+
+            // I2C read / write
+            ti_I2CRW.Header = "I2C R/W";
+            b_RefreshRdWr.Content = "Refresh";
+            label128.Content = "Page";
+            gb_MemoryLocation.Header = "Memory page";
+            rb_UpperPage00.Content = "Page 00h";
+            rb_UpperPage01.Content = "Page 01h";
+            rb_UpperPage02.Content = "Page 02h";
+            rb_UpperPage03.Content = "Page 03h";
+            rb_none.Content = "Other";
+            btn_setPageNum.Content = "Set";
+            label92.Content = "Address";
+            label93.Content = "Hex";
+            label94.Content = "Binary";
+            b_ReadSingleByte.Content = "Read";
+            b_WriteSingleByte.Content = "Write";
+            label92_Copy.Content = "Single byte";
+            label93_Copy.Content = "Multi byte";
+            label94_Copy.Content = "ASCII";
+            label95.Content = "Address range";
+            b_ReadMultiByte.Content = "Read";
+            b_WriteMultiByte.Content = "Write";
+            label104.Content = "Start address";
+            label105.Content = "End address";
+            label106.Content = "Decimal";
+            label107.Content = "Data";
+            b_SaveMultiByte.Content = "Save";
+            chb_sequWriteMulti.Content = "Sequential write";
+
+            // I2C advanced
+            I2C_Advanced.Header = "I2C Advanced";
+            btn_setPageNumAdv.Content = "Set page";
+            b_ReadSingleByte2.Content = "Read";
+            b_WriteSingleByte2.Content = "Write";
+            tb_ByteSlaveAdd.Text = "A0";
+            b_ReadMultiByte2.Content = "Read";
+            b_WriteMultiByte2.Content = "Write";
+            b_SaveMultiByte2.Content = "Save";
+            tb_SlaveAdd.Text = "A0";
+            chb_sequWriteMultiAdv.Content = "Sequential write";
+
+            // The remaining per-lane check boxes are captioned with their lane; on the interrupt
+            // mask tab, where all rows share one panel, the row's flag goes first.
+            System.Collections.Generic.Dictionary<string, string> maskRows = new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "rxpwrHA", "Rx power HA" }, { "rxpwrLA", "Rx power LA" }, { "rxpwrHW", "Rx power HW" }, { "rxpwrLW", "Rx power LW" },
+                { "txBHA", "Tx bias HA" }, { "txBLA", "Tx bias LA" }, { "txBHW", "Tx bias HW" }, { "txBLW", "Tx bias LW" },
+                { "txpwrHA", "Tx power HA" }, { "txpwrLA", "Tx power LA" }, { "txpwrHW", "Tx power HW" }, { "txpwrLW", "Tx power LW" },
+                { "rxLOS", "Rx LOS" }, { "txLOS", "Tx LOS" }, { "rxLOL", "Rx LOL" }, { "txLOL", "Tx LOL" },
+                { "txFault", "Tx fault" }, { "sttCng", "State change" },
+            };
+            foreach (System.Reflection.FieldInfo field in GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (field.GetValue(this) is CheckBox box && box.Content == null && field.Name.StartsWith("chk_") && char.IsDigit(field.Name[field.Name.Length - 1]))
+                {
+                    string row = field.Name.Substring(4, field.Name.Length - 5);
+                    int lane = field.Name[field.Name.Length - 1] - '0' + (row == "l" ? 0 : 1);
+                    box.Content = (maskRows.ContainsKey(row) ? maskRows[row] + " " : "") + "Lane " + lane;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets a slider's range from 0 to maximum, snapping to steps of step.
+        /// </summary>
+        private static void SetRange(Slider slider, double maximum, double step)
+        {
+            slider.Maximum = maximum;
+            slider.TickFrequency = step;
+            slider.IsSnapToTickEnabled = true;
         }
 
         private void BuildMonitorTab()
@@ -517,8 +789,7 @@ namespace QUAREDEX
             ti_controls = NewTab();
             WrapPanel controls = Body(ti_controls);
 
-            // The three host supply buttons share a handler and form one radio group in this
-            // panel.
+            // The three host supply buttons share a handler and form one radio group.
             rb_315 = NewRadioButton(controls, rb_HostVcc_Click);
             rb_33 = NewRadioButton(controls, rb_HostVcc_Click);
             rb_345 = NewRadioButton(controls, rb_HostVcc_Click);
@@ -630,14 +901,13 @@ namespace QUAREDEX
             tb_post4 = NewTextBox(postEmphasis);
 
             // The two apply-mode buttons get no handler, so selecting one triggers nothing by
-            // itself. They share a panel with the other radio buttons of this tab, so selecting
-            // one of them also clears the host supply buttons.
+            // itself. DescribeElements gives them a GroupName of their own.
             rb_appinit = NewRadioButton(controls, null);
             rb_appImmediate = NewRadioButton(controls, null);
             // These two buttons are not kept in fields, so after this point they can be reached
             // only through the panel's children.
-            NewButton(controls, btn_applyAll_Click);
-            NewButton(controls, btn_applyLane_Click);
+            NewButton(controls, btn_applyAll_Click).Content = "Apply all lanes";
+            NewButton(controls, btn_applyLane_Click).Content = "Apply per lane";
             // The four lane boxes share one handler, so the handler has to tell the lanes apart by
             // sender.
             chk_l1 = NewCheckBox(controls, chk_applyDataLane_Click);

@@ -500,6 +500,7 @@ namespace QUAREDEX
 
 
         }
+
         /// <summary>
         /// Refreshes the tab that was selected. SelectionChanged bubbles up from the Rx amplitude
         /// combo boxes, so only changes of the tab control itself count.

@@ -12,7 +12,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 
 
-/*Modify the class based on the port*/
 using System.Windows.Media.Media3D;
 using System.Net.Mime;
 using System.Web;

@@ -20,6 +20,8 @@ namespace QUAREDEX.Wrapper
         const int LplBlock = 116;
         const byte EplPages = 4;
         const ushort CommandTimeMs = 100;
+        // Board temperature (°C) and the power (W) the module in the cage draws.
+        const double BoardTemperature = 25.0, ModuleWatts = 1.5;
         // Success, parameter error, password error, not allowed now (CDB status byte values).
         const byte Done = 0x01, BadParameter = 0x42, PasswordError = 0x46, NotAllowed = 0x47;
         // The CDB commands this module carries out; the feature queries report them.
@@ -43,8 +45,6 @@ namespace QUAREDEX.Wrapper
         float supply = 3.3f;
         byte noiseAmplitude;
         int noiseFrequency;
-        double boardTemperature = 25.0;
-        double moduleWatts = 1.5;
 
         // Module state: lower page, upper pages keyed by bank * 256 + page, CDB and firmware.
         readonly byte[] lower = new byte[128];
@@ -52,6 +52,7 @@ namespace QUAREDEX.Wrapper
         uint password = DefaultHostPassword;
         bool unlocked;
         bool protection = true;
+        // Image A is the firmware the module ships with (version 1.0, build 1); image B is empty.
         readonly byte[][] images = { new byte[] { 1, 0, 0, 1 }, null };
         int running, committed;
         byte[] download;
@@ -75,6 +76,7 @@ namespace QUAREDEX.Wrapper
         {
             this.type = type;
             instance = usbInst;
+            // Identifier (also page 00h byte 128), CMIS revision 5.0, module state ModuleReady.
             lower[0] = Page(0, 0)[0] = Identifiers[(int)type % Identifiers.Length];
             lower[1] = 0x50;
             lower[3] = 0x06;
@@ -216,7 +218,8 @@ namespace QUAREDEX.Wrapper
         /// </summary>
         public bool Get_PE(byte slave, ref byte value)
         {
-            expander.TryGetValue(slave, out value);
+            if (isConnected)
+                expander.TryGetValue(slave, out value);
             return isConnected;
         }
 
@@ -235,7 +238,8 @@ namespace QUAREDEX.Wrapper
         /// </summary>
         public bool EEPROM_Read(uint address, ref byte data)
         {
-            data = eeprom.TryGetValue(address, out byte value) ? value : (byte)0xFF;
+            if (isConnected)
+                data = eeprom.TryGetValue(address, out byte value) ? value : (byte)0xFF;
             return isConnected;
         }
 
@@ -257,7 +261,7 @@ namespace QUAREDEX.Wrapper
         {
             if (!isConnected || sensor > 3)
                 return false;
-            value = moduleWatts / supply * (sensor == 0 ? 1.0 : 0.5) * (type == DEVICETYPE.FENNOVEL_TR ? 1000 : 1);
+            value = ModuleWatts / supply * (sensor == 0 ? 1.0 : 0.5) * (type == DEVICETYPE.FENNOVEL_TR ? 1000 : 1);
             return true;
         }
 
@@ -301,7 +305,7 @@ namespace QUAREDEX.Wrapper
         {
             if (!isConnected || select > 1)
                 return false;
-            value = boardTemperature + select * moduleWatts * 4;
+            value = BoardTemperature + select * ModuleWatts * 4;
             return true;
         }
 

@@ -25,6 +25,15 @@ namespace QUAREDEX
     /// </summary>
     public partial class UC_SFPDD : UserControl
     {
+        /// <summary>
+        /// Fills column 4 of msaTable with the description of each of its 640 register rows.
+        /// </summary>
+        public void FillMSADescription()
+        {
+            MSADescriptions.Fill(msaTable);
+            msaGrid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+        }
+
         public void FillMSADescription2()
         {
             // Column 4 holds the description text. The table must already contain at least 256
@@ -391,12 +400,10 @@ namespace QUAREDEX
                     int index = 0;
                     index = e.RowIndex;
 
-                    // The page select register 0x7F is written only when the edited row falls
-                    // exactly on a 128-row boundary. The page number is index / 128 - 1, so row
-                    // 256 selects page 1 and row 384 selects page 2. Row 128 selects page 0. Edits
-                    // to any other row reuse whatever page was last selected, so the current page
-                    // must already match the row's block.
-                    if (index % 128 == 0 && index != 0)
+                    // The page select register 0x7F is written for every row of an upper page.
+                    // The page number is index / 128 - 1, so rows 128-255 select page 0, rows
+                    // 256-383 page 1 and rows 384-511 page 2.
+                    if (index >= 128)
                         msaManager.I2CWrite(0x7F, (byte)((index / 128) - 1));
 
                     // Row index maps to a device register address: rows 0-127 are written at their

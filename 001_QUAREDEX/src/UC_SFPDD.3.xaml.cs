@@ -936,9 +936,9 @@ namespace QUAREDEX
                 return;
             }
 
-            // "dump.csv" becomes "dumpQSFP.csv". Every ".csv" in the path is replaced, not just
+            // "dump.csv" becomes "dumpSFPDD.csv". Every ".csv" in the path is replaced, not just
             // the extension.
-            fGrid = new FileStream(((d.FileName).Replace(".csv", "QSFP")) + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            fGrid = new FileStream(((d.FileName).Replace(".csv", "SFPDD")) + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             sGrid = new StreamWriter(fGrid, Encoding.ASCII);
 
             sGrid.WriteLine(DateTime.Now);

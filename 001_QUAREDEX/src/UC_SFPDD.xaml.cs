@@ -34,6 +34,7 @@ namespace QUAREDEX
         {
             InitializeComponent();
             wfh_AsciiSingleByte.Child = tb_SingleByteASCII;
+            wfh_AsciiSingleByte2.Child = tb_SingleByteASCII2;
             msaGrid.CellValueChanged += msaGrid_CellValueChanged;
 
             // Rows 0-127 hold lower memory and each later block of 128 rows holds one upper page,

@@ -128,5 +128,524 @@ namespace QUAREDEX
 
             Ellipse_Disabled.GradientStops = myGradientStopCollection12;
         }
+
+        /// <summary>
+        /// Reads the page select byte 0x7F and checks the matching page radio; pages above 03 leave
+        /// the radios as they are.
+        /// </summary>
+        private void b_RefreshRdWr_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            int i = msaManager.StringIntoValue(msaManager.I2CRead(0x7F)[0].ToString("X2"));
+            switch (i)
+            {
+                case 0x00:
+                    rb_UpperPage00.IsChecked = true;
+                    break;
+                case 0x01:
+                    rb_UpperPage01.IsChecked = true;
+                    break;
+                case 0x02:
+                    rb_UpperPage02.IsChecked = true;
+                    break;
+                case 0x03:
+                    rb_UpperPage03.IsChecked = true;
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// A fixed page disables manual page entry and shows the grey placeholder again.
+        /// </summary>
+        private void rb_UpperPage00_Checked(object sender, RoutedEventArgs e)
+        {
+            MemPage = 0x00;
+            tbox_pageNum.IsEnabled = false;
+            btn_setPageNum.IsEnabled = false;
+            tbox_pageNum.Text = "Please enter page number";
+            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
+        }
+
+        private void rb_UpperPage01_Checked(object sender, RoutedEventArgs e)
+        {
+            MemPage = 0x01;
+            tbox_pageNum.IsEnabled = false;
+            btn_setPageNum.IsEnabled = false;
+            tbox_pageNum.Text = "Please enter page number";
+            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
+        }
+
+        private void rb_UpperPage02_Checked(object sender, RoutedEventArgs e)
+        {
+            MemPage = 0x02;
+            tbox_pageNum.IsEnabled = false;
+            btn_setPageNum.IsEnabled = false;
+            tbox_pageNum.Text = "Please enter page number";
+            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
+        }
+
+        private void rb_UpperPage03_Checked(object sender, RoutedEventArgs e)
+        {
+            MemPage = 0x03;
+            tbox_pageNum.IsEnabled = false;
+            btn_setPageNum.IsEnabled = false;
+            tbox_pageNum.Text = "Please enter page number";
+            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
+        }
+
+        /// <summary>
+        /// Manual entry keeps MemPage until Set is pressed.
+        /// </summary>
+        private void rb_none_Checked(object sender, RoutedEventArgs e)
+        {
+            tbox_pageNum.IsEnabled = true;
+            tbox_pageNum.Text = "";
+            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Black;
+            btn_setPageNum.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// Takes the page typed in decimal; an empty box leaves MemPage unchanged.
+        /// </summary>
+        private void btn_setPageNum_Click(object sender, RoutedEventArgs e)
+        {
+            if (tbox_pageNum.Text != "")
+            {
+                MemPage = Convert.ToByte(tbox_pageNum.Text);
+            }
+        }
+
+        /// <summary>
+        /// Reads one byte of page MemPage and shows it in hex, binary and ASCII.
+        /// </summary>
+        private void b_ReadSingleByte_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            byte[] ReadValue = new byte[1];
+            string vbyteaddress = tb_ByteAddressDecimal.Text;
+            if (!msaManager.VerifyAddress(ref vbyteaddress))
+            {
+                tb_ByteAddressDecimal.Text = "";
+                System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+            }
+            else
+            {
+                msaManager.I2CWrite(0x7F, MemPage);
+                msaManager.ReadI2c(Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text)), ref ReadValue);
+                System.Threading.Thread.Sleep(100);
+                tb_SingleByteHexadecimal.Text = ReadValue[0].ToString("X2");
+                tb_SingleByteMEmoryContentbinary.Text = msaManager.hex2binary(tb_SingleByteHexadecimal.Text).PadLeft(8, Convert.ToChar("0"));
+                tb_SingleByteASCII.textBox.Text = Convert.ToChar(msaManager.StringIntoValue(tb_SingleByteHexadecimal.Text)).ToString();
+            }
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Writes the first two hex digits of the hex box to the address on page MemPage.
+        /// </summary>
+        private void b_WriteSingleByte_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            string vbyteaddress = tb_ByteAddressDecimal.Text;
+            if (tb_SingleByteHexadecimal.Text.Length > 1)
+            {
+                if (msaManager.VerifyAddress(ref vbyteaddress))
+                {
+                    byte address = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text));
+                    byte value = Convert.ToByte(Convert.ToUInt32(tb_SingleByteHexadecimal.Text.Substring(0, 2), 16));
+                    msaManager.I2CWrite(0x7F, MemPage);
+                    msaManager.I2CWrite(address, value);
+                }
+                else
+                {
+                    tb_ByteAddressDecimal.Text = "";
+                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                }
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("Error: Insufficient Data to Write");
+            }
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Reads the inclusive range start..end of page MemPage into msaTableMultiRW, in chunks of
+        /// 32 bytes (8 from CMIS 5).
+        /// </summary>
+        private void b_ReadMultiByte_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            string start = tb_StartingAddressDecimal.Text;
+            string end = tb_EndAddress.Text;
+            monitorControl?.Invoke(true);
+            if (msaManager.VerifyAddress(ref start) && msaManager.VerifyAddress(ref end))
+            {
+                int Length = Convert.ToInt32(tb_EndAddress.Text) - Convert.ToInt32(tb_StartingAddressDecimal.Text) + 1;
+                if (Length > 0 && Length < 257)
+                {
+                    msaTableMultiRW.Rows.Clear();
+                    byte TempStart = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal.Text));
+                    int chunk = (App.CMISVERSION >= 5) ? 8 : 32;
+                    for (int i = 0; i < Length; i += chunk)
+                    {
+                        byte[] ReadValue = new byte[Length - i > chunk ? chunk : Length - i];
+                        int temp = (TempStart + i) % 256;
+                        msaManager.I2CWrite(0x7F, MemPage);
+                        msaManager.ReadI2c(temp, ref ReadValue);
+                        for (int j = 0; j < ReadValue.Length; j++)
+                        {
+                            msaTableMultiRW.Rows.Add(temp + j, ReadValue[j].ToString("X2"), Convert.ToString(Convert.ToUInt32(ReadValue[j]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(ReadValue[j]));
+                        }
+                    }
+                    msaGridMultiRW.DataSource = msaTableMultiRW.Copy();
+                }
+                else
+                {
+                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                }
+            }
+            else
+            {
+                tb_StartingAddressDecimal.Text = "";
+            }
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Writes the rows of msaTableMultiRW to page MemPage: one burst from the first row's
+        /// address when sequential write is on, else row by row.
+        /// </summary>
+        private void b_WriteMultiByte_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(0x7F, MemPage);
+            WriteMultiByteTable(msaTableMultiRW);
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Writes a multi-byte table (Address, Hex, ...) to the current page, sequentially or row
+        /// by row; a bad hex value stops the write with a message.
+        /// </summary>
+        private void WriteMultiByteTable(System.Data.DataTable table)
+        {
+            try
+            {
+                if (isSequentialWrite)
+                {
+                    System.Collections.Generic.List<byte> Data = new System.Collections.Generic.List<byte>();
+                    int address = Convert.ToInt32(table.Rows[0][0]);
+                    for (int i = 0; i < table.Rows.Count; i++)
+                    {
+                        Data.Add(byte.Parse(table.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                    }
+                    msaManager.I2CSequentialWrite(address, Data.ToArray());
+                    System.Threading.Thread.Sleep(10);
+                }
+                else
+                {
+                    for (int i = 0; i < table.Rows.Count; i++)
+                    {
+                        int address = Convert.ToInt32(table.Rows[i][0]);
+                        byte I2CData = byte.Parse(table.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                        msaManager.I2CWrite(address, I2CData);
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (ArgumentOutOfRangeException) { }
+            catch (IndexOutOfRangeException) { }
+        }
+
+        /// <summary>
+        /// Saves the last multi-byte reading as CSV.
+        /// </summary>
+        private void b_SaveMultiByte_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog d = new Microsoft.Win32.SaveFileDialog();
+            d.DefaultExt = ".csv";
+            d.Filter = "Comma Separated Values (.csv)|*.csv";
+            if (d.ShowDialog() != true)
+            {
+                return;
+            }
+
+            fMultiByte = new FileStream(d.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            sMultiByte = new StreamWriter(fMultiByte, System.Text.Encoding.ASCII);
+            sMultiByte.WriteLine(DateTime.Now);
+            sMultiByte.WriteLine("SFP-DD passive host: MultiByte Reading");
+            sMultiByte.WriteLine("Address, Hex, Binary, ASCII");
+            for (int i = 0; i < msaTableMultiRW.Rows.Count; i++)
+            {
+                sMultiByte.WriteLine(string.Format("{0},{1},{2},{3}", msaTableMultiRW.Rows[i][0], msaTableMultiRW.Rows[i][1], msaTableMultiRW.Rows[i][2], msaTableMultiRW.Rows[i][3]));
+            }
+            sMultiByte.Flush();
+            sMultiByte.Close();
+        }
+
+        /// <summary>
+        /// One flag drives sequential writing on the Load/Save, I2C R/W and I2C Advanced tabs; the
+        /// three check boxes are kept in step.
+        /// </summary>
+        private void chb_sequWrite_Click(object sender, RoutedEventArgs e)
+        {
+            isSequentialWrite = (bool)(sender as System.Windows.Controls.CheckBox).IsChecked;
+
+            chb_sequWrite.IsChecked = isSequentialWrite;
+            chb_sequWriteMulti.IsChecked = isSequentialWrite;
+            chb_sequWriteMultiAdv.IsChecked = isSequentialWrite;
+        }
+
+        /// <summary>
+        /// Reads one byte of the DSFP board EEPROM at the decimal address into the data box (hex).
+        /// </summary>
+        private void btn_read_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            byte data = 0;
+            monitorControl?.Invoke(true);
+            msaManager.EEPROM_Read(Convert.ToUInt32(tb_address.Text), ref data);
+            tb_data.Text = data.ToString("X2");
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Writes the hex data box to the DSFP board EEPROM at the decimal address.
+        /// </summary>
+        private void btn_write_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            msaManager.EEPROM_Write(Convert.ToUInt32(tb_address.Text), Convert.ToByte(tb_data.Text, 16));
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Advanced tab: takes the page typed in decimal; an empty box leaves MemPage unchanged.
+        /// </summary>
+        private void btn_setPageNum2_Click(object sender, RoutedEventArgs e)
+        {
+            if (tbox_pageNum2.Text != "")
+            {
+                MemPage = Convert.ToByte(tbox_pageNum2.Text);
+            }
+        }
+
+        /// <summary>
+        /// Advanced tab: reads one byte at the slave address given in hex, then returns to 0xA0.
+        /// </summary>
+        private void b_ReadSingleByte2_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            byte[] rdData = new byte[1];
+            string strhex = tb_ByteAddressDecimal2.Text;
+            if (!msaManager.VerifyAddress(ref strhex))
+            {
+                tb_ByteAddressDecimal2.Text = "";
+                System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+            }
+            else
+            {
+                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+                msaManager.I2CWrite(0x7F, MemPage);
+                System.Threading.Thread.Sleep(100);
+                msaManager.ReadI2c(Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text)), ref rdData);
+                System.Threading.Thread.Sleep(100);
+                tb_SingleByteHexadecimal2.Text = rdData[0].ToString("X2");
+                tb_SingleByteMEmoryContentbinary2.Text = msaManager.hex2binary(tb_SingleByteHexadecimal2.Text).PadLeft(8, Convert.ToChar("0"));
+                tb_SingleByteASCII2.textBox.Text = Convert.ToChar(msaManager.StringIntoValue(tb_SingleByteHexadecimal2.Text)).ToString();
+            }
+            msaManager.cn.slaveAddress = 0xA0;
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Advanced tab: writes one byte at the slave address given in hex, then returns to 0xA0.
+        /// </summary>
+        private void b_WriteSingleByte2_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            string strhex = tb_ByteAddressDecimal2.Text;
+            if (tb_SingleByteHexadecimal2.Text.Length > 1)
+            {
+                if (msaManager.VerifyAddress(ref strhex))
+                {
+                    byte index = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text));
+                    byte value = Convert.ToByte(Convert.ToUInt32(tb_SingleByteHexadecimal2.Text.Substring(0, 2), 16));
+                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+                    msaManager.I2CWrite(0x7F, MemPage);
+                    msaManager.I2CWrite(index, value);
+                }
+                else
+                {
+                    tb_ByteAddressDecimal2.Text = "";
+                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                }
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("Error: Insufficient Data to Write");
+            }
+            msaManager.cn.slaveAddress = 0xA0;
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Advanced tab: reads the inclusive range start..end at the slave address given in hex into
+        /// msaTableMultiRWAdv, then returns to 0xA0.
+        /// </summary>
+        private void b_ReadMultiByte2_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            string strhex1 = tb_StartingAddressDecimal2.Text;
+            string strhex2 = tb_EndAddress2.Text;
+            monitorControl?.Invoke(true);
+            if (msaManager.VerifyAddress(ref strhex1) && msaManager.VerifyAddress(ref strhex2))
+            {
+                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
+                int datalength = Convert.ToInt32(tb_EndAddress2.Text) - Convert.ToInt32(tb_StartingAddressDecimal2.Text) + 1;
+                if ((datalength > 0) && (datalength < 257))
+                {
+                    msaTableMultiRWAdv.Rows.Clear();
+                    byte index = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal2.Text));
+                    int chunk = (App.CMISVERSION >= 5) ? 8 : 32;
+                    for (int i = 0; i < datalength; i += chunk)
+                    {
+                        byte[] rdData = new byte[((datalength - i) > chunk) ? chunk : (datalength - i)];
+                        int j = (index + i) % 256;
+                        msaManager.I2CWrite(0x7F, MemPage);
+                        msaManager.ReadI2c((byte)j, ref rdData);
+                        for (int k = 0; k < rdData.Length; k++)
+                        {
+                            msaTableMultiRWAdv.Rows.Add(j + k, rdData[k].ToString("X2"), Convert.ToString(Convert.ToUInt32(rdData[k]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(rdData[k]));
+                        }
+                    }
+                    msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
+                }
+                else
+                {
+                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                }
+            }
+            else
+            {
+                tb_StartingAddressDecimal2.Text = "";
+            }
+            msaManager.cn.slaveAddress = 0xA0;
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Advanced tab: writes msaTableMultiRWAdv at the slave address given in hex, then returns
+        /// to 0xA0.
+        /// </summary>
+        private void b_WriteMultiByte2_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+            try
+            {
+                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
+                msaManager.I2CWrite(0x7F, MemPage);
+                WriteMultiByteTable(msaTableMultiRWAdv);
+            }
+            catch (ArgumentOutOfRangeException) { }
+            catch (FormatException) { }
+            msaManager.cn.slaveAddress = 0xA0;
+            monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Advanced tab: saves the last multi-byte reading as CSV.
+        /// </summary>
+        private void b_SaveMultiByte2_Click(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog d = new Microsoft.Win32.SaveFileDialog();
+            d.DefaultExt = ".csv";
+            d.Filter = "Comma Separated Values (.csv)|*.csv";
+            if (d.ShowDialog() != true)
+            {
+                return;
+            }
+
+            fMultiByte2 = new FileStream(d.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            sMultiByte2 = new StreamWriter(fMultiByte2, System.Text.Encoding.ASCII);
+            sMultiByte2.WriteLine(DateTime.Now);
+            sMultiByte2.WriteLine("SFP-DD host: MultiByte Reading");
+            sMultiByte2.WriteLine("Address, Hex, Binary, ASCII");
+            for (int i = 0; i < msaTableMultiRWAdv.Rows.Count; i++)
+            {
+                sMultiByte2.WriteLine(string.Format("{0},{1},{2},{3}", msaTableMultiRWAdv.Rows[i][0], msaTableMultiRWAdv.Rows[i][1], msaTableMultiRWAdv.Rows[i][2], msaTableMultiRWAdv.Rows[i][3]));
+            }
+            sMultiByte2.Flush();
+            sMultiByte2.Close();
+        }
     }
 }

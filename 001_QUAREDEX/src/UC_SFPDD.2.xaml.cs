@@ -683,6 +683,304 @@ namespace QUAREDEX
             }
             monitorControl?.Invoke( false);
         }
+        /// <summary>
+        /// Tx power alarm masks: register 0x38 bits 0-1 high alarm, bits 2-3 low alarm (lane 0, lane 1).
+        /// </summary>
+        private void chk_TXPowerAlarm_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txpwrHA0":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT0, chk_txpwrHA0.IsChecked.Value);
+                    break;
+                case "chk_txpwrHA1":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT1, chk_txpwrHA1.IsChecked.Value);
+                    break;
+                case "chk_txpwrLA0":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT2, chk_txpwrLA0.IsChecked.Value);
+                    break;
+                case "chk_txpwrLA1":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT3, chk_txpwrLA1.IsChecked.Value);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Rx power warning masks: register 0x37 bits 4-5 high warning, bits 6-7 low warning.
+        /// </summary>
+        private void chk_RXPowerWarning_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_rxpwrHW0":
+                    msaManager.RxTxTempVccCheckBox(0x37, BITS.BIT4, chk_rxpwrHW0.IsChecked.Value);
+                    break;
+                case "chk_rxpwrHW1":
+                    msaManager.RxTxTempVccCheckBox(0x37, BITS.BIT5, chk_rxpwrHW1.IsChecked.Value);
+                    break;
+                case "chk_rxpwrLW0":
+                    msaManager.RxTxTempVccCheckBox(0x37, BITS.BIT6, chk_rxpwrLW0.IsChecked.Value);
+                    break;
+                case "chk_rxpwrLW1":
+                    msaManager.RxTxTempVccCheckBox(0x37, BITS.BIT7, chk_rxpwrLW1.IsChecked.Value);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Tx power warning masks: register 0x38 bits 4-5 high warning, bits 6-7 low warning.
+        /// </summary>
+        private void chk_TXPowerWarning_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txpwrHW0":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT4, chk_txpwrHW0.IsChecked.Value);
+                    break;
+                case "chk_txpwrHW1":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT5, chk_txpwrHW1.IsChecked.Value);
+                    break;
+                case "chk_txpwrLW0":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT6, chk_txpwrLW0.IsChecked.Value);
+                    break;
+                case "chk_txpwrLW1":
+                    msaManager.RxTxTempVccCheckBox(0x38, BITS.BIT7, chk_txpwrLW1.IsChecked.Value);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Tx bias warning masks: register 0x39 bits 4-5 high warning, bits 6-7 low warning.
+        /// </summary>
+        private void chk_TXBiasWarning_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txBHW0":
+                    msaManager.RxTxTempVccCheckBox(0x39, BITS.BIT4, chk_txBHW0.IsChecked.Value);
+                    break;
+                case "chk_txBHW1":
+                    msaManager.RxTxTempVccCheckBox(0x39, BITS.BIT5, chk_txBHW1.IsChecked.Value);
+                    break;
+                case "chk_txBLW0":
+                    msaManager.RxTxTempVccCheckBox(0x39, BITS.BIT6, chk_txBLW0.IsChecked.Value);
+                    break;
+                case "chk_txBLW1":
+                    msaManager.RxTxTempVccCheckBox(0x39, BITS.BIT7, chk_txBLW1.IsChecked.Value);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Module alarm masks: 0x3B temperature/VCC, 0x3C AUX1/AUX2, 0x3D AUX3/vendor defined; high
+        /// alarm and low alarm are bits 0-1 of each nibble.
+        /// </summary>
+        private void chk_otherIntAlarm_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_tempHA":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT0, chk_tempHA.IsChecked.Value);
+                    break;
+                case "chk_tempLA":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT1, chk_tempLA.IsChecked.Value);
+                    break;
+                case "chk_vccHA":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT4, chk_vccHA.IsChecked.Value);
+                    break;
+                case "chk_vccLA":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT5, chk_vccLA.IsChecked.Value);
+                    break;
+                case "chk_auxHA1":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT0, chk_auxHA1.IsChecked.Value);
+                    break;
+                case "chk_auxLA1":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT1, chk_auxLA1.IsChecked.Value);
+                    break;
+                case "chk_auxHA2":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT4, chk_auxHA2.IsChecked.Value);
+                    break;
+                case "chk_auxLA2":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT5, chk_auxLA2.IsChecked.Value);
+                    break;
+                case "chk_auxHA3":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT0, chk_auxHA3.IsChecked.Value);
+                    break;
+                case "chk_auxLA3":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT1, chk_auxLA3.IsChecked.Value);
+                    break;
+                case "chk_VDHA":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT4, chk_VDHA.IsChecked.Value);
+                    break;
+                case "chk_VDLA":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT5, chk_VDLA.IsChecked.Value);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Module warning masks: same registers as the alarms, high and low warning are bits 2-3 of
+        /// each nibble.
+        /// </summary>
+        private void chk_otherIntWarnings_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_tempHW":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT2, chk_tempHW.IsChecked.Value);
+                    break;
+                case "chk_tempLW":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT3, chk_tempLW.IsChecked.Value);
+                    break;
+                case "chk_vccHW":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT6, chk_vccHW.IsChecked.Value);
+                    break;
+                case "chk_vccLW":
+                    msaManager.RxTxTempVccCheckBox(0x3B, BITS.BIT7, chk_vccLW.IsChecked.Value);
+                    break;
+                case "chk_auxHW1":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT2, chk_auxHW1.IsChecked.Value);
+                    break;
+                case "chk_auxLW1":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT3, chk_auxLW1.IsChecked.Value);
+                    break;
+                case "chk_auxHW2":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT6, chk_auxHW2.IsChecked.Value);
+                    break;
+                case "chk_auxLW2":
+                    msaManager.RxTxTempVccCheckBox(0x3C, BITS.BIT7, chk_auxLW2.IsChecked.Value);
+                    break;
+                case "chk_auxHW3":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT2, chk_auxHW3.IsChecked.Value);
+                    break;
+                case "chk_auxLW3":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT3, chk_auxLW3.IsChecked.Value);
+                    break;
+                case "chk_VDHW":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT6, chk_VDHW.IsChecked.Value);
+                    break;
+                case "chk_VDLW":
+                    msaManager.RxTxTempVccCheckBox(0x3D, BITS.BIT7, chk_VDLW.IsChecked.Value);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Reads the mask registers 0x35-0x3D back into the interrupt-mask check boxes. Setting
+        /// IsChecked in code raises no Click, so nothing is written back.
+        /// </summary>
+        private void b_RefreshInterrupt_Click(object sender, RoutedEventArgs e)
+        {
+            if (!msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            monitorControl?.Invoke(true);
+
+            byte[] masks = new byte[9];
+            msaManager.ReadI2c(0x35, ref masks);
+            chk_sttCng0.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT0);
+            chk_sttCng1.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT1);
+            chk_txFault0.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT2);
+            chk_txFault1.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT3);
+            chk_txLOS0.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT0);
+            chk_txLOS1.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT1);
+            chk_txLOL0.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT2);
+            chk_txLOL1.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT3);
+            chk_rxLOS0.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT4);
+            chk_rxLOS1.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT5);
+            chk_rxLOL0.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT6);
+            chk_rxLOL1.IsChecked = msaManager.IsBitSet(masks[1], BITS.BIT7);
+            chk_rxpwrHA0.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT0);
+            chk_rxpwrHA1.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT1);
+            chk_rxpwrLA0.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT2);
+            chk_rxpwrLA1.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT3);
+            chk_rxpwrHW0.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT4);
+            chk_rxpwrHW1.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT5);
+            chk_rxpwrLW0.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT6);
+            chk_rxpwrLW1.IsChecked = msaManager.IsBitSet(masks[2], BITS.BIT7);
+            chk_txpwrHA0.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT0);
+            chk_txpwrHA1.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT1);
+            chk_txpwrLA0.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT2);
+            chk_txpwrLA1.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT3);
+            chk_txpwrHW0.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT4);
+            chk_txpwrHW1.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT5);
+            chk_txpwrLW0.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT6);
+            chk_txpwrLW1.IsChecked = msaManager.IsBitSet(masks[3], BITS.BIT7);
+            chk_txBHA0.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT0);
+            chk_txBHA1.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT1);
+            chk_txBLA0.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT2);
+            chk_txBLA1.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT3);
+            chk_txBHW0.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT4);
+            chk_txBHW1.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT5);
+            chk_txBLW0.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT6);
+            chk_txBLW1.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT7);
+            chk_stateChanged.IsChecked = msaManager.IsBitSet(masks[5], BITS.BIT0);
+            chk_tempHA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT0);
+            chk_tempLA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT1);
+            chk_tempHW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT2);
+            chk_tempLW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT3);
+            chk_vccHA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT4);
+            chk_vccLA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT5);
+            chk_vccHW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT6);
+            chk_vccLW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT7);
+            chk_auxHA1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT0);
+            chk_auxLA1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT1);
+            chk_auxHW1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT2);
+            chk_auxLW1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT3);
+            chk_auxHA2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT4);
+            chk_auxLA2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT5);
+            chk_auxHW2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT6);
+            chk_auxLW2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT7);
+            chk_auxHA3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT0);
+            chk_auxLA3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT1);
+            chk_auxHW3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT2);
+            chk_auxLW3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT3);
+            chk_VDHA.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT4);
+            chk_VDLA.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT5);
+            chk_VDHW.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT6);
+            chk_VDLW.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT7);
+
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Only rb_dbm checked selects dBm; anything else selects mW.
+        /// </summary>
+        private void rb_mw_Click(object sender, RoutedEventArgs e)
+        {
+            if (rb_dbm.IsChecked.Value)
+                is_mw = false;
+            else
+                is_mw = true;
+        }
+        /// <summary>
+        /// Host supply of the board: the radio names map to SetPower 0, 1 and 2.
+        /// </summary>
+        private void rb_HostVcc_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as RadioButton).Name)
+            {
+                case "rb_315":
+                    msaManager.SetPower(0);
+                    break;
+                case "rb_33":
+                    msaManager.SetPower(1);
+                    break;
+                case "rb_345":
+                    msaManager.SetPower(2);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
 
     }
 }

@@ -959,6 +959,333 @@ namespace QUAREDEX
             sGrid.Close();
         }
 
+        /// <summary>
+        /// Tx disable, page 01 byte 0xEA bits 4-5 (lane 0, lane 1), as b_refreshControls_Click reads them.
+        /// </summary>
+        private void chk_TXDisable_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txDIS0":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT4, chk_txDIS0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_txDIS1":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT5, chk_txDIS1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Tx polarity flip, page 01 byte 0xEA bits 6-7.
+        /// </summary>
+        private void chk_TXPolarity_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txPolarity0":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT6, chk_txPolarity0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_txPolarity1":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT7, chk_txPolarity1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Tx squelch disable, page 01 byte 0xEA bits 2-3.
+        /// </summary>
+        private void chk_TXSquelch_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txSquelchDis0":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT2, chk_txSquelchDis0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_txSquelchDis1":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT3, chk_txSquelchDis1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Tx force squelch, page 01 byte 0xEA bits 0-1.
+        /// </summary>
+        private void chk_TXForceSquelch_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txForceSquelch0":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT0, chk_txForceSquelch0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_txForceSquelch1":
+                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT1, chk_txForceSquelch1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Tx flag squelch, page 01 byte 0xEB bits 0-1 (the Tx control byte after 0xEA).
+        /// </summary>
+        private void chk_TXFlagSquelch_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_txFlagSqu0":
+                    msaManager.RxTxTempVccCheckBox(0xEB, BITS.BIT0, chk_txFlagSqu0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_txFlagSqu1":
+                    msaManager.RxTxTempVccCheckBox(0xEB, BITS.BIT1, chk_txFlagSqu1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Rx polarity flip, page 01 byte 0xEC bits 4-5.
+        /// </summary>
+        private void chk_RXPolarityFlip_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_rxPolarity0":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT4, chk_rxPolarity0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_rxPolarity1":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT5, chk_rxPolarity1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Rx output disable, page 01 byte 0xEC bits 2-3.
+        /// </summary>
+        private void chk_RXOutputDisable_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_rxOutputDis0":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT2, chk_rxOutputDis0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_rxOutputDis1":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT3, chk_rxOutputDis1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Rx squelch disable, page 01 byte 0xEC bits 0-1.
+        /// </summary>
+        private void chk_RXSquelch_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_rxSquelchDis0":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT0, chk_rxSquelchDis0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_rxSquelchDis1":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT1, chk_rxSquelchDis1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Rx flag squelch, page 01 byte 0xEC bits 6-7 (the free bits of the Rx control byte).
+        /// </summary>
+        private void chk_RXFlagSquelch_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_rxFlagSqu0":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT6, chk_rxFlagSqu0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_rxFlagSqu1":
+                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT7, chk_rxFlagSqu1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Channel de-init, page 01 byte 0xE9 bits 0-1.
+        /// </summary>
+        private void chk_chDeinit_Click(object sender, RoutedEventArgs e)
+        {
+            monitorControl?.Invoke(true);
+            switch ((sender as CheckBox).Name)
+            {
+                case "chk_chDeinit0":
+                    msaManager.RxTxTempVccCheckBox(0xE9, BITS.BIT0, chk_chDeinit0.IsChecked.Value, 0x01);
+                    break;
+                case "chk_chDeinit1":
+                    msaManager.RxTxTempVccCheckBox(0xE9, BITS.BIT1, chk_chDeinit1.IsChecked.Value, 0x01);
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Mirrors the Tx equalization slider into its text box; nothing is written until release.
+        /// </summary>
+        private void s_equ_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider sld = sender as Slider;
+            switch (sld.Name)
+            {
+                case "s_equ0":
+                    tb_eq1.Text = ((int)sld.Value).ToString();
+                    break;
+                case "s_equ1":
+                    tb_eq2.Text = ((int)sld.Value).ToString();
+                    break;
+            }
+        }
+        /// <summary>
+        /// Writes the Tx equalization nibble on release: page 01 byte 0xF1, lane 0 in the low nibble and
+        /// lane 1 in the high nibble.
+        /// </summary>
+        private void s_equ_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider sld = sender as Slider;
+            int x = (int)(sld.Value);
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(0x7F, 0x01);
+            switch (sld.Name)
+            {
+                case "s_equ0":
+                    msaManager.I2CWrite(0xF1, (msaManager.ReadAddress(0xF1) & 0xF0) | x);
+                    break;
+                case "s_equ1":
+                    msaManager.I2CWrite(0xF1, (msaManager.ReadAddress(0xF1) & 0x0F) | (x << 4));
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Mirrors the Rx pre-emphasis slider into its text box; nothing is written until release.
+        /// </summary>
+        private void s_pre_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider sld = sender as Slider;
+            switch (sld.Name)
+            {
+                case "s_pre0":
+                    tb_pre1.Text = sld.Value.ToString();
+                    break;
+                case "s_pre1":
+                    tb_pre2.Text = sld.Value.ToString();
+                    break;
+            }
+        }
+        /// <summary>
+        /// Writes the Rx pre-emphasis nibble on release: page 01 byte 0xF3, lane 0 in the low nibble and
+        /// lane 1 in the high nibble. The slider counts half steps, so its value is doubled.
+        /// </summary>
+        private void s_pre_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider sld = sender as Slider;
+            int x = (int)(sld.Value * 2.0);
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(0x7F, 0x01);
+            switch (sld.Name)
+            {
+                case "s_pre0":
+                    msaManager.I2CWrite(0xF3, (msaManager.ReadAddress(0xF3) & 0xF0) | x);
+                    break;
+                case "s_pre1":
+                    msaManager.I2CWrite(0xF3, (msaManager.ReadAddress(0xF3) & 0x0F) | (x << 4));
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Mirrors the Rx post-emphasis slider into its text box; nothing is written until release.
+        /// </summary>
+        private void s_post_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider sld = sender as Slider;
+            switch (sld.Name)
+            {
+                case "s_post0":
+                    tb_post1.Text = ((int)sld.Value).ToString();
+                    break;
+                case "s_post1":
+                    tb_post2.Text = ((int)sld.Value).ToString();
+                    break;
+            }
+        }
+        /// <summary>
+        /// Writes the Rx post-emphasis nibble on release: page 01 byte 0xF4, lane 0 in the low nibble and
+        /// lane 1 in the high nibble.
+        /// </summary>
+        private void s_post_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider sld = sender as Slider;
+            int x = (int)(sld.Value);
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(0x7F, 0x01);
+            switch (sld.Name)
+            {
+                case "s_post0":
+                    msaManager.I2CWrite(0xF4, (msaManager.ReadAddress(0xF4) & 0xF0) | x);
+                    break;
+                case "s_post1":
+                    msaManager.I2CWrite(0xF4, (msaManager.ReadAddress(0xF4) & 0x0F) | (x << 4));
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Writes the Rx output amplitude index as a nibble of page 01 byte 0xF5: lane 0 low, lane 1
+        /// high.
+        /// </summary>
+        private void Rx_amp_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ComboBox cb = sender as ComboBox;
+            int x = cb.SelectedIndex;
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(0x7F, 0x01);
+            switch (cb.Name)
+            {
+                case "Rx_amp0":
+                    msaManager.I2CWrite(0xF5, (msaManager.ReadAddress(0xF5) & 0xF0) | x);
+                    break;
+                case "Rx_amp1":
+                    msaManager.I2CWrite(0xF5, (msaManager.ReadAddress(0xF5) & 0x0F) | (x << 4));
+                    break;
+            }
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
+        /// Sets or clears the lane bit (chk_l1 bit 0, chk_l2 bit 1) of the apply register the radio
+        /// buttons choose: page 01 byte 0xED applies on data path init, 0xEE immediately.
+        /// </summary>
+        private void chk_lane_Click(object sender, RoutedEventArgs e)
+        {
+            CheckBox cb = sender as CheckBox;
+            BITS bit = BITS.BIT0;
+            switch (cb.Name)
+            {
+                case "chk_l1":
+                    bit = BITS.BIT0;
+                    break;
+                case "chk_l2":
+                    bit = BITS.BIT1;
+                    break;
+            }
+            monitorControl?.Invoke(true);
+            if (Convert.ToBoolean(rb_appinit.IsChecked))
+                msaManager.RxTxTempVccCheckBox(0xED, bit, Convert.ToBoolean(cb.IsChecked), 0x01);
+            if (Convert.ToBoolean(rb_appImmediate.IsChecked))
+                msaManager.RxTxTempVccCheckBox(0xEE, bit, Convert.ToBoolean(cb.IsChecked), 0x01);
+            monitorControl?.Invoke(false);
+        }
+
         #endregion
     }
 }

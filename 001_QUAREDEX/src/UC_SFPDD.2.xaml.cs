@@ -885,8 +885,11 @@ namespace QUAREDEX
 
             monitorControl?.Invoke(true);
 
-            byte[] masks = new byte[9];
+            // Two reads of at most 8 bytes, like Monitor: 0x35-0x39 lane masks, 0x3A-0x3D module masks.
+            byte[] masks = new byte[5];
             msaManager.ReadI2c(0x35, ref masks);
+            byte[] moduleMasks = new byte[4];
+            msaManager.ReadI2c(0x3A, ref moduleMasks);
             chk_sttCng0.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT0);
             chk_sttCng1.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT1);
             chk_txFault0.IsChecked = msaManager.IsBitSet(masks[0], BITS.BIT2);
@@ -923,31 +926,31 @@ namespace QUAREDEX
             chk_txBHW1.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT5);
             chk_txBLW0.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT6);
             chk_txBLW1.IsChecked = msaManager.IsBitSet(masks[4], BITS.BIT7);
-            chk_stateChanged.IsChecked = msaManager.IsBitSet(masks[5], BITS.BIT0);
-            chk_tempHA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT0);
-            chk_tempLA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT1);
-            chk_tempHW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT2);
-            chk_tempLW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT3);
-            chk_vccHA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT4);
-            chk_vccLA.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT5);
-            chk_vccHW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT6);
-            chk_vccLW.IsChecked = msaManager.IsBitSet(masks[6], BITS.BIT7);
-            chk_auxHA1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT0);
-            chk_auxLA1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT1);
-            chk_auxHW1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT2);
-            chk_auxLW1.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT3);
-            chk_auxHA2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT4);
-            chk_auxLA2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT5);
-            chk_auxHW2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT6);
-            chk_auxLW2.IsChecked = msaManager.IsBitSet(masks[7], BITS.BIT7);
-            chk_auxHA3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT0);
-            chk_auxLA3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT1);
-            chk_auxHW3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT2);
-            chk_auxLW3.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT3);
-            chk_VDHA.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT4);
-            chk_VDLA.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT5);
-            chk_VDHW.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT6);
-            chk_VDLW.IsChecked = msaManager.IsBitSet(masks[8], BITS.BIT7);
+            chk_stateChanged.IsChecked = msaManager.IsBitSet(moduleMasks[0], BITS.BIT0);
+            chk_tempHA.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT0);
+            chk_tempLA.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT1);
+            chk_tempHW.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT2);
+            chk_tempLW.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT3);
+            chk_vccHA.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT4);
+            chk_vccLA.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT5);
+            chk_vccHW.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT6);
+            chk_vccLW.IsChecked = msaManager.IsBitSet(moduleMasks[1], BITS.BIT7);
+            chk_auxHA1.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT0);
+            chk_auxLA1.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT1);
+            chk_auxHW1.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT2);
+            chk_auxLW1.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT3);
+            chk_auxHA2.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT4);
+            chk_auxLA2.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT5);
+            chk_auxHW2.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT6);
+            chk_auxLW2.IsChecked = msaManager.IsBitSet(moduleMasks[2], BITS.BIT7);
+            chk_auxHA3.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT0);
+            chk_auxLA3.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT1);
+            chk_auxHW3.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT2);
+            chk_auxLW3.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT3);
+            chk_VDHA.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT4);
+            chk_VDLA.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT5);
+            chk_VDHW.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT6);
+            chk_VDLW.IsChecked = msaManager.IsBitSet(moduleMasks[3], BITS.BIT7);
 
             monitorControl?.Invoke(false);
         }

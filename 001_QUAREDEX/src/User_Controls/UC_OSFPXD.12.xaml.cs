@@ -71,9 +71,30 @@ namespace QUAREDEX.User_Controls
             }
         }
 
+        /// <summary>
+        /// Asks the host window to pause its monitor loop; the partner of ResumeMonitor.
+        /// </summary>
+        public void PauseMonitor()
+        {
+            monitorControl?.Invoke(true);
+        }
+
         public void ResumeMonitor()
         {
             monitorControl?.Invoke(false);
+        }
+
+        /// <summary>
+        /// Adds every byte of the licence into a uint and returns the one's complement of the sum.
+        /// </summary>
+        uint calculate_checksum(byte[] license)
+        {
+            uint checksum = 0;
+            for (uint i = 0; i < license.Length; i++)
+            {
+                checksum = checksum + license[i];
+            }
+            return ~checksum;
         }
 
         private void validate_license_Click(object sender, RoutedEventArgs e)

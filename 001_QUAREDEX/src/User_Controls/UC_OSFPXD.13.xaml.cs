@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using QUAREDEX.UI;
 
 namespace QUAREDEX.User_Controls
 {

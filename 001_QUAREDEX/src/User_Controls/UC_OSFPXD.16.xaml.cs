@@ -1,4 +1,3 @@
-using QUAREDEX.Classes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using CommunicationInterface_ns;
 using System;
 using System.Windows.Controls;
 using System.Windows;

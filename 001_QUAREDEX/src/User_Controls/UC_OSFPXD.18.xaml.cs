@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using QUAREDEX.CMIS;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Threading;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Threading;
 using System.Collections.Generic;
-using QUAREDEX.Popup_Windows;
 
 namespace QUAREDEX.User_Controls
 {

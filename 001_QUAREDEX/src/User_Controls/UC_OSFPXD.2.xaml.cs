@@ -1,30 +1,22 @@
 using System;
 using System.Windows.Controls;
-using MemMapEditor;
-using MD2scanner;
 using System.Windows.Shapes;
 using System.Windows.Media;
 using System.Data;
 using System.IO;
-using MSA_Constants;
-using FormulaCalculations;
 using System.Windows;
-using VELBETIX;
-using QUAREDEX_Forms;
 using System.Windows.Threading;
 using System.Windows.Forms;
 using System.Text;
 using System.ComponentModel;
 
 //For ccw update
-using QUAREDEX_Equipment;
 using System.Windows.Forms.Integration;
 using System.Drawing;
 using System.Data.SqlClient;
 
 using Microsoft.Win32;
 using QUAREDEX;
-using CMIS;
 
 namespace QUAREDEX.User_Controls
 {
@@ -218,6 +210,8 @@ namespace QUAREDEX.User_Controls
             msaGridMultiRWAdv.Columns.Clear();
             msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
             wfh_MultiByteDisplay2.Child = msaGridMultiRWAdv;
+            wfh_AsciiSingleByte.Child = tb_SingleByteASCII;
+            wfh_AsciiSingleByte2.Child = tb_SingleByteASCII2;
 
             // Rows 0 to 127 take Page16 addresses 128 to 255, so row 0 reads "Page16(10h)
             // 128(80h)".
@@ -300,6 +294,15 @@ namespace QUAREDEX.User_Controls
             //Method gets triggered when changing a cell value in the multi-byte rd wrt GUI panel
             if (msaTableMultiRW.Rows.Count == e.RowIndex) msaTableMultiRW.Rows.Add();
             msaTableMultiRW.Rows[e.RowIndex][e.ColumnIndex] = msaGridMultiRW[e.ColumnIndex, e.RowIndex].Value.ToString();
+        }
+
+        /// <summary>
+        /// Fills column 4 of msaTable with the description of each of its 640 register rows.
+        /// </summary>
+        public void FillMSADescription()
+        {
+            MSADescriptions.Fill(msaTable);
+            msaGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         }
 
         /// <summary>

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Threading;
-using static QUAREDEX.Globals;
-using QUAREDEX.User_Classes;
 
 namespace QUAREDEX.User_Controls
 {
@@ -202,7 +200,7 @@ namespace QUAREDEX.User_Controls
             });
             // EPL capacity is 128 bytes per page. For example, 4 pages allow 512 bytes. A request
             // whose expected reply exceeds this is refused before anything is sent.
-            uint csize = (msaManager.GetEPLPages()) * 128;
+            uint csize = (msaManager.GetEPLPages()) * 128u;
             if (len > csize)
             {
                 this.Dispatcher.Invoke(() =>
@@ -427,7 +425,7 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            uint csize = (msaManager.GetEPLPages()) * 128;
+            uint csize = (msaManager.GetEPLPages()) * 128u;
             if (len > csize)
             {
                 this.Dispatcher.Invoke(() =>
@@ -838,7 +836,7 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            uint csize = (msaManager.GetEPLPages()) * 128;
+            uint csize = (msaManager.GetEPLPages()) * 128u;
             // The two extra bytes are added to csize itself, so the length check below compares
             // against pages × 128 + 2.
             csize = csize+2;

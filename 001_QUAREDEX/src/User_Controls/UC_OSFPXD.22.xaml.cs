@@ -1,4 +1,3 @@
-using QUAREDEX.Popup_Windows;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -193,7 +192,7 @@ namespace QUAREDEX.User_Controls
 
             // Each EPL page holds 128 bytes. For example, 4 pages allow 512 bytes, enough for 6
             // observables on 14 lanes of the data path record (504 bytes).
-            supported_size = msaManager.GetEPLPages() * 128;
+            supported_size = msaManager.GetEPLPages() * 128u;
 
             // A request larger than the module's EPL area is refused before anything is sent.
             if (len > supported_size)
@@ -420,7 +419,7 @@ namespace QUAREDEX.User_Controls
                 tbc_tabControl.IsEnabled = false;
             });
 
-            supported_size = msaManager.GetEPLPages() * 128;
+            supported_size = msaManager.GetEPLPages() * 128u;
 
             if (len > supported_size)
             {

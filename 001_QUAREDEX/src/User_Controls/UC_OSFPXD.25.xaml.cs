@@ -8,8 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using TeltaLor;
-using TeltaLor.Net461;
 using Microsoft.Win32;
 using System.IO;
 

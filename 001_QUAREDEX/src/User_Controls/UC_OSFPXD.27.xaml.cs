@@ -40,6 +40,26 @@ namespace QUAREDEX.User_Controls
 
         delegate void SetActionDelegate(object[] objects);
         delegate void SetTextBoxDelegate(object[] objects);
+
+        /// <summary>
+        /// Results of MSAManager.GetCDBStatus: 0 failed, 1 done, 2 still busy after the timeout.
+        /// </summary>
+        private enum Message_Status
+        {
+            CDB_CHK_ERR = 0,
+            CDB_SUCCESS = 1,
+            CDB_CMD_ABORTED = 2
+        }
+
+        /// <summary>
+        /// States an indicator LED can show.
+        /// </summary>
+        private enum LedStates
+        {
+            Off = 0,
+            On = 1,
+            Disabled = 2
+        }
        
     }
 }

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using FTD2XX_NET;
 
 namespace QUAREDEX.User_Controls
 {

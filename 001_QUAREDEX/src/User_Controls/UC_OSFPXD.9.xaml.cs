@@ -1,5 +1,3 @@
-using LabelMuncher;
-using QUAREDEX.Classes;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,11 +1,9 @@
-using QUAREDEX.Class;
 using System;
 using System.ComponentModel;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
-using static QUAREDEX.Class.Power;
 
 namespace QUAREDEX.User_Controls
 {

@@ -2,17 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using QUAREDEX.CS_Files;
-using WPF.JoshSmith.ServiceProviders.UI;
 using System.Reflection.Emit;
 using System.Windows.Threading;
 using System.IO;
 using System.Windows.Forms.Integration;
 using System.Collections.Concurrent;
 using System.Windows.Interop;
-using QUAREDEX.CS_Files.Net;
-using QUAREDEX.Helpers.Win32;
-using SVT_DataCollectorInterop;
 
 namespace QUAREDEX.User_Controls
 {
@@ -30,12 +25,6 @@ namespace QUAREDEX.User_Controls
         RadialGradientBrush Ellipse_Off = new RadialGradientBrush(System.Windows.Media.Colors.White, System.Windows.Media.Colors.Red);
         RadialGradientBrush Ellipse_Disabled = new RadialGradientBrush(System.Windows.Media.Colors.White, System.Windows.Media.Colors.LightGray);
 
-        /// <summary>
-        /// Parameterless delegate type used to marshal LED and CDB updates onto the UI thread
-        /// through the dispatcher.
-        /// </summary>
-        private delegate void SetActionDelegate();
-
         SetActionDelegate SetActionChangeLedStatus;
         SetActionDelegate SetActionAvailableCDB;
 
@@ -50,11 +39,6 @@ namespace QUAREDEX.User_Controls
         public System.Action<object, SelectionChangedEventArgs> i2cSelectionIndex;
 
         MSAManager msaManager;
-        /// <summary>
-        /// Fills text boxes from a slice of Msa starting at x for length bytes, invoked on the UI
-        /// thread.
-        /// </summary>
-        private delegate void SetTextBoxDelegate(byte[] Msa, int x, int length);
         SetTextBoxDelegate UpdateTextBox;
 
         /////////////////////////////////////////////////FIRMWARE/////////////////////////////////////////////////

@@ -156,17 +156,47 @@ namespace QUAREDEX.User_Controls
 
         private void cb_page1215_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-           
+            FillMSADescription3();
         }
 
         private void btn_page12refresh_Click(object sender, RoutedEventArgs e)
         {
-           
+            b_Refresh1215h_Click(sender, e);
         }
 
+        /// <summary>
+        /// Reads bytes 128-255 of page 12h (selection index 0) or page 15h into the page 12h/15h
+        /// grid, as b_Refresh10h_Click does for pages 10h and 11h.
+        /// </summary>
         private void b_Refresh1215h_Click(object sender, RoutedEventArgs e)
         {
-           
+            byte[] bytes;
+            int step = App.CMISVERSION < 5 ? 32 : 8;
+
+            if (msaManager != null && !msaManager.IsConnected())
+            {
+                Disconnected?.Invoke();
+                return;
+            }
+
+            PauseMonitor();
+
+            for (int a = 0; a < 128; a += step)
+            {
+                msaManager.I2CWrite(127, cb_page1215.SelectedIndex == 0 ? 0x12 : 0x15);
+                bytes = msaManager.I2CRead((byte)(a + 128));
+
+                for (int i = 0; i < step; i++)
+                {
+                    msaTable3.Rows[a + i][1] = bytes[i].ToString("X2");
+                    msaTable3.Rows[a + i][2] = int.Parse(msaTable3.Rows[a + i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    msaTable3.Rows[a + i][3] = Convert.ToChar(int.Parse(msaTable3.Rows[a + i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                }
+            }
+
+            msaGrid3.DataSource = msaTable3.Copy();
+
+            ResumeMonitor();
         }
 
         private void rb_vcc33_Checked(object sender, RoutedEventArgs e)

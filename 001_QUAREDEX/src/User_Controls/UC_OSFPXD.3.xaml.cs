@@ -364,8 +364,7 @@ namespace QUAREDEX.User_Controls
                     // between the two writes.
                     PauseMonitor();
 
-                    // Row index maps to the byte offset within the chosen page, with the mapping
-                    // differing by page as shown below.
+                    // Row index maps to the byte offset within the chosen page, as shown below.
                     int row_num = 0;
                     row_num = e.RowIndex;
 
@@ -386,9 +385,8 @@ namespace QUAREDEX.User_Controls
                     else
                     {
                         msaManager.I2CWrite(127, 0x15);
-                        // For page 0x15, the row index is used as the offset unchanged. For
-                        // example, row 5 is written to offset 5.
-                        msaManager.I2CWrite((byte)row_num, (byte)msaManager.StringIntoValue(msaGrid3[1, row_num].Value.ToString()));
+                        // For page 0x15, row 0 maps to offset 128 as well.
+                        msaManager.I2CWrite((byte)(row_num + 128), (byte)msaManager.StringIntoValue(msaGrid3[1, row_num].Value.ToString()));
                     }
                     // Monitoring resumes only on the path that paused it. An exception thrown from
                     // a write above leaves monitoring paused.

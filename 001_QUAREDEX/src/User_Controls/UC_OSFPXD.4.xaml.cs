@@ -22,6 +22,8 @@ namespace QUAREDEX.User_Controls
             // Register 145 is a single byte. Bit 0 and bit 1 are tested separately below, so the
             // buffer must stay at least one byte long.
             ReadBuff = new byte[1]; //A0h, 00h, 145: Flags for TVCC =VCC1 (High byte) and TEMP (low byte) for:
+            // Bytes 145 and 160 are on page 01h.
+            msaManager.I2CWrite(127, 1);
             msaManager.ReadI2c(145, ref ReadBuff);
             bool elps_vcc1H = false;
             bool elps_vcc1L = false;
@@ -39,8 +41,7 @@ namespace QUAREDEX.User_Controls
             msaManager.ReadI2c(160, ref ReadBuff);
 
             // These monitor calls take their own register offsets and do not use ReadBuff. They
-            // run while the page chosen before this method is still selected, which comes before
-            // the page 0x11 write further down.
+            // read lower memory, which does not depend on the selected page.
             SetTextBoxt(txt_temp, msaManager.TemperatureMeasurement(0x0E, 2).ToString());
             SetTextBoxt(txt_supply3_3, msaManager.SupplyVoltageMeasurements(0x10,false).ToString("0.##"));
             // The two supply current readings are called with the VCC1 flag bits decoded above,

@@ -88,9 +88,8 @@ namespace QUAREDEX.User_Controls
 
                     int row = 0;
                     row = e.RowIndex;
-                    // row % 128 is never negative, so this only excludes row 0. Row 0 is written
-                    // without selecting a page, to whatever page is currently set.
-                    if (row % 128 >= 0 && row != 0)
+                    // Lower memory (rows 0-127) needs no page select.
+                    if (row >= 128)
                     {
                         //set bank register
                         msaManager.I2CWrite((byte)127, (byte)((row / 128) - 1));

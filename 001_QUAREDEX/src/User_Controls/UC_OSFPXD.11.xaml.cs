@@ -1067,7 +1067,7 @@ namespace QUAREDEX.User_Controls
             msaManager.I2CWrite(152, value);
             // An index outside 0 to 3, such as -1 with nothing selected, writes nothing to byte
             // 173.
-            switch (Rx_amp7.SelectedIndex)
+            switch (Rx_amp15.SelectedIndex)
             {
                 case 0:
                     {
@@ -1114,8 +1114,8 @@ namespace QUAREDEX.User_Controls
         }
 
         /// <summary>
-        /// Follows the same steps as the handler above. It sets byte 152's low nibble to 15 and
-        /// writes the amplitude index into the high nibble of byte 173.
+        /// Follows the same steps as the handler above for lane 15. It sets byte 151's low nibble
+        /// to 13 and writes the amplitude index into the low nibble of byte 173.
         /// </summary>
         private void CB_Chn15_RxOutputDisable_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -1130,46 +1130,42 @@ namespace QUAREDEX.User_Controls
 
             // The low nibble is forced to 15 and the high nibble is kept, before byte 173 is
             // touched.
-            value = msaManager.ReadAddress(152) & 240;
-            nVal = 15;
+            value = msaManager.ReadAddress(151) & 240;
+            nVal = 13;
             value = value | nVal;
-            msaManager.I2CWrite(152, value);
-            // Indexes 0 to 3 give high-nibble values 0x00, 0x10, 0x20 and 0x30. Any other index
-            // leaves byte 173 unchanged.
-            switch (Rx_amp7.SelectedIndex)
+            msaManager.I2CWrite(151, value);
+            // Indexes 0 to 3 give low-nibble values 0 to 3, and the high nibble is kept. Any other
+            // index leaves byte 173 unchanged.
+            switch (Rx_amp14.SelectedIndex)
             {
                 case 0:
                     {
-                        value = msaManager.ReadAddress(173) & 15;
+                        value = msaManager.ReadAddress(173) & 240;
                         i = 0;
-                        i <<= 4;
                         value = value | i;
                         msaManager.I2CWrite(173, value);
                         break;
                     }
                 case 1:
                     {
-                        value = msaManager.ReadAddress(173) & 15;
+                        value = msaManager.ReadAddress(173) & 240;
                         i = 1;
-                        i <<= 4;
                         value = value | i;
                         msaManager.I2CWrite(173, value);
                         break;
                     }
                 case 2:
                     {
-                        value = msaManager.ReadAddress(173) & 15;
+                        value = msaManager.ReadAddress(173) & 240;
                         i = 2;
-                        i <<= 4;
                         value = value | i;
                         msaManager.I2CWrite(173, value);
                         break;
                     }
                 case 3:
                     {
-                        value = msaManager.ReadAddress(173) & 15;
+                        value = msaManager.ReadAddress(173) & 240;
                         i = 3;
-                        i <<= 4;
                         value = value | i;
                         msaManager.I2CWrite(173, value);
                         break;

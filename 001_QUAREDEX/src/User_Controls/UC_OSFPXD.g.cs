@@ -10,38 +10,38 @@ namespace QUAREDEX.User_Controls {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
-            int lanes = msaManager.ReadAddress(152, 0) & 240;
-            laneBits = 15;
+            int lanes = msaManager.ReadAddress(150, 0) & 240;
+            laneBits = 11;
             value = lanes | laneBits;
-            msaManager.I2CWrite(152, value);
-            switch (Rx_amp7.SelectedIndex) {
+            msaManager.I2CWrite(150, value);
+            switch (Rx_amp13.SelectedIndex) {
             case 0:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 15;
                 amplitude = 0;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             case 1:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 15;
                 amplitude = 1;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             case 2:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 15;
                 amplitude = 2;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             case 3:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 15;
                 amplitude = 3;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             }
             ResumeMonitor();
@@ -55,38 +55,34 @@ namespace QUAREDEX.User_Controls {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
-            int lanes = msaManager.ReadAddress(152, 0) & 240;
-            laneBits = 15;
+            int lanes = msaManager.ReadAddress(149, 0) & 240;
+            laneBits = 9;
             value = lanes | laneBits;
-            msaManager.I2CWrite(152, value);
-            switch (Rx_amp7.SelectedIndex) {
+            msaManager.I2CWrite(149, value);
+            switch (Rx_amp12.SelectedIndex) {
             case 0:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 240;
                 amplitude = 0;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             case 1:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 240;
                 amplitude = 1;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             case 2:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 240;
                 amplitude = 2;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             case 3:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(172, 0) & 240;
                 amplitude = 3;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(172, value);
                 break;
             }
             ResumeMonitor();
@@ -100,38 +96,38 @@ namespace QUAREDEX.User_Controls {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
-            int lanes = msaManager.ReadAddress(152, 0) & 240;
-            laneBits = 15;
+            int lanes = msaManager.ReadAddress(148, 0) & 240;
+            laneBits = 7;
             value = lanes | laneBits;
-            msaManager.I2CWrite(152, value);
-            switch (Rx_amp7.SelectedIndex) {
+            msaManager.I2CWrite(148, value);
+            switch (Rx_amp11.SelectedIndex) {
             case 0:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 15;
                 amplitude = 0;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             case 1:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 15;
                 amplitude = 1;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             case 2:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 15;
                 amplitude = 2;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             case 3:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 15;
                 amplitude = 3;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             }
             ResumeMonitor();
@@ -145,38 +141,34 @@ namespace QUAREDEX.User_Controls {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
-            int lanes = msaManager.ReadAddress(152, 0) & 240;
-            laneBits = 15;
+            int lanes = msaManager.ReadAddress(147, 0) & 240;
+            laneBits = 5;
             value = lanes | laneBits;
-            msaManager.I2CWrite(152, value);
-            switch (Rx_amp7.SelectedIndex) {
+            msaManager.I2CWrite(147, value);
+            switch (Rx_amp10.SelectedIndex) {
             case 0:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 240;
                 amplitude = 0;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             case 1:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 240;
                 amplitude = 1;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             case 2:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 240;
                 amplitude = 2;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             case 3:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(171, 0) & 240;
                 amplitude = 3;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(171, value);
                 break;
             }
             ResumeMonitor();
@@ -190,38 +182,38 @@ namespace QUAREDEX.User_Controls {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
-            int lanes = msaManager.ReadAddress(152, 0) & 240;
-            laneBits = 15;
+            int lanes = msaManager.ReadAddress(146, 0) & 240;
+            laneBits = 3;
             value = lanes | laneBits;
-            msaManager.I2CWrite(152, value);
-            switch (Rx_amp7.SelectedIndex) {
+            msaManager.I2CWrite(146, value);
+            switch (Rx_amp9.SelectedIndex) {
             case 0:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 15;
                 amplitude = 0;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             case 1:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 15;
                 amplitude = 1;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             case 2:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 15;
                 amplitude = 2;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             case 3:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 15;
                 amplitude = 3;
                 amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             }
             ResumeMonitor();
@@ -235,38 +227,34 @@ namespace QUAREDEX.User_Controls {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
-            int lanes = msaManager.ReadAddress(152, 0) & 240;
-            laneBits = 15;
+            int lanes = msaManager.ReadAddress(145, 0) & 240;
+            laneBits = 1;
             value = lanes | laneBits;
-            msaManager.I2CWrite(152, value);
-            switch (Rx_amp7.SelectedIndex) {
+            msaManager.I2CWrite(145, value);
+            switch (Rx_amp8.SelectedIndex) {
             case 0:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 240;
                 amplitude = 0;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             case 1:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 240;
                 amplitude = 1;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             case 2:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 240;
                 amplitude = 2;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             case 3:
-                kept = msaManager.ReadAddress(173, 0) & 15;
+                kept = msaManager.ReadAddress(170, 0) & 240;
                 amplitude = 3;
-                amplitude <<= 4;
                 value = kept | amplitude;
-                msaManager.I2CWrite(173, value);
+                msaManager.I2CWrite(170, value);
                 break;
             }
             ResumeMonitor();

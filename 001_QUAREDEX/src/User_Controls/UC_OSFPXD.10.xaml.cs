@@ -97,7 +97,7 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
-            msaManager.RxTxTempVccCheckBox(131, BITS.BIT6, (bool)chk_txsquelsh13_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(131, BITS.BIT5, (bool)chk_txsquelsh13_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 
@@ -105,7 +105,7 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 1);
-            msaManager.RxTxTempVccCheckBox(131, BITS.BIT5, (bool)chk_txsquelsh14_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(131, BITS.BIT6, (bool)chk_txsquelsh14_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 

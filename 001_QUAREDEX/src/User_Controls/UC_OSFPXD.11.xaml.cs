@@ -1128,8 +1128,8 @@ namespace QUAREDEX.User_Controls
             msaManager.I2CWrite(126, 1);
             msaManager.I2CWrite(127, 16);
 
-            // The low nibble is forced to 15 and the high nibble is kept, before byte 173 is
-            // touched.
+            // The low nibble of byte 151 is set to 13 and the high nibble is kept, before byte 173
+            // is touched.
             value = msaManager.ReadAddress(151) & 240;
             nVal = 13;
             value = value | nVal;

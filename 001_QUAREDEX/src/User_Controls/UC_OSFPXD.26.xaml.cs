@@ -69,12 +69,13 @@ namespace QUAREDEX.User_Controls
         #region CHECKBOXES
 
         /// <summary>
-        /// Every lane box writes to the same 216 and 16 and differs only in its bit, BIT0 to BIT15.
-        /// The checked state decides the bit's new value.
+        /// Every lane box writes register 216 on page 16, lanes 1 to 8 in bank 0 and lanes 9 to 16
+        /// in bank 1, each with its bit BIT0 to BIT7. The checked state decides the bit's new value.
         /// </summary>
         private void chk_txLOL0_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT0, chk_txLOL0.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -82,6 +83,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL1_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT1, chk_txLOL1.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -89,6 +91,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL2_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT2, chk_txLOL2.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -96,6 +99,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL3_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT3, chk_txLOL3.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -103,6 +107,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL4_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT4, chk_txLOL4.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -110,6 +115,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL5_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT5, chk_txLOL5.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -117,6 +123,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL6_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT6, chk_txLOL6.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -124,6 +131,7 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL7_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
+            msaManager.I2CWrite(126, 0x00);
             msaManager.RxTxTempVccCheckBox(216, BITS.BIT7, chk_txLOL7.IsChecked.Value, 16);
             ResumeMonitor();
         }
@@ -131,56 +139,64 @@ namespace QUAREDEX.User_Controls
         private void chk_txLOL8_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT8, chk_txLOL8.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT0, chk_txLOL8.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL9_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT9, chk_txLOL9.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT1, chk_txLOL9.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL10_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT10, chk_txLOL10.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT2, chk_txLOL10.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL11_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT11, chk_txLOL11.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT3, chk_txLOL11.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL12_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT12, chk_txLOL12.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT4, chk_txLOL12.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL13_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT13, chk_txLOL13.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT5, chk_txLOL13.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL14_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT14, chk_txLOL14.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT6, chk_txLOL14.IsChecked.Value, 16);
             ResumeMonitor();
         }
 
         private void chk_txLOL15_Click(object sender, RoutedEventArgs e)
         {
             PauseMonitor();
-            msaManager.RxTxTempVccCheckBox(216, BITS.BIT15, chk_txLOL15.IsChecked.Value, 16);
+            msaManager.I2CWrite(126, 0x01);
+            msaManager.RxTxTempVccCheckBox(216, BITS.BIT7, chk_txLOL15.IsChecked.Value, 16);
             ResumeMonitor();
         }
 

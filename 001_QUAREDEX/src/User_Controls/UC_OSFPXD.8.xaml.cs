@@ -406,56 +406,56 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT0, chk_txBHW0.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT0, chk_txBLW0.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
         private void chk_Interrupt_Chn2_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT1, chk_txBHW1.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT1, chk_txBLW1.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
         private void chk_Interrupt_Chn3_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT2, chk_txBHW2.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT2, chk_txBLW2.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn4_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT3, chk_txBHW3.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT3, chk_txBLW3.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn5_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT4, chk_txBHW4.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT4, chk_txBLW4.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn6_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT5, chk_txBHW5.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT5, chk_txBLW5.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn7_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT6, chk_txBHW6.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT6, chk_txBLW6.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn8_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x00);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT7, chk_txBHW7.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT7, chk_txBLW7.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
         /// <summary>
@@ -465,56 +465,56 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT0, chk_txBHW8.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT0, chk_txBLW8.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn10_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT1, chk_txBHW9.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT1, chk_txBLW9.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn11_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT2, chk_txBHW10.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT2, chk_txBLW10.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn12_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT3, chk_txBHW11.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT3, chk_txBLW11.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn13_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT4, chk_txBHW12.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT4, chk_txBLW12.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn14_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT5, chk_txBHW13.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT5, chk_txBLW13.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn15_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT6, chk_txBHW14.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT6, chk_txBLW14.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 		private void chk_Interrupt_Chn16_TxLowWarningBias_Click(object sender, RoutedEventArgs e)//225
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0x01);
-            msaManager.RxTxTempVccCheckBox(225, BITS.BIT7, chk_txBHW15.IsChecked.Value, 0x10);
+            msaManager.RxTxTempVccCheckBox(225, BITS.BIT7, chk_txBLW15.IsChecked.Value, 0x10);
             ResumeMonitor();
         }
 

@@ -554,7 +554,7 @@ namespace QUAREDEX.User_Controls
             // This handler selects bank 0, so its bit applies to the channel 1 to 8 group of
             // register 140.
             msaManager.I2CWrite(126, 0);
-            msaManager.RxTxTempVccCheckBox(140, BITS.BIT7, (bool)chk_RxFlagsqu8_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(140, BITS.BIT6, (bool)chk_RxFlagsqu6_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 
@@ -562,7 +562,7 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0);
-            msaManager.RxTxTempVccCheckBox(140, BITS.BIT6, (bool)chk_RxFlagsqu7_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(140, BITS.BIT5, (bool)chk_RxFlagsqu5_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 
@@ -571,8 +571,8 @@ namespace QUAREDEX.User_Controls
             // The pause also covers the bank select, so the selection stays in place until the
             // write below completes.
             PauseMonitor(); 
-            msaManager.I2CWrite(126, 1);
-            msaManager.RxTxTempVccCheckBox(140, BITS.BIT0, (bool)chk_RxFlagsqu6_ms6.IsChecked, 16);
+            msaManager.I2CWrite(126, 0);
+            msaManager.RxTxTempVccCheckBox(140, BITS.BIT7, (bool)chk_RxFlagsqu7_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 
@@ -581,7 +581,7 @@ namespace QUAREDEX.User_Controls
             PauseMonitor();
 
             msaManager.I2CWrite(126, 1);
-            msaManager.RxTxTempVccCheckBox(140, BITS.BIT0, (bool)chk_RxFlagsqu5_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(140, BITS.BIT0, (bool)chk_RxFlagsqu8_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 
@@ -589,7 +589,7 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0);
-            msaManager.RxTxTempVccCheckBox(140, BITS.BIT3, (bool)chk_RxFlagsqu4_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(140, BITS.BIT3, (bool)chk_RxFlagsqu3_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 
@@ -597,7 +597,7 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
             msaManager.I2CWrite(126, 0);
-            msaManager.RxTxTempVccCheckBox(140, BITS.BIT5, (bool)chk_RxFlagsqu3_ms6.IsChecked, 16);
+            msaManager.RxTxTempVccCheckBox(140, BITS.BIT4, (bool)chk_RxFlagsqu4_ms6.IsChecked, 16);
             ResumeMonitor();
         }
 

@@ -388,6 +388,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -398,6 +399,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -424,6 +426,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Write Firmware LPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -455,6 +458,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -530,6 +534,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -540,6 +545,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -554,6 +560,7 @@ namespace QUAREDEX.User_Controls
                     tbc_tabControl.IsEnabled = true;
                 }));
                 worker?.ReportProgress(100, string.Format("Failed to write Firmware image."));
+                ResumeMonitor();
                 return;
             }
             status = msaManager.GetCDBStatus(timeToWait,ref CDBArray);
@@ -572,6 +579,7 @@ namespace QUAREDEX.User_Controls
                     data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                 }));
                 worker?.ReportProgress(0, string.Format("Write Firmware EPL Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             worker?.ReportProgress(90, string.Format("Write Firmware EPL Command Success"));
@@ -604,6 +612,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -687,6 +696,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -697,6 +707,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -723,6 +734,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Read Firmware EPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -758,6 +770,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -840,6 +853,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -850,6 +864,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -879,6 +894,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Read Firmware LPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -912,6 +928,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();

@@ -365,7 +365,7 @@ namespace QUAREDEX.User_Controls
             Thread.Sleep(100);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = false; }));
             // The record index is sent as a byte; for refresh it is the combo-box index itself.
-            msaManager.PMHostSideLaneLPL((byte)record, bitmask, advertisement);
+            byte[] lplReply = msaManager.PMHostSideLaneLPL((byte)record, bitmask, advertisement);
             byte[] cdb = new byte[10];
             int status_value = msaManager.GetCDBStatus(timeOutPMUser, ref cdb);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; }));
@@ -389,7 +389,7 @@ namespace QUAREDEX.User_Controls
             
             // The grid is given two more bytes than the payload, so the shown length covers the
             // record bytes plus a two-byte prefix in the reply buffer.
-            Dispatcher.Invoke(new Action(() => { data_grid_pm.StartCDBDataGridMonitor((int)transfer_length + 2, cdb, fieldNames, descript); }));
+            Dispatcher.Invoke(new Action(() => { data_grid_pm.StartCDBDataGridMonitor((int)transfer_length + 2, lplReply, fieldNames, descript); }));
             if (status_value == 1)
                 worker.ReportProgress(100, string.Format("Success"));
             else
@@ -556,7 +556,7 @@ namespace QUAREDEX.User_Controls
             worker.ReportProgress(40, string.Format("Executing PM Host Side using LPL Command"));
             Thread.Sleep(100);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = false; }));
-            msaManager.PMHostSideLaneLPL((byte)record, bitmask, advertisement);
+            byte[] lplReply = msaManager.PMHostSideLaneLPL((byte)record, bitmask, advertisement);
             byte[] cdb = new byte[10];
             int status_value = msaManager.GetCDBStatus(timeOutPMUser, ref cdb);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; }));
@@ -577,7 +577,7 @@ namespace QUAREDEX.User_Controls
             }
 
             // As in refresh, the grid length is the payload plus two bytes.
-            Dispatcher.Invoke(new Action(() => { data_grid_pm.StartCDBDataGridMonitor((int)transfer_length + 2, cdb, fieldNames, descript); }));
+            Dispatcher.Invoke(new Action(() => { data_grid_pm.StartCDBDataGridMonitor((int)transfer_length + 2, lplReply, fieldNames, descript); }));
             if (status_value == 1)
                 worker.ReportProgress(100, string.Format("Success"));
             else

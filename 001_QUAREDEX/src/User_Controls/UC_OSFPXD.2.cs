@@ -398,7 +398,7 @@ namespace QUAREDEX.User_Controls
             });
 
             // The lane mask is sent as one 32-bit value, with bit i standing for lane[i].
-            msaManager.DataPathRelatedLPL((byte)selected_item, lane_bitmask, pm_select);
+            byte[] lplReply = msaManager.DataPathRelatedLPL((byte)selected_item, lane_bitmask, pm_select);
             byte[] CDBArray = new byte[10];
             int cdbstatus = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
 
@@ -426,7 +426,7 @@ namespace QUAREDEX.User_Controls
             {
                 // The grid is built with two bytes more than the record length, the same sizing
                 // used for the EPL path.
-                data_grid_pm.StartCDBDataGridMonitor((int)lengthLPL + 2, CDBArray, columns, tipText);
+                data_grid_pm.StartCDBDataGridMonitor((int)lengthLPL + 2, lplReply, columns, tipText);
             });
 
             if (cdbstatus == 1)
@@ -630,7 +630,7 @@ namespace QUAREDEX.User_Controls
                 tbc_tabControl.IsEnabled = false;
             });
 
-            msaManager.DataPathRelatedLPL((byte)selected_item, lane_bitmask, pm_select);
+            byte[] lplReply = msaManager.DataPathRelatedLPL((byte)selected_item, lane_bitmask, pm_select);
             byte[] CDBArray = new byte[10];
             int cdbstatus = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
 
@@ -656,7 +656,7 @@ namespace QUAREDEX.User_Controls
 
             Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)lengthLPL + 2, CDBArray, columns, tipText);
+                data_grid_pm.StartCDBDataGridMonitor((int)lengthLPL + 2, lplReply, columns, tipText);
             });
 
             if (cdbstatus == 1)

@@ -573,8 +573,8 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            // The LPL call takes no data buffer. The reply is shown from CDBArray only.
-            msaManager.ModulePMUsingLPL((byte)selected_item, observables);
+            // The LPL call returns the reply shown in the grid; CDBArray takes only the status poll.
+            byte[] lplReply = msaManager.ModulePMUsingLPL((byte)selected_item, observables);
             byte[] CDBArray = new byte[10];
             int cs = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
             this.Dispatcher.Invoke(() =>
@@ -599,7 +599,7 @@ namespace QUAREDEX.User_Controls
             {
                 // LPL results use StartCDBDataGridMonitor, while the EPL paths use
                 // StartCDBDataGridMonitorEPL.
-                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), lplReply, Records1, RecordDescriptions);
             });
 
             if (cs == 1)
@@ -705,7 +705,7 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            msaManager.ModulePMUsingLPL((byte)selected_item, observables);
+            byte[] lplReply = msaManager.ModulePMUsingLPL((byte)selected_item, observables);
             byte[] CDBArray = new byte[10];
             int cs = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
             this.Dispatcher.Invoke(() =>
@@ -728,7 +728,7 @@ namespace QUAREDEX.User_Controls
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), lplReply, Records1, RecordDescriptions);
             });
 
             if (cs == 1)

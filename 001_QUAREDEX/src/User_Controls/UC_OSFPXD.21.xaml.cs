@@ -481,7 +481,7 @@ namespace QUAREDEX.User_Controls
 
             // In this refresh path the combo box index (0 or 1) is sent unchanged. The clear path
             // sends 128 or 129 instead.
-            msaManager.PMMediaSideLaneLPL((byte)selected_item, bitmask, PMlength);   //Submit PM command
+            byte[] lplReply = msaManager.PMMediaSideLaneLPL((byte)selected_item, bitmask, PMlength);   //Submit PM command
 
             /////////////////////// get cdb status from local for LPL ///////////
             byte[] CDBArray = new byte[10];
@@ -508,7 +508,7 @@ namespace QUAREDEX.User_Controls
             Dispatcher.Invoke(new Action(delegate
             {
                 // The grid length is the reply length plus 2, in the same way as the EPL path.
-                data_grid_pm.StartCDBDataGridMonitor((int)lengthHost + 2, CDBArray, colName, headerDescription);
+                data_grid_pm.StartCDBDataGridMonitor((int)lengthHost + 2, lplReply, colName, headerDescription);
             }));
 
             if (dis == 1)
@@ -729,7 +729,7 @@ namespace QUAREDEX.User_Controls
                 tbc_tabControl.IsEnabled = false;
             }));
 
-            msaManager.PMMediaSideLaneLPL((byte)selected_item, bitmask, PMlength);   //Submit PM command
+            byte[] lplReply = msaManager.PMMediaSideLaneLPL((byte)selected_item, bitmask, PMlength);   //Submit PM command
 
             /////////////////////// get cdb status from local for LPL ///////////
             byte[] CDBArray = new byte[10];
@@ -754,7 +754,7 @@ namespace QUAREDEX.User_Controls
 
             Dispatcher.Invoke(new Action(delegate
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)lengthHost + 2, CDBArray, colName, headerDescription);
+                data_grid_pm.StartCDBDataGridMonitor((int)lengthHost + 2, lplReply, colName, headerDescription);
             }));
 
             if (dis == 1)

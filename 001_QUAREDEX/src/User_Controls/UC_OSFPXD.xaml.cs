@@ -57,7 +57,7 @@ namespace QUAREDEX.User_Controls
         private int timeOutWrite;
         private int timeOutComplete;
         int tunableInt;
-        private int timeOutPMUser;
+        private int timeOutPMUser = 100000;
         byte[] status_flag;
         byte[] address_read;
         byte[] image_read;

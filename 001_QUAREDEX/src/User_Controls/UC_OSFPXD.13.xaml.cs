@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using QUAREDEX.UI;
 
 namespace QUAREDEX.User_Controls
 {
@@ -415,38 +414,38 @@ namespace QUAREDEX.User_Controls
                 CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(cmdPage[31], BITS.BIT5));
                 CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(cmdPage[31], BITS.BIT6));
                 CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(cmdPage[31], BITS.BIT7));
-                CDBAvailable(ref elps_cmd_D0, msaManager.IsBitSet(cmdPage[32], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D1, msaManager.IsBitSet(cmdPage[32], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_D2, msaManager.IsBitSet(cmdPage[32], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_D3, msaManager.IsBitSet(cmdPage[32], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_D4, msaManager.IsBitSet(cmdPage[32], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_D5, msaManager.IsBitSet(cmdPage[32], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_D6, msaManager.IsBitSet(cmdPage[32], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_D7, msaManager.IsBitSet(cmdPage[32], BITS.BIT7));
-                CDBAvailable(ref elps_cmd_D8, msaManager.IsBitSet(cmdPage[33], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D9, msaManager.IsBitSet(cmdPage[33], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_DA, msaManager.IsBitSet(cmdPage[33], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_DB, msaManager.IsBitSet(cmdPage[33], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_DC, msaManager.IsBitSet(cmdPage[33], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(cmdPage[33], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(cmdPage[33], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(cmdPage[33], BITS.BIT7));
-                CDBAvailable(ref elps_cmd_D0, msaManager.IsBitSet(cmdPage[34], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D1, msaManager.IsBitSet(cmdPage[34], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_D2, msaManager.IsBitSet(cmdPage[34], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_D3, msaManager.IsBitSet(cmdPage[34], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_D4, msaManager.IsBitSet(cmdPage[34], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_D5, msaManager.IsBitSet(cmdPage[34], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_D6, msaManager.IsBitSet(cmdPage[34], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_D7, msaManager.IsBitSet(cmdPage[34], BITS.BIT7));
-                CDBAvailable(ref elps_cmd_D8, msaManager.IsBitSet(cmdPage[35], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D9, msaManager.IsBitSet(cmdPage[35], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_DA, msaManager.IsBitSet(cmdPage[35], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_DB, msaManager.IsBitSet(cmdPage[35], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_DC, msaManager.IsBitSet(cmdPage[35], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(cmdPage[35], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(cmdPage[35], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(cmdPage[35], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_E0, msaManager.IsBitSet(cmdPage[32], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_E1, msaManager.IsBitSet(cmdPage[32], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_E2, msaManager.IsBitSet(cmdPage[32], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_E3, msaManager.IsBitSet(cmdPage[32], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_E4, msaManager.IsBitSet(cmdPage[32], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_E5, msaManager.IsBitSet(cmdPage[32], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_E6, msaManager.IsBitSet(cmdPage[32], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_E7, msaManager.IsBitSet(cmdPage[32], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_E8, msaManager.IsBitSet(cmdPage[33], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_E9, msaManager.IsBitSet(cmdPage[33], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_EA, msaManager.IsBitSet(cmdPage[33], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_EB, msaManager.IsBitSet(cmdPage[33], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_EC, msaManager.IsBitSet(cmdPage[33], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_ED, msaManager.IsBitSet(cmdPage[33], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_EE, msaManager.IsBitSet(cmdPage[33], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_EF, msaManager.IsBitSet(cmdPage[33], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_F0, msaManager.IsBitSet(cmdPage[34], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_F1, msaManager.IsBitSet(cmdPage[34], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_F2, msaManager.IsBitSet(cmdPage[34], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_F3, msaManager.IsBitSet(cmdPage[34], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_F4, msaManager.IsBitSet(cmdPage[34], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_F5, msaManager.IsBitSet(cmdPage[34], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_F6, msaManager.IsBitSet(cmdPage[34], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_F7, msaManager.IsBitSet(cmdPage[34], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_F8, msaManager.IsBitSet(cmdPage[35], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_F9, msaManager.IsBitSet(cmdPage[35], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_FA, msaManager.IsBitSet(cmdPage[35], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_FB, msaManager.IsBitSet(cmdPage[35], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_FC, msaManager.IsBitSet(cmdPage[35], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_FD, msaManager.IsBitSet(cmdPage[35], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_FE, msaManager.IsBitSet(cmdPage[35], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_FF, msaManager.IsBitSet(cmdPage[35], BITS.BIT7));
                 
             }
             else

@@ -1,4 +1,3 @@
-using CommunicationInterface_ns;
 using System;
 using System.Windows.Controls;
 using System.Windows;
@@ -389,6 +388,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -399,6 +399,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -425,6 +426,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Write Firmware LPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -456,6 +458,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -531,6 +534,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -541,6 +545,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -555,6 +560,7 @@ namespace QUAREDEX.User_Controls
                     tbc_tabControl.IsEnabled = true;
                 }));
                 worker?.ReportProgress(100, string.Format("Failed to write Firmware image."));
+                ResumeMonitor();
                 return;
             }
             status = msaManager.GetCDBStatus(timeToWait,ref CDBArray);
@@ -573,6 +579,7 @@ namespace QUAREDEX.User_Controls
                     data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                 }));
                 worker?.ReportProgress(0, string.Format("Write Firmware EPL Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             worker?.ReportProgress(90, string.Format("Write Firmware EPL Command Success"));
@@ -605,6 +612,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -688,6 +696,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -698,6 +707,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -724,6 +734,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Read Firmware EPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -759,6 +770,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -841,6 +853,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
                 else
@@ -851,6 +864,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -880,6 +894,7 @@ namespace QUAREDEX.User_Controls
                         data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
                     }));
                     worker?.ReportProgress(0, string.Format("Read Firmware LPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -913,6 +928,7 @@ namespace QUAREDEX.User_Controls
             else
             {
                 worker?.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Threading;
-using static QUAREDEX.Globals;
-using QUAREDEX.User_Classes;
 
 namespace QUAREDEX.User_Controls
 {
@@ -202,7 +200,7 @@ namespace QUAREDEX.User_Controls
             });
             // EPL capacity is 128 bytes per page. For example, 4 pages allow 512 bytes. A request
             // whose expected reply exceeds this is refused before anything is sent.
-            uint csize = (msaManager.GetEPLPages()) * 128;
+            uint csize = (msaManager.GetEPLPages()) * 128u;
             if (len > csize)
             {
                 this.Dispatcher.Invoke(() =>
@@ -427,7 +425,7 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            uint csize = (msaManager.GetEPLPages()) * 128;
+            uint csize = (msaManager.GetEPLPages()) * 128u;
             if (len > csize)
             {
                 this.Dispatcher.Invoke(() =>
@@ -575,8 +573,8 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            // The LPL call takes no data buffer. The reply is shown from CDBArray only.
-            msaManager.ModulePMUsingLPL((byte)selected_item, observables);
+            // The LPL call returns the reply shown in the grid; CDBArray takes only the status poll.
+            byte[] lplReply = msaManager.ModulePMUsingLPL((byte)selected_item, observables);
             byte[] CDBArray = new byte[10];
             int cs = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
             this.Dispatcher.Invoke(() =>
@@ -601,7 +599,7 @@ namespace QUAREDEX.User_Controls
             {
                 // LPL results use StartCDBDataGridMonitor, while the EPL paths use
                 // StartCDBDataGridMonitorEPL.
-                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), lplReply, Records1, RecordDescriptions);
             });
 
             if (cs == 1)
@@ -707,7 +705,7 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            msaManager.ModulePMUsingLPL((byte)selected_item, observables);
+            byte[] lplReply = msaManager.ModulePMUsingLPL((byte)selected_item, observables);
             byte[] CDBArray = new byte[10];
             int cs = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
             this.Dispatcher.Invoke(() =>
@@ -730,7 +728,7 @@ namespace QUAREDEX.User_Controls
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitor((int)(len + 2), lplReply, Records1, RecordDescriptions);
             });
 
             if (cs == 1)
@@ -838,7 +836,7 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             });
-            uint csize = (msaManager.GetEPLPages()) * 128;
+            uint csize = (msaManager.GetEPLPages()) * 128u;
             // The two extra bytes are added to csize itself, so the length check below compares
             // against pages × 128 + 2.
             csize = csize+2;

@@ -162,38 +162,12 @@ namespace QUAREDEX
         }
 
         /// <summary>
-        /// A fixed page disables manual page entry and shows the grey placeholder again.
+        /// rb_UpperPage00 to 03 select pages 0 to 3; a fixed page disables manual page entry and
+        /// shows the grey placeholder again.
         /// </summary>
-        private void rb_UpperPage00_Checked(object sender, RoutedEventArgs e)
+        private void rb_UpperPage_Checked(object sender, RoutedEventArgs e)
         {
-            MemPage = 0x00;
-            tbox_pageNum.IsEnabled = false;
-            btn_setPageNum.IsEnabled = false;
-            tbox_pageNum.Text = "Please enter page number";
-            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
-        }
-
-        private void rb_UpperPage01_Checked(object sender, RoutedEventArgs e)
-        {
-            MemPage = 0x01;
-            tbox_pageNum.IsEnabled = false;
-            btn_setPageNum.IsEnabled = false;
-            tbox_pageNum.Text = "Please enter page number";
-            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
-        }
-
-        private void rb_UpperPage02_Checked(object sender, RoutedEventArgs e)
-        {
-            MemPage = 0x02;
-            tbox_pageNum.IsEnabled = false;
-            btn_setPageNum.IsEnabled = false;
-            tbox_pageNum.Text = "Please enter page number";
-            tbox_pageNum.Foreground = System.Windows.Media.Brushes.Gray;
-        }
-
-        private void rb_UpperPage03_Checked(object sender, RoutedEventArgs e)
-        {
-            MemPage = 0x03;
+            MemPage = (byte)(sender == rb_UpperPage01 ? 1 : sender == rb_UpperPage02 ? 2 : sender == rb_UpperPage03 ? 3 : 0);
             tbox_pageNum.IsEnabled = false;
             btn_setPageNum.IsEnabled = false;
             tbox_pageNum.Text = "Please enter page number";

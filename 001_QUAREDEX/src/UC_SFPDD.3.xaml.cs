@@ -1130,6 +1130,20 @@ namespace QUAREDEX
             monitorControl?.Invoke(false);
         }
         /// <summary>
+        /// Writes a lane's 4-bit code into page 01 byte address: lane 0 in the low nibble, lane 1
+        /// in the high nibble, keeping the other lane's nibble.
+        /// </summary>
+        private void WriteLaneNibble(int address, bool highLane, int code)
+        {
+            monitorControl?.Invoke(true);
+            msaManager.I2CWrite(0x7F, 0x01);
+            if (highLane)
+                msaManager.I2CWrite(address, (msaManager.ReadAddress(address) & 0x0F) | (code << 4));
+            else
+                msaManager.I2CWrite(address, (msaManager.ReadAddress(address) & 0xF0) | code);
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
         /// Mirrors the Tx equalization slider into its text box; nothing is written until release.
         /// </summary>
         private void s_equ_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -1152,19 +1166,7 @@ namespace QUAREDEX
         private void s_equ_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Slider sld = sender as Slider;
-            int x = (int)(sld.Value);
-            monitorControl?.Invoke(true);
-            msaManager.I2CWrite(0x7F, 0x01);
-            switch (sld.Name)
-            {
-                case "s_equ0":
-                    msaManager.I2CWrite(0xF1, (msaManager.ReadAddress(0xF1) & 0xF0) | x);
-                    break;
-                case "s_equ1":
-                    msaManager.I2CWrite(0xF1, (msaManager.ReadAddress(0xF1) & 0x0F) | (x << 4));
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneNibble(0xF1, sld.Name == "s_equ1", (int)(sld.Value));
         }
         /// <summary>
         /// Mirrors the Rx pre-emphasis slider into its text box; nothing is written until release.
@@ -1189,19 +1191,7 @@ namespace QUAREDEX
         private void s_pre_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Slider sld = sender as Slider;
-            int x = (int)(sld.Value * 2.0);
-            monitorControl?.Invoke(true);
-            msaManager.I2CWrite(0x7F, 0x01);
-            switch (sld.Name)
-            {
-                case "s_pre0":
-                    msaManager.I2CWrite(0xF3, (msaManager.ReadAddress(0xF3) & 0xF0) | x);
-                    break;
-                case "s_pre1":
-                    msaManager.I2CWrite(0xF3, (msaManager.ReadAddress(0xF3) & 0x0F) | (x << 4));
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneNibble(0xF3, sld.Name == "s_pre1", (int)(sld.Value * 2.0));
         }
         /// <summary>
         /// Mirrors the Rx post-emphasis slider into its text box; nothing is written until release.
@@ -1226,19 +1216,7 @@ namespace QUAREDEX
         private void s_post_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Slider sld = sender as Slider;
-            int x = (int)(sld.Value);
-            monitorControl?.Invoke(true);
-            msaManager.I2CWrite(0x7F, 0x01);
-            switch (sld.Name)
-            {
-                case "s_post0":
-                    msaManager.I2CWrite(0xF4, (msaManager.ReadAddress(0xF4) & 0xF0) | x);
-                    break;
-                case "s_post1":
-                    msaManager.I2CWrite(0xF4, (msaManager.ReadAddress(0xF4) & 0x0F) | (x << 4));
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneNibble(0xF4, sld.Name == "s_post1", (int)(sld.Value));
         }
         /// <summary>
         /// Writes the Rx output amplitude index as a nibble of page 01 byte 0xF5: lane 0 low, lane 1
@@ -1247,19 +1225,7 @@ namespace QUAREDEX
         private void Rx_amp_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBox cb = sender as ComboBox;
-            int x = cb.SelectedIndex;
-            monitorControl?.Invoke(true);
-            msaManager.I2CWrite(0x7F, 0x01);
-            switch (cb.Name)
-            {
-                case "Rx_amp0":
-                    msaManager.I2CWrite(0xF5, (msaManager.ReadAddress(0xF5) & 0xF0) | x);
-                    break;
-                case "Rx_amp1":
-                    msaManager.I2CWrite(0xF5, (msaManager.ReadAddress(0xF5) & 0x0F) | (x << 4));
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneNibble(0xF5, cb.Name == "Rx_amp1", cb.SelectedIndex);
         }
         /// <summary>
         /// Sets or clears the lane bit (chk_l1 bit 0, chk_l2 bit 1) of the apply register the radio

@@ -58,7 +58,6 @@ namespace QUAREDEX.Wrapper
         byte[] download;
         uint written;
         readonly Dictionary<int, int[]> pmStatistics = new Dictionary<int, int[]>();
-        bool recording;
         readonly int[] histogram = new int[8];
 
         /// <summary>
@@ -76,10 +75,12 @@ namespace QUAREDEX.Wrapper
         {
             this.type = type;
             instance = usbInst;
-            // Identifier (also page 00h byte 128), CMIS revision 5.0, module state ModuleReady.
+            // Identifier (also page 00h byte 128), CMIS revision 5.0, module state ModuleReady and
+            // the running image's major and minor revision.
             lower[0] = Page(0, 0)[0] = Identifiers[(int)type % Identifiers.Length];
             lower[1] = 0x50;
             lower[3] = 0x06;
+            Array.Copy(images[running], 0, lower, 39, 2);
         }
 
         /// <summary>
@@ -255,13 +256,13 @@ namespace QUAREDEX.Wrapper
 
         /// <summary>
         /// Reads a board current sensor: 0 = total, 2 = transmit side, 3 = receive side
-        /// (amperes; milliamperes on the FENNOVEL_TR board).
+        /// (amperes on the QDD and SFP_DD boards, milliamperes on the others).
         /// </summary>
         public bool Get_CurrentSense(ushort sensor, ref double value)
         {
             if (!isConnected || sensor > 3)
                 return false;
-            value = ModuleWatts / supply * (sensor == 0 ? 1.0 : 0.5) * (type == DEVICETYPE.FENNOVEL_TR ? 1000 : 1);
+            value = ModuleWatts / supply * (sensor == 0 ? 1.0 : 0.5) * (type == DEVICETYPE.QDD || type == DEVICETYPE.SFP_DD ? 1 : 1000);
             return true;
         }
 
@@ -555,13 +556,15 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Runs the image that is not running (reset mode and delay take no time here).
+        /// Runs the image that is not running (reset mode and delay take no time here); bytes 39-40
+        /// then hold its major and minor revision.
         /// </summary>
         public bool Run_Image(byte mode, ushort delay, byte[] reply)
         {
             if (images[1 - running] == null || download != null)
                 return Cdb(reply, NotAllowed);
             running = 1 - running;
+            Array.Copy(images[running], 0, lower, 39, Math.Min(2, images[running].Length));
             return Cdb(reply, Done);
         }
 
@@ -743,14 +746,13 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Starts (mode != 0) or stops the temperature recording; clear = 1 empties the histogram.
+        /// Takes the recording mode, which it echoes; clear = 1 empties the histogram.
         /// </summary>
         public bool Data_Monitoring_Recording_Controls(byte mode, byte clear, byte[] reply)
         {
-            recording = mode != 0;
             if (clear == 1)
                 Array.Clear(histogram, 0, histogram.Length);
-            return Cdb(reply, Done, (byte)(recording ? 1 : 0));
+            return Cdb(reply, Done, mode);
         }
 
         /// <summary>
@@ -762,12 +764,12 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Takes a temperature sample while recording and reports the histogram: eight 20 °C bins
-        /// from -40 °C, two bytes of samples each.
+        /// Takes a temperature sample when select bit 1 (save) is set and reports the histogram:
+        /// eight 20 °C bins from -40 °C, two bytes of samples each; bit 7 then clears it.
         /// </summary>
         public bool Temperature_Histogram(byte select, byte[] reply)
         {
-            if (recording)
+            if ((select & 0x02) != 0)
                 histogram[Math.Max(0, Math.Min(7, ((short)(lower[14] << 8 | lower[15]) / 256 + 40) / 20))]++;
             byte[] data = new byte[1 + 2 * histogram.Length];
             data[0] = select;
@@ -776,6 +778,8 @@ namespace QUAREDEX.Wrapper
                 data[1 + 2 * i] = (byte)(histogram[i] >> 8);
                 data[2 + 2 * i] = (byte)histogram[i];
             }
+            if ((select & 0x80) != 0)
+                Array.Clear(histogram, 0, histogram.Length);
             return Cdb(reply, Done, data);
         }
 
@@ -804,10 +808,13 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// The upper page of the given bank and page, created blank on first use.
+        /// The upper page of the given bank and page, created blank on first use; pages 00h-0Fh
+        /// are not banked, so they are always taken from bank 0.
         /// </summary>
         byte[] Page(int bank, int page)
         {
+            if (page < 0x10)
+                bank = 0;
             if (!pages.TryGetValue(bank * 256 + page, out byte[] data))
                 pages[bank * 256 + page] = data = new byte[128];
             return data;

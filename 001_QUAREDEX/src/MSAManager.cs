@@ -874,8 +874,8 @@ namespace QUAREDEX
             tempInt = 0;
             I2CWrite(0x7F, 0x00);
 
-            // Copies 96 bytes from 128 in chunk-sized steps, then sums the first 93, which are
-            // bytes 128 to 220.
+            // Copies 96 bytes from 128 in chunk-sized steps, then sums the first 94, which are
+            // bytes 128 to 221.
             for (int i = 0; i < 96; i += (App.CMISVERSION < 5) ? 32 : 8)
             {
 
@@ -883,7 +883,7 @@ namespace QUAREDEX
                 tempReadBuff.CopyTo(tempReadBuff1, i);
             }
 
-            for (int j = 0; j < 93; j++)
+            for (int j = 0; j < 94; j++)
             {
                 tempInt += StringIntoValue(tempReadBuff1[j].ToString("X2"));
 
@@ -906,7 +906,7 @@ namespace QUAREDEX
                 tempReadBuff.CopyTo(tempReadBuff1, i);
             }
 
-            for (int j = 0; j < 93; j++)
+            for (int j = 0; j < 94; j++)
             {
                 tempInt += StringIntoValue(tempReadBuff1[j].ToString("X2"));
 

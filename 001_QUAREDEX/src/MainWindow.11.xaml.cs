@@ -317,7 +317,7 @@ namespace QUAREDEX
                     uc_SFPDDtabControl.uc_dvtDSFP.Visibility = Visibility.Visible;
                     uc_SFPDDtabControl.uc_dvtSFP_DD.Visibility = Visibility.Hidden;
                     uc_SFPDDtabControl.uc_dvtDSFP.Disconnected += Cntrls_Disconnected;
-                    uc_SFPDDtabControl.uc_dvtDSFP.monitorControl += Cntrls_monitorControl;
+                    uc_SFPDDtabControl.uc_dvtSFP_DD.monitorControl += Cntrls_monitorControl;
                     uc_SFPDDtabControl.lb_VCCR.Content = "VCC";
                     uc_SFPDDtabControl.lb_VCCT.Content = "AUX3";
                     uc_SFPDDtabControl.gb_eepromDSFP.Visibility = Visibility.Visible;

@@ -264,10 +264,10 @@ namespace QUAREDEX
             Thread.Sleep(100);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = false; }));
 
-            // All three buffers are sized with the same LPL status-array size. The read call below
-            // fills them in place, so they must be resized before the read starts.
-            NoOfBlocksImg = msaManager.GetStatusFlagArraySizeLPL(imageSize);
-            NoOfBlocksAddr = msaManager.GetStatusFlagArraySizeLPL(imageSize);
+            // The buffers are sized with the LPL image, address and status-array sizes. The read call
+            // below fills them in place, so they must be resized before the read starts.
+            NoOfBlocksImg = msaManager.GetImageArraySizeLPL(imageSize);
+            NoOfBlocksAddr = msaManager.GetAddressOfBlockArraySizeLPL(imageSize);
             NoOfBlocksStatus = msaManager.GetStatusFlagArraySizeLPL(imageSize);
             Array.Resize(ref image_read, Convert.ToInt32(NoOfBlocksImg));
             Array.Resize(ref address_read, Convert.ToInt32(NoOfBlocksAddr));

@@ -74,6 +74,8 @@ namespace QUAREDEX.Tests
             Assert.True(msa.IsModulePresent());
             Assert.True(msa.SetPort(3, 0x0A));
             Assert.Equal(0x0A, msa.GetPort(3));
+            Assert.True(msa.SetPort(1, 0x01));
+            Assert.False(msa.IsModulePresent());
         }
 
         [Fact]
@@ -128,9 +130,9 @@ namespace QUAREDEX.Tests
         public void ChecksumsAreCalculatedAndStored()
         {
             MSAManager msa = Connected();
-            WritePage(msa, 0, 128, Enumerable.Range(0, 93).Select(i => (byte)(i * 3)).ToArray());
+            WritePage(msa, 0, 128, Enumerable.Range(0, 94).Select(i => (byte)(i * 3)).ToArray());
             WritePage(msa, 1, 130, Enumerable.Range(0, 125).Select(i => (byte)(255 - i)).ToArray());
-            int sum0 = Enumerable.Range(0, 93).Sum(i => (i * 3) & 0xFF);
+            int sum0 = Enumerable.Range(0, 94).Sum(i => (i * 3) & 0xFF);
             int sum1 = Enumerable.Range(0, 125).Sum(i => 255 - i);
 
             Assert.Equal((sum0 & 0xFF).ToString("X2"), msa.calc_CheckSum128_221val());

@@ -629,13 +629,21 @@ namespace QUAREDEX.User_Controls {
             l15.Visibility = System.Windows.Visibility.Hidden;
             l16.Visibility = System.Windows.Visibility.Hidden;
             if (rb_appinit.IsChecked.Value) {
+                msaManager.I2CWrite(126, 0);
                 msaManager.I2CWrite(127, 16);
                 value = 255;
                 msaManager.I2CWrite(143, value);
+                msaManager.I2CWrite(126, 1);
+                msaManager.I2CWrite(127, 16);
+                msaManager.I2CWrite(143, value);
             }
             if (rb_appall.IsChecked.Value) {
+                msaManager.I2CWrite(126, 0);
                 msaManager.I2CWrite(127, 16);
                 value = 255;
+                msaManager.I2CWrite(144, value);
+                msaManager.I2CWrite(126, 1);
+                msaManager.I2CWrite(127, 16);
                 msaManager.I2CWrite(144, value);
             }
             ResumeMonitor();

@@ -263,8 +263,38 @@ namespace QUAREDEX
         }
 
         /// <summary>
-        /// Reads the inclusive range start..end of page MemPage into msaTableMultiRW, in chunks of
-        /// 32 bytes (8 from CMIS 5).
+        /// Reads the inclusive range startBox..endBox of page MemPage into the table and its grid,
+        /// in chunks of 32 bytes (8 from CMIS 5).
+        /// </summary>
+        private void ReadMultiByte(System.Windows.Controls.TextBox startBox, System.Windows.Controls.TextBox endBox, System.Data.DataTable table, System.Windows.Forms.DataGridView grid)
+        {
+            int Length = Convert.ToInt32(endBox.Text) - Convert.ToInt32(startBox.Text) + 1;
+            if (Length > 0 && Length < 257)
+            {
+                table.Rows.Clear();
+                byte TempStart = Convert.ToByte(Convert.ToUInt32(startBox.Text));
+                int chunk = (App.CMISVERSION >= 5) ? 8 : 32;
+                for (int i = 0; i < Length; i += chunk)
+                {
+                    byte[] ReadValue = new byte[Length - i > chunk ? chunk : Length - i];
+                    int temp = (TempStart + i) % 256;
+                    msaManager.I2CWrite(0x7F, MemPage);
+                    msaManager.ReadI2c(temp, ref ReadValue);
+                    for (int j = 0; j < ReadValue.Length; j++)
+                    {
+                        table.Rows.Add(temp + j, ReadValue[j].ToString("X2"), Convert.ToString(Convert.ToUInt32(ReadValue[j]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(ReadValue[j]));
+                    }
+                }
+                grid.DataSource = table.Copy();
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+            }
+        }
+
+        /// <summary>
+        /// Reads the range of the I2C R/W tab into msaTableMultiRW.
         /// </summary>
         private void b_ReadMultiByte_Click(object sender, RoutedEventArgs e)
         {
@@ -279,29 +309,7 @@ namespace QUAREDEX
             monitorControl?.Invoke(true);
             if (msaManager.VerifyAddress(ref start) && msaManager.VerifyAddress(ref end))
             {
-                int Length = Convert.ToInt32(tb_EndAddress.Text) - Convert.ToInt32(tb_StartingAddressDecimal.Text) + 1;
-                if (Length > 0 && Length < 257)
-                {
-                    msaTableMultiRW.Rows.Clear();
-                    byte TempStart = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal.Text));
-                    int chunk = (App.CMISVERSION >= 5) ? 8 : 32;
-                    for (int i = 0; i < Length; i += chunk)
-                    {
-                        byte[] ReadValue = new byte[Length - i > chunk ? chunk : Length - i];
-                        int temp = (TempStart + i) % 256;
-                        msaManager.I2CWrite(0x7F, MemPage);
-                        msaManager.ReadI2c(temp, ref ReadValue);
-                        for (int j = 0; j < ReadValue.Length; j++)
-                        {
-                            msaTableMultiRW.Rows.Add(temp + j, ReadValue[j].ToString("X2"), Convert.ToString(Convert.ToUInt32(ReadValue[j]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(ReadValue[j]));
-                        }
-                    }
-                    msaGridMultiRW.DataSource = msaTableMultiRW.Copy();
-                }
-                else
-                {
-                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
-                }
+                ReadMultiByte(tb_StartingAddressDecimal, tb_EndAddress, msaTableMultiRW, msaGridMultiRW);
             }
             else
             {
@@ -367,9 +375,10 @@ namespace QUAREDEX
         }
 
         /// <summary>
-        /// Saves the last multi-byte reading as CSV.
+        /// Asks for a CSV file and saves the table to it under the given title, through the
+        /// given stream and writer.
         /// </summary>
-        private void b_SaveMultiByte_Click(object sender, RoutedEventArgs e)
+        private static void SaveMultiByte(System.Data.DataTable table, string title, ref FileStream file, ref StreamWriter writer)
         {
             Microsoft.Win32.SaveFileDialog d = new Microsoft.Win32.SaveFileDialog();
             d.DefaultExt = ".csv";
@@ -379,17 +388,25 @@ namespace QUAREDEX
                 return;
             }
 
-            fMultiByte = new FileStream(d.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
-            sMultiByte = new StreamWriter(fMultiByte, System.Text.Encoding.ASCII);
-            sMultiByte.WriteLine(DateTime.Now);
-            sMultiByte.WriteLine("SFP-DD passive host: MultiByte Reading");
-            sMultiByte.WriteLine("Address, Hex, Binary, ASCII");
-            for (int i = 0; i < msaTableMultiRW.Rows.Count; i++)
+            file = new FileStream(d.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            writer = new StreamWriter(file, System.Text.Encoding.ASCII);
+            writer.WriteLine(DateTime.Now);
+            writer.WriteLine(title + ": MultiByte Reading");
+            writer.WriteLine("Address, Hex, Binary, ASCII");
+            for (int i = 0; i < table.Rows.Count; i++)
             {
-                sMultiByte.WriteLine(string.Format("{0},{1},{2},{3}", msaTableMultiRW.Rows[i][0], msaTableMultiRW.Rows[i][1], msaTableMultiRW.Rows[i][2], msaTableMultiRW.Rows[i][3]));
+                writer.WriteLine(string.Format("{0},{1},{2},{3}", table.Rows[i][0], table.Rows[i][1], table.Rows[i][2], table.Rows[i][3]));
             }
-            sMultiByte.Flush();
-            sMultiByte.Close();
+            writer.Flush();
+            writer.Close();
+        }
+
+        /// <summary>
+        /// Saves the last multi-byte reading as CSV.
+        /// </summary>
+        private void b_SaveMultiByte_Click(object sender, RoutedEventArgs e)
+        {
+            SaveMultiByte(msaTableMultiRW, "SFP-DD passive host", ref fMultiByte, ref sMultiByte);
         }
 
         /// <summary>
@@ -539,29 +556,7 @@ namespace QUAREDEX
             if (msaManager.VerifyAddress(ref strhex1) && msaManager.VerifyAddress(ref strhex2))
             {
                 msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
-                int datalength = Convert.ToInt32(tb_EndAddress2.Text) - Convert.ToInt32(tb_StartingAddressDecimal2.Text) + 1;
-                if ((datalength > 0) && (datalength < 257))
-                {
-                    msaTableMultiRWAdv.Rows.Clear();
-                    byte index = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal2.Text));
-                    int chunk = (App.CMISVERSION >= 5) ? 8 : 32;
-                    for (int i = 0; i < datalength; i += chunk)
-                    {
-                        byte[] rdData = new byte[((datalength - i) > chunk) ? chunk : (datalength - i)];
-                        int j = (index + i) % 256;
-                        msaManager.I2CWrite(0x7F, MemPage);
-                        msaManager.ReadI2c((byte)j, ref rdData);
-                        for (int k = 0; k < rdData.Length; k++)
-                        {
-                            msaTableMultiRWAdv.Rows.Add(j + k, rdData[k].ToString("X2"), Convert.ToString(Convert.ToUInt32(rdData[k]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(rdData[k]));
-                        }
-                    }
-                    msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
-                }
-                else
-                {
-                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
-                }
+                ReadMultiByte(tb_StartingAddressDecimal2, tb_EndAddress2, msaTableMultiRWAdv, msaGridMultiRWAdv);
             }
             else
             {
@@ -601,25 +596,7 @@ namespace QUAREDEX
         /// </summary>
         private void b_SaveMultiByte2_Click(object sender, RoutedEventArgs e)
         {
-            Microsoft.Win32.SaveFileDialog d = new Microsoft.Win32.SaveFileDialog();
-            d.DefaultExt = ".csv";
-            d.Filter = "Comma Separated Values (.csv)|*.csv";
-            if (d.ShowDialog() != true)
-            {
-                return;
-            }
-
-            fMultiByte2 = new FileStream(d.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
-            sMultiByte2 = new StreamWriter(fMultiByte2, System.Text.Encoding.ASCII);
-            sMultiByte2.WriteLine(DateTime.Now);
-            sMultiByte2.WriteLine("SFP-DD host: MultiByte Reading");
-            sMultiByte2.WriteLine("Address, Hex, Binary, ASCII");
-            for (int i = 0; i < msaTableMultiRWAdv.Rows.Count; i++)
-            {
-                sMultiByte2.WriteLine(string.Format("{0},{1},{2},{3}", msaTableMultiRWAdv.Rows[i][0], msaTableMultiRWAdv.Rows[i][1], msaTableMultiRWAdv.Rows[i][2], msaTableMultiRWAdv.Rows[i][3]));
-            }
-            sMultiByte2.Flush();
-            sMultiByte2.Close();
+            SaveMultiByte(msaTableMultiRWAdv, "SFP-DD host", ref fMultiByte2, ref sMultiByte2);
         }
     }
 }

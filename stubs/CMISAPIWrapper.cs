@@ -36,15 +36,10 @@ namespace QUAREDEX.Wrapper
         readonly ushort instance;
 
         // Board state.
-        byte boardId;
-        I2CRate rate;
         readonly byte[] ports = new byte[8];
-        readonly byte[] reservedPins = new byte[2];
         readonly Dictionary<byte, byte> expander = new Dictionary<byte, byte>();
         readonly Dictionary<uint, byte> eeprom = new Dictionary<uint, byte>();
         float supply = 3.3f;
-        byte noiseAmplitude;
-        int noiseFrequency;
 
         // Module state: lower page, upper pages keyed by bank * 256 + page, CDB and firmware.
         readonly byte[] lower = new byte[128];
@@ -126,22 +121,18 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Sets the board id.
+        /// Takes the board id, which nothing reads back.
         /// </summary>
         public bool Set_DeviceID(byte id)
         {
-            if (isConnected)
-                boardId = id;
             return isConnected;
         }
 
         /// <summary>
-        /// Sets the I2C bus rate.
+        /// Takes the I2C bus rate; the in-memory bus has no speed.
         /// </summary>
         public bool I2C_Config(I2CRate rate)
         {
-            if (isConnected)
-                this.rate = rate;
             return isConnected;
         }
 
@@ -323,32 +314,27 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Sets the supply-noise amplitude (0 = off).
+        /// Takes the supply-noise amplitude (0 = off); the supply stays clean.
         /// </summary>
         public bool Set_VCC_Noise_Amplitude(byte amplitude)
         {
-            noiseAmplitude = amplitude;
             return true;
         }
 
         /// <summary>
-        /// Sets the supply-noise frequency.
+        /// Takes the supply-noise frequency; a negative one is refused.
         /// </summary>
         public bool Set_VCC_Noise_Frequency(int frequency)
         {
-            noiseFrequency = frequency;
             return frequency >= 0;
         }
 
         /// <summary>
-        /// Drives SFP-DD reserved pin 0 or 1 (0 = low, 1 = high, 2 = open).
+        /// Takes a level for SFP-DD reserved pin 0 or 1 (0 = low, 1 = high, 2 = open).
         /// </summary>
         public bool Set_ReservedPins(byte pin, byte value)
         {
-            if (pin >= reservedPins.Length || value > 2)
-                return false;
-            reservedPins[pin] = value;
-            return true;
+            return pin < 2 && value <= 2;
         }
 
         /// <summary>

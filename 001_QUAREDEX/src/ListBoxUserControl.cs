@@ -3,15 +3,9 @@ using System.Windows.Forms;
 namespace QUAREDEX
 {
     /// <summary>
-    /// WinForms control holding a list box for multi-byte reads.
+    /// WinForms control type of the multi-byte display fields, which no view shows.
     /// </summary>
     public class ListBoxUserControl : UserControl
     {
-        public ListBox listBox = new ListBox { Dock = DockStyle.Fill };
-
-        public ListBoxUserControl()
-        {
-            Controls.Add(listBox);
-        }
     }
 }

@@ -142,7 +142,7 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            int i = msaManager.StringIntoValue(msaManager.I2CRead(0x7F)[0].ToString("X2"));
+            int i = msaManager.ReadAddress(0x7F);
             switch (i)
             {
                 case 0x00:
@@ -197,6 +197,56 @@ namespace QUAREDEX
         }
 
         /// <summary>
+        /// Reads one byte of page MemPage at the decimal address in addrBox and shows it in hex,
+        /// binary and ASCII.
+        /// </summary>
+        private void ReadSingleByte(System.Windows.Controls.TextBox addrBox, System.Windows.Controls.TextBox hexBox, System.Windows.Controls.TextBox binBox, TextBoxUserControl asciiBox)
+        {
+            string vbyteaddress = addrBox.Text;
+            if (!msaManager.VerifyAddress(ref vbyteaddress))
+            {
+                addrBox.Text = "";
+                System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+            }
+            else
+            {
+                msaManager.I2CWrite(0x7F, MemPage);
+                hexBox.Text = msaManager.ReadAddress(Convert.ToInt32(addrBox.Text)).ToString("X2");
+                System.Threading.Thread.Sleep(100);
+                binBox.Text = msaManager.hex2binary(hexBox.Text).PadLeft(8, Convert.ToChar("0"));
+                asciiBox.textBox.Text = Convert.ToChar(msaManager.StringIntoValue(hexBox.Text)).ToString();
+            }
+        }
+
+        /// <summary>
+        /// Writes the first two hex digits of hexBox to the decimal address in addrBox on page
+        /// MemPage.
+        /// </summary>
+        private void WriteSingleByte(System.Windows.Controls.TextBox addrBox, System.Windows.Controls.TextBox hexBox)
+        {
+            string vbyteaddress = addrBox.Text;
+            if (hexBox.Text.Length > 1)
+            {
+                if (msaManager.VerifyAddress(ref vbyteaddress))
+                {
+                    byte address = Convert.ToByte(Convert.ToInt32(addrBox.Text));
+                    byte value = Convert.ToByte(Convert.ToUInt32(hexBox.Text.Substring(0, 2), 16));
+                    msaManager.I2CWrite(0x7F, MemPage);
+                    msaManager.I2CWrite(address, value);
+                }
+                else
+                {
+                    addrBox.Text = "";
+                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                }
+            }
+            else
+            {
+                System.Windows.MessageBox.Show("Error: Insufficient Data to Write");
+            }
+        }
+
+        /// <summary>
         /// Reads one byte of page MemPage and shows it in hex, binary and ASCII.
         /// </summary>
         private void b_ReadSingleByte_Click(object sender, RoutedEventArgs e)
@@ -208,22 +258,7 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            byte[] ReadValue = new byte[1];
-            string vbyteaddress = tb_ByteAddressDecimal.Text;
-            if (!msaManager.VerifyAddress(ref vbyteaddress))
-            {
-                tb_ByteAddressDecimal.Text = "";
-                System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
-            }
-            else
-            {
-                msaManager.I2CWrite(0x7F, MemPage);
-                msaManager.ReadI2c(Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text)), ref ReadValue);
-                System.Threading.Thread.Sleep(100);
-                tb_SingleByteHexadecimal.Text = ReadValue[0].ToString("X2");
-                tb_SingleByteMEmoryContentbinary.Text = msaManager.hex2binary(tb_SingleByteHexadecimal.Text).PadLeft(8, Convert.ToChar("0"));
-                tb_SingleByteASCII.textBox.Text = Convert.ToChar(msaManager.StringIntoValue(tb_SingleByteHexadecimal.Text)).ToString();
-            }
+            ReadSingleByte(tb_ByteAddressDecimal, tb_SingleByteHexadecimal, tb_SingleByteMEmoryContentbinary, tb_SingleByteASCII);
             monitorControl?.Invoke(false);
         }
 
@@ -239,26 +274,7 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            string vbyteaddress = tb_ByteAddressDecimal.Text;
-            if (tb_SingleByteHexadecimal.Text.Length > 1)
-            {
-                if (msaManager.VerifyAddress(ref vbyteaddress))
-                {
-                    byte address = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text));
-                    byte value = Convert.ToByte(Convert.ToUInt32(tb_SingleByteHexadecimal.Text.Substring(0, 2), 16));
-                    msaManager.I2CWrite(0x7F, MemPage);
-                    msaManager.I2CWrite(address, value);
-                }
-                else
-                {
-                    tb_ByteAddressDecimal.Text = "";
-                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
-                }
-            }
-            else
-            {
-                System.Windows.MessageBox.Show("Error: Insufficient Data to Write");
-            }
+            WriteSingleByte(tb_ByteAddressDecimal, tb_SingleByteHexadecimal);
             monitorControl?.Invoke(false);
         }
 
@@ -479,24 +495,8 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            byte[] rdData = new byte[1];
-            string strhex = tb_ByteAddressDecimal2.Text;
-            if (!msaManager.VerifyAddress(ref strhex))
-            {
-                tb_ByteAddressDecimal2.Text = "";
-                System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
-            }
-            else
-            {
-                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
-                msaManager.I2CWrite(0x7F, MemPage);
-                System.Threading.Thread.Sleep(100);
-                msaManager.ReadI2c(Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text)), ref rdData);
-                System.Threading.Thread.Sleep(100);
-                tb_SingleByteHexadecimal2.Text = rdData[0].ToString("X2");
-                tb_SingleByteMEmoryContentbinary2.Text = msaManager.hex2binary(tb_SingleByteHexadecimal2.Text).PadLeft(8, Convert.ToChar("0"));
-                tb_SingleByteASCII2.textBox.Text = Convert.ToChar(msaManager.StringIntoValue(tb_SingleByteHexadecimal2.Text)).ToString();
-            }
+            msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+            ReadSingleByte(tb_ByteAddressDecimal2, tb_SingleByteHexadecimal2, tb_SingleByteMEmoryContentbinary2, tb_SingleByteASCII2);
             msaManager.cn.slaveAddress = 0xA0;
             monitorControl?.Invoke(false);
         }
@@ -513,27 +513,8 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            string strhex = tb_ByteAddressDecimal2.Text;
-            if (tb_SingleByteHexadecimal2.Text.Length > 1)
-            {
-                if (msaManager.VerifyAddress(ref strhex))
-                {
-                    byte index = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text));
-                    byte value = Convert.ToByte(Convert.ToUInt32(tb_SingleByteHexadecimal2.Text.Substring(0, 2), 16));
-                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
-                    msaManager.I2CWrite(0x7F, MemPage);
-                    msaManager.I2CWrite(index, value);
-                }
-                else
-                {
-                    tb_ByteAddressDecimal2.Text = "";
-                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
-                }
-            }
-            else
-            {
-                System.Windows.MessageBox.Show("Error: Insufficient Data to Write");
-            }
+            msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+            WriteSingleByte(tb_ByteAddressDecimal2, tb_SingleByteHexadecimal2);
             msaManager.cn.slaveAddress = 0xA0;
             monitorControl?.Invoke(false);
         }

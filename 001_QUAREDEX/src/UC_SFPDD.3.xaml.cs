@@ -960,174 +960,84 @@ namespace QUAREDEX
         }
 
         /// <summary>
+        /// Sets or clears a lane bit of page 01 byte address: bit0 for the lane 0 box (name ending
+        /// in 0), the next bit up for the lane 1 box.
+        /// </summary>
+        private void WriteLaneBit(CheckBox chk, int address, BITS bit0)
+        {
+            monitorControl?.Invoke(true);
+            msaManager.RxTxTempVccCheckBox(address, chk.Name.EndsWith("1") ? (BITS)((uint)bit0 << 1) : bit0, chk.IsChecked.Value, 0x01);
+            monitorControl?.Invoke(false);
+        }
+        /// <summary>
         /// Tx disable, page 01 byte 0xEA bits 4-5 (lane 0, lane 1), as b_refreshControls_Click reads them.
         /// </summary>
         private void chk_TXDisable_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_txDIS0":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT4, chk_txDIS0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_txDIS1":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT5, chk_txDIS1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEA, BITS.BIT4);
         }
         /// <summary>
         /// Tx polarity flip, page 01 byte 0xEA bits 6-7.
         /// </summary>
         private void chk_TXPolarity_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_txPolarity0":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT6, chk_txPolarity0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_txPolarity1":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT7, chk_txPolarity1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEA, BITS.BIT6);
         }
         /// <summary>
         /// Tx squelch disable, page 01 byte 0xEA bits 2-3.
         /// </summary>
         private void chk_TXSquelch_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_txSquelchDis0":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT2, chk_txSquelchDis0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_txSquelchDis1":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT3, chk_txSquelchDis1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEA, BITS.BIT2);
         }
         /// <summary>
         /// Tx force squelch, page 01 byte 0xEA bits 0-1.
         /// </summary>
         private void chk_TXForceSquelch_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_txForceSquelch0":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT0, chk_txForceSquelch0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_txForceSquelch1":
-                    msaManager.RxTxTempVccCheckBox(0xEA, BITS.BIT1, chk_txForceSquelch1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEA, BITS.BIT0);
         }
         /// <summary>
         /// Tx flag squelch, page 01 byte 0xEB bits 0-1 (the Tx control byte after 0xEA).
         /// </summary>
         private void chk_TXFlagSquelch_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_txFlagSqu0":
-                    msaManager.RxTxTempVccCheckBox(0xEB, BITS.BIT0, chk_txFlagSqu0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_txFlagSqu1":
-                    msaManager.RxTxTempVccCheckBox(0xEB, BITS.BIT1, chk_txFlagSqu1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEB, BITS.BIT0);
         }
         /// <summary>
         /// Rx polarity flip, page 01 byte 0xEC bits 4-5.
         /// </summary>
         private void chk_RXPolarityFlip_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_rxPolarity0":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT4, chk_rxPolarity0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_rxPolarity1":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT5, chk_rxPolarity1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEC, BITS.BIT4);
         }
         /// <summary>
         /// Rx output disable, page 01 byte 0xEC bits 2-3.
         /// </summary>
         private void chk_RXOutputDisable_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_rxOutputDis0":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT2, chk_rxOutputDis0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_rxOutputDis1":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT3, chk_rxOutputDis1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEC, BITS.BIT2);
         }
         /// <summary>
         /// Rx squelch disable, page 01 byte 0xEC bits 0-1.
         /// </summary>
         private void chk_RXSquelch_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_rxSquelchDis0":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT0, chk_rxSquelchDis0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_rxSquelchDis1":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT1, chk_rxSquelchDis1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEC, BITS.BIT0);
         }
         /// <summary>
         /// Rx flag squelch, page 01 byte 0xEC bits 6-7 (the free bits of the Rx control byte).
         /// </summary>
         private void chk_RXFlagSquelch_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_rxFlagSqu0":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT6, chk_rxFlagSqu0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_rxFlagSqu1":
-                    msaManager.RxTxTempVccCheckBox(0xEC, BITS.BIT7, chk_rxFlagSqu1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xEC, BITS.BIT6);
         }
         /// <summary>
         /// Channel de-init, page 01 byte 0xE9 bits 0-1.
         /// </summary>
         private void chk_chDeinit_Click(object sender, RoutedEventArgs e)
         {
-            monitorControl?.Invoke(true);
-            switch ((sender as CheckBox).Name)
-            {
-                case "chk_chDeinit0":
-                    msaManager.RxTxTempVccCheckBox(0xE9, BITS.BIT0, chk_chDeinit0.IsChecked.Value, 0x01);
-                    break;
-                case "chk_chDeinit1":
-                    msaManager.RxTxTempVccCheckBox(0xE9, BITS.BIT1, chk_chDeinit1.IsChecked.Value, 0x01);
-                    break;
-            }
-            monitorControl?.Invoke(false);
+            WriteLaneBit(sender as CheckBox, 0xE9, BITS.BIT0);
         }
         /// <summary>
         /// Writes a lane's 4-bit code into page 01 byte address: lane 0 in the low nibble, lane 1

@@ -223,8 +223,7 @@ namespace QUAREDEX
 
         /// <summary>
         /// This builds the same table as StartCDBDataGrid, plus a description for status 0 code 2.
-        /// Each name entry is a KeyValuePair, which is written into the name column as the pair
-        /// itself rather than only its key.
+        /// Each name entry is a KeyValuePair, and only its key is written into the name column.
         /// </summary>
         public void StartCDBDataGridMonitor(int rawNumber,
             byte[] rx, List<KeyValuePair<string, int>> name, List<string> description)
@@ -300,9 +299,8 @@ namespace QUAREDEX
             {
                 for (int i = 2; i < rawNumber; i++)
                 {
-                    // The name cell receives the whole KeyValuePair, so it displays in the pair's
-                    // bracketed string form.
-                    CDB_dt.Rows[i][0] = name[i - 2];
+                    // The name cell receives only the key of the KeyValuePair.
+                    CDB_dt.Rows[i][0] = name[i - 2].Key;
                     CDB_dt.Rows[i][1] = 0x9F.ToString("X2");
                     CDB_dt.Rows[i][2] = (0x88 + i - 2).ToString("X2");
                     CDB_dt.Rows[i][3] = rx[i].ToString("X2");
@@ -610,7 +608,7 @@ namespace QUAREDEX
                 address = 0x80;
                 for (int i = 2; i < rawNumber; i++)
                 {
-                    CDB_dt.Rows[i][0] = name[i - 2];
+                    CDB_dt.Rows[i][0] = name[i - 2].Key;
                     CDB_dt.Rows[i][1] = (0xA0 + pageIndicator).ToString("X2");
                     CDB_dt.Rows[i][2] = address.ToString("X2");
                     CDB_dt.Rows[i][3] = rx[i].ToString("X2");

@@ -24,12 +24,12 @@ namespace QUAREDEX
         }
 
         /// <summary>
-        /// This constructor leaves ReadBuff null, so I2CRead on an instance built this way passes a
-        /// null buffer to the wrapper once connected.
+        /// This constructor sizes ReadBuff from App.CMISVERSION, as the other constructor does.
         /// </summary>
         public ConnectionManager()
         {
             wrapper = new CMISAPIWrapper();
+            ReadBuff = App.CMISVERSION < 5 ? new byte[32] : new byte[8];
         }
 
         public byte SetSlaveAddress { get { return slaveAddress; } set { slaveAddress = value; } }

@@ -279,8 +279,9 @@ namespace QUAREDEX
             int val = 0;
             if (textEntry.Length < 1)
                 return false;
-            // Throws on non-digit text instead of returning false; only 0 to 255 passes.
-            val = Convert.ToInt32(textEntry);
+            // Non-numeric text returns false; only 0 to 255 passes.
+            if (!int.TryParse(textEntry, out val))
+                return false;
             if (val < 0 || val > 255)
             {
                 return false;
@@ -316,10 +317,9 @@ namespace QUAREDEX
 
             for (int i = 0; i < str.Length; i++)
             {
-                // Keeps characters from '0' (0x30) to 'f' (0x66), which also lets through ':' to
-                // '@', upper-case G to Z and some punctuation; any other character, and every copy
-                // of it, becomes '0'.
-                if (str[i] >= 0x30 && str[i] <= 0x66)
+                // Keeps hexadecimal digits; any other character, and every copy of it, becomes
+                // '0'.
+                if (Uri.IsHexDigit(str[i]))
                 {
                     continue;
                 }
@@ -380,9 +380,8 @@ namespace QUAREDEX
         /// <returns></returns>
         public float SuplyVoltageMeasurements2()
         {
-            // ReadXBuffer indexes byte 1, so a length of 1 throws IndexOutOfRangeException before
-            // this returns.
-            tempInt = ReadXBuffer(0x17, 1);
+            // The reading is a 16-bit big-endian value, so two bytes are read.
+            tempInt = ReadXBuffer(0x17, 2);
             //LSByte unit = 100uV = 1/10,000 decimal V
             return (tempInt / (float)10000.0);
         }
@@ -1082,9 +1081,9 @@ namespace QUAREDEX
             // Upper page select
             I2CWrite(0x7F, page);
 
-            // Indexing assumes bytenumber is 1 or 2, while only one byte is read; ReadString is
-            // appended to without being cleared.
-            tempReadBuff1 = new byte[1];
+            // Reads bytenumber bytes and returns them as hex digits.
+            ReadString = "";
+            tempReadBuff1 = new byte[bytenumber];
             ReadI2c(address, ref tempReadBuff1);
 
             for (int i = 0; i < bytenumber; i++)
@@ -1092,7 +1091,7 @@ namespace QUAREDEX
                 ReadString += tempReadBuff1[i].ToString("X2");
             }
 
-            return ReadString.Substring(0, 2) + ReadString.Substring(2, 2);
+            return ReadString;
         }
 
         public float TECSuplyCurrent1(bool isTEC)

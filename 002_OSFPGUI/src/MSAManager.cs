@@ -869,9 +869,8 @@ namespace OSFP_GUI
             {
                 ReadString += tempReadBuff1[i].ToString("X2");
             }
-            // Only the first two bytes are returned. bytenumber must be at least 2, or Substring
-            // throws.
-            return ReadString.Substring(0, 2) + ReadString.Substring(2, 2); ;
+            // At most the first two bytes are returned.
+            return ReadString.Substring(0, Math.Min(4, ReadString.Length));
         }
     }
 }

@@ -830,17 +830,33 @@ namespace QUAREDEX
                         return;
                     }
                     PauseMonitor();
-                    pass = byte.Parse(tb_passByte1LS.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful = msaManager.I2CWrite(0x7A, pass);
-                    pass = byte.Parse(tb_passByte2LS.Text, System.Globalization.NumberStyles.HexNumber);
-                    // The &= operator keeps the result false once any write fails. All four writes
-                    // are still attempted.
-                    writeSuccessful &= msaManager.I2CWrite(0x7B, pass);
-                    pass = byte.Parse(tb_passByte3LS.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful &= msaManager.I2CWrite(0x7C, pass);
-                    pass = byte.Parse(tb_passByte4LS.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful &= msaManager.I2CWrite(0x7D, pass);
-                    ResumeMonitor();
+                    try
+                    {
+                        pass = byte.Parse(tb_passByte1LS.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful = msaManager.I2CWrite(0x7A, pass);
+                        pass = byte.Parse(tb_passByte2LS.Text, System.Globalization.NumberStyles.HexNumber);
+                        // The &= operator keeps the result false once any write fails. All four writes
+                        // are still attempted.
+                        writeSuccessful &= msaManager.I2CWrite(0x7B, pass);
+                        pass = byte.Parse(tb_passByte3LS.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful &= msaManager.I2CWrite(0x7C, pass);
+                        pass = byte.Parse(tb_passByte4LS.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful &= msaManager.I2CWrite(0x7D, pass);
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    catch (OverflowException)
+                    {
+                        MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    finally
+                    {
+                        ResumeMonitor();
+                    }
                 }
                 else
                 {
@@ -850,15 +866,31 @@ namespace QUAREDEX
                         return;
                     }
                     PauseMonitor();
-                    pass = byte.Parse(tb_passByte1.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful = msaManager.I2CWrite(0x7A, pass);
-                    pass = byte.Parse(tb_passByte2.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful &= msaManager.I2CWrite(0x7B, pass);
-                    pass = byte.Parse(tb_passByte3.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful &= msaManager.I2CWrite(0x7C, pass);
-                    pass = byte.Parse(tb_passByte4.Text, System.Globalization.NumberStyles.HexNumber);
-                    writeSuccessful &= msaManager.I2CWrite(0x7D, pass);
-                    ResumeMonitor();
+                    try
+                    {
+                        pass = byte.Parse(tb_passByte1.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful = msaManager.I2CWrite(0x7A, pass);
+                        pass = byte.Parse(tb_passByte2.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful &= msaManager.I2CWrite(0x7B, pass);
+                        pass = byte.Parse(tb_passByte3.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful &= msaManager.I2CWrite(0x7C, pass);
+                        pass = byte.Parse(tb_passByte4.Text, System.Globalization.NumberStyles.HexNumber);
+                        writeSuccessful &= msaManager.I2CWrite(0x7D, pass);
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    catch (OverflowException)
+                    {
+                        MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    finally
+                    {
+                        ResumeMonitor();
+                    }
                 }
             }
             // The unlocked flag reflects only whether the bus writes succeeded. It is set whether

@@ -439,41 +439,41 @@ namespace QUAREDEX
 				CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(rxBuffer[29], BITS.BIT6));
 				CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(rxBuffer[29], BITS.BIT7));
 
-				CDBAvailable(ref elps_cmd_D0, msaManager.IsBitSet(rxBuffer[30], BITS.BIT0));
-				CDBAvailable(ref elps_cmd_D1, msaManager.IsBitSet(rxBuffer[30], BITS.BIT1));
-				CDBAvailable(ref elps_cmd_D2, msaManager.IsBitSet(rxBuffer[30], BITS.BIT2));
-				CDBAvailable(ref elps_cmd_D3, msaManager.IsBitSet(rxBuffer[30], BITS.BIT3));
-				CDBAvailable(ref elps_cmd_D4, msaManager.IsBitSet(rxBuffer[30], BITS.BIT4));
-				CDBAvailable(ref elps_cmd_D5, msaManager.IsBitSet(rxBuffer[30], BITS.BIT5));
-				CDBAvailable(ref elps_cmd_D6, msaManager.IsBitSet(rxBuffer[30], BITS.BIT6));
-				CDBAvailable(ref elps_cmd_D7, msaManager.IsBitSet(rxBuffer[30], BITS.BIT7));
+				CDBAvailable(ref elps_cmd_E0, msaManager.IsBitSet(rxBuffer[30], BITS.BIT0));
+				CDBAvailable(ref elps_cmd_E1, msaManager.IsBitSet(rxBuffer[30], BITS.BIT1));
+				CDBAvailable(ref elps_cmd_E2, msaManager.IsBitSet(rxBuffer[30], BITS.BIT2));
+				CDBAvailable(ref elps_cmd_E3, msaManager.IsBitSet(rxBuffer[30], BITS.BIT3));
+				CDBAvailable(ref elps_cmd_E4, msaManager.IsBitSet(rxBuffer[30], BITS.BIT4));
+				CDBAvailable(ref elps_cmd_E5, msaManager.IsBitSet(rxBuffer[30], BITS.BIT5));
+				CDBAvailable(ref elps_cmd_E6, msaManager.IsBitSet(rxBuffer[30], BITS.BIT6));
+				CDBAvailable(ref elps_cmd_E7, msaManager.IsBitSet(rxBuffer[30], BITS.BIT7));
 
-				CDBAvailable(ref elps_cmd_D8, msaManager.IsBitSet(rxBuffer[31], BITS.BIT0));
-				CDBAvailable(ref elps_cmd_D9, msaManager.IsBitSet(rxBuffer[31], BITS.BIT1));
-				CDBAvailable(ref elps_cmd_DA, msaManager.IsBitSet(rxBuffer[31], BITS.BIT2));
-				CDBAvailable(ref elps_cmd_DB, msaManager.IsBitSet(rxBuffer[31], BITS.BIT3));
-				CDBAvailable(ref elps_cmd_DC, msaManager.IsBitSet(rxBuffer[31], BITS.BIT4));
-				CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(rxBuffer[31], BITS.BIT5));
-				CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(rxBuffer[31], BITS.BIT6));
-				CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(rxBuffer[31], BITS.BIT7));
+				CDBAvailable(ref elps_cmd_E8, msaManager.IsBitSet(rxBuffer[31], BITS.BIT0));
+				CDBAvailable(ref elps_cmd_E9, msaManager.IsBitSet(rxBuffer[31], BITS.BIT1));
+				CDBAvailable(ref elps_cmd_EA, msaManager.IsBitSet(rxBuffer[31], BITS.BIT2));
+				CDBAvailable(ref elps_cmd_EB, msaManager.IsBitSet(rxBuffer[31], BITS.BIT3));
+				CDBAvailable(ref elps_cmd_EC, msaManager.IsBitSet(rxBuffer[31], BITS.BIT4));
+				CDBAvailable(ref elps_cmd_ED, msaManager.IsBitSet(rxBuffer[31], BITS.BIT5));
+				CDBAvailable(ref elps_cmd_EE, msaManager.IsBitSet(rxBuffer[31], BITS.BIT6));
+				CDBAvailable(ref elps_cmd_EF, msaManager.IsBitSet(rxBuffer[31], BITS.BIT7));
 
-				CDBAvailable(ref elps_cmd_D0, msaManager.IsBitSet(rxBuffer[32], BITS.BIT0));
-				CDBAvailable(ref elps_cmd_D1, msaManager.IsBitSet(rxBuffer[32], BITS.BIT1));
-				CDBAvailable(ref elps_cmd_D2, msaManager.IsBitSet(rxBuffer[32], BITS.BIT2));
-				CDBAvailable(ref elps_cmd_D3, msaManager.IsBitSet(rxBuffer[32], BITS.BIT3));
-				CDBAvailable(ref elps_cmd_D4, msaManager.IsBitSet(rxBuffer[32], BITS.BIT4));
-				CDBAvailable(ref elps_cmd_D5, msaManager.IsBitSet(rxBuffer[32], BITS.BIT5));
-				CDBAvailable(ref elps_cmd_D6, msaManager.IsBitSet(rxBuffer[32], BITS.BIT6));
-				CDBAvailable(ref elps_cmd_D7, msaManager.IsBitSet(rxBuffer[32], BITS.BIT7));
+				CDBAvailable(ref elps_cmd_F0, msaManager.IsBitSet(rxBuffer[32], BITS.BIT0));
+				CDBAvailable(ref elps_cmd_F1, msaManager.IsBitSet(rxBuffer[32], BITS.BIT1));
+				CDBAvailable(ref elps_cmd_F2, msaManager.IsBitSet(rxBuffer[32], BITS.BIT2));
+				CDBAvailable(ref elps_cmd_F3, msaManager.IsBitSet(rxBuffer[32], BITS.BIT3));
+				CDBAvailable(ref elps_cmd_F4, msaManager.IsBitSet(rxBuffer[32], BITS.BIT4));
+				CDBAvailable(ref elps_cmd_F5, msaManager.IsBitSet(rxBuffer[32], BITS.BIT5));
+				CDBAvailable(ref elps_cmd_F6, msaManager.IsBitSet(rxBuffer[32], BITS.BIT6));
+				CDBAvailable(ref elps_cmd_F7, msaManager.IsBitSet(rxBuffer[32], BITS.BIT7));
 
-				CDBAvailable(ref elps_cmd_D8, msaManager.IsBitSet(rxBuffer[33], BITS.BIT0));
-				CDBAvailable(ref elps_cmd_D9, msaManager.IsBitSet(rxBuffer[33], BITS.BIT1));
-				CDBAvailable(ref elps_cmd_DA, msaManager.IsBitSet(rxBuffer[33], BITS.BIT2));
-				CDBAvailable(ref elps_cmd_DB, msaManager.IsBitSet(rxBuffer[33], BITS.BIT3));
-				CDBAvailable(ref elps_cmd_DC, msaManager.IsBitSet(rxBuffer[33], BITS.BIT4));
-				CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(rxBuffer[33], BITS.BIT5));
-				CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(rxBuffer[33], BITS.BIT6));
-				CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(rxBuffer[33], BITS.BIT7));
+				CDBAvailable(ref elps_cmd_F8, msaManager.IsBitSet(rxBuffer[33], BITS.BIT0));
+				CDBAvailable(ref elps_cmd_F9, msaManager.IsBitSet(rxBuffer[33], BITS.BIT1));
+				CDBAvailable(ref elps_cmd_FA, msaManager.IsBitSet(rxBuffer[33], BITS.BIT2));
+				CDBAvailable(ref elps_cmd_FB, msaManager.IsBitSet(rxBuffer[33], BITS.BIT3));
+				CDBAvailable(ref elps_cmd_FC, msaManager.IsBitSet(rxBuffer[33], BITS.BIT4));
+				CDBAvailable(ref elps_cmd_FD, msaManager.IsBitSet(rxBuffer[33], BITS.BIT5));
+				CDBAvailable(ref elps_cmd_FE, msaManager.IsBitSet(rxBuffer[33], BITS.BIT6));
+				CDBAvailable(ref elps_cmd_FF, msaManager.IsBitSet(rxBuffer[33], BITS.BIT7));
 			}
 			else
 			{

@@ -473,44 +473,44 @@ namespace QUAREDEX
                 CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(rx[29], BITS.BIT7));
 
                 // 0x03E0 - 0x03E7
-                CDBAvailable(ref elps_cmd_D0, msaManager.IsBitSet(rx[30], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D1, msaManager.IsBitSet(rx[30], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_D2, msaManager.IsBitSet(rx[30], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_D3, msaManager.IsBitSet(rx[30], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_D4, msaManager.IsBitSet(rx[30], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_D5, msaManager.IsBitSet(rx[30], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_D6, msaManager.IsBitSet(rx[30], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_D7, msaManager.IsBitSet(rx[30], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_E0, msaManager.IsBitSet(rx[30], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_E1, msaManager.IsBitSet(rx[30], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_E2, msaManager.IsBitSet(rx[30], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_E3, msaManager.IsBitSet(rx[30], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_E4, msaManager.IsBitSet(rx[30], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_E5, msaManager.IsBitSet(rx[30], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_E6, msaManager.IsBitSet(rx[30], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_E7, msaManager.IsBitSet(rx[30], BITS.BIT7));
 
                 // 0x03E8 - 0x03EF
-                CDBAvailable(ref elps_cmd_D8, msaManager.IsBitSet(rx[31], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D9, msaManager.IsBitSet(rx[31], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_DA, msaManager.IsBitSet(rx[31], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_DB, msaManager.IsBitSet(rx[31], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_DC, msaManager.IsBitSet(rx[31], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(rx[31], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(rx[31], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(rx[31], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_E8, msaManager.IsBitSet(rx[31], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_E9, msaManager.IsBitSet(rx[31], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_EA, msaManager.IsBitSet(rx[31], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_EB, msaManager.IsBitSet(rx[31], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_EC, msaManager.IsBitSet(rx[31], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_ED, msaManager.IsBitSet(rx[31], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_EE, msaManager.IsBitSet(rx[31], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_EF, msaManager.IsBitSet(rx[31], BITS.BIT7));
 
                 // 0x03F0 - 0x03F7
-                CDBAvailable(ref elps_cmd_D0, msaManager.IsBitSet(rx[32], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D1, msaManager.IsBitSet(rx[32], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_D2, msaManager.IsBitSet(rx[32], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_D3, msaManager.IsBitSet(rx[32], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_D4, msaManager.IsBitSet(rx[32], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_D5, msaManager.IsBitSet(rx[32], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_D6, msaManager.IsBitSet(rx[32], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_D7, msaManager.IsBitSet(rx[32], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_F0, msaManager.IsBitSet(rx[32], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_F1, msaManager.IsBitSet(rx[32], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_F2, msaManager.IsBitSet(rx[32], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_F3, msaManager.IsBitSet(rx[32], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_F4, msaManager.IsBitSet(rx[32], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_F5, msaManager.IsBitSet(rx[32], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_F6, msaManager.IsBitSet(rx[32], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_F7, msaManager.IsBitSet(rx[32], BITS.BIT7));
 
                 // 0x03F8 - 0x03FF
-                CDBAvailable(ref elps_cmd_D8, msaManager.IsBitSet(rx[33], BITS.BIT0));
-                CDBAvailable(ref elps_cmd_D9, msaManager.IsBitSet(rx[33], BITS.BIT1));
-                CDBAvailable(ref elps_cmd_DA, msaManager.IsBitSet(rx[33], BITS.BIT2));
-                CDBAvailable(ref elps_cmd_DB, msaManager.IsBitSet(rx[33], BITS.BIT3));
-                CDBAvailable(ref elps_cmd_DC, msaManager.IsBitSet(rx[33], BITS.BIT4));
-                CDBAvailable(ref elps_cmd_DD, msaManager.IsBitSet(rx[33], BITS.BIT5));
-                CDBAvailable(ref elps_cmd_DE, msaManager.IsBitSet(rx[33], BITS.BIT6));
-                CDBAvailable(ref elps_cmd_DF, msaManager.IsBitSet(rx[33], BITS.BIT7));
+                CDBAvailable(ref elps_cmd_F8, msaManager.IsBitSet(rx[33], BITS.BIT0));
+                CDBAvailable(ref elps_cmd_F9, msaManager.IsBitSet(rx[33], BITS.BIT1));
+                CDBAvailable(ref elps_cmd_FA, msaManager.IsBitSet(rx[33], BITS.BIT2));
+                CDBAvailable(ref elps_cmd_FB, msaManager.IsBitSet(rx[33], BITS.BIT3));
+                CDBAvailable(ref elps_cmd_FC, msaManager.IsBitSet(rx[33], BITS.BIT4));
+                CDBAvailable(ref elps_cmd_FD, msaManager.IsBitSet(rx[33], BITS.BIT5));
+                CDBAvailable(ref elps_cmd_FE, msaManager.IsBitSet(rx[33], BITS.BIT6));
+                CDBAvailable(ref elps_cmd_FF, msaManager.IsBitSet(rx[33], BITS.BIT7));
             }
             else
             {

@@ -751,6 +751,7 @@ namespace QUAREDEX
 
                     }));
                     worker.ReportProgress(0, String.Format("Insufficient Privilege"));
+                    ResumeMonitor();
                     return;
                 }
 
@@ -765,6 +766,7 @@ namespace QUAREDEX
                 }));
 
                 worker.ReportProgress(0, String.Format("Start Firmware Upgrade Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
 
@@ -784,13 +786,25 @@ namespace QUAREDEX
                 return;
             }
 
-            // After the write, only a status of 2 is checked. Any other status moves on to the
-            // download-complete step.
+            // After the write, a status of 1 moves on to the download-complete step. Any other
+            // status stops the download.
+            if (ret_status != 1)
+            {
+                Dispatcher.Invoke((Action)(() =>
+                {
+                    tbc_tabControl.IsEnabled = true;
+
+                    data_grid_firmware.StartCDBDataGrid(0x02, CDBArray, null, null);
+                }));
+                worker.ReportProgress(0, String.Format("Write Firmware LPL Command Execution Failed"));
+                ResumeMonitor();
+                return;
+            }
             worker.ReportProgress(90, String.Format("Write Firmware LPL Command Success"));
             Thread.Sleep(100);
 
             // Download complete is the last of the three stages: start, write, complete. It is
-            // sent only after start succeeded and the write stage did not return 2.
+            // sent only after start succeeded and the write stage returned 1.
             msaManager.FirmwareDownloadComplete();
 
             delay_time = (timeOutUser != 0) ? timeOutUser : timeOutComplete;
@@ -822,6 +836,7 @@ namespace QUAREDEX
             else
             {
                 worker.ReportProgress(0, String.Format("Firmware Download Complete Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
 

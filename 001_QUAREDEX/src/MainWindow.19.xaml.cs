@@ -289,8 +289,8 @@ namespace QUAREDEX
             }
             else
             {
-                // If the start fails, the tab control is re-enabled and the buffer is shown, but
-                // the method returns without calling ResumeMonitor.
+                // If the start fails, the tab control is re-enabled, the buffer is shown and the
+                // monitor is resumed before the method returns.
                 if (UserInputBuffer[0] == 70)
                 {
                     Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); })); }));
@@ -302,6 +302,7 @@ namespace QUAREDEX
                     worker.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
 
                 }
+                ResumeMonitor();
                 return;
             }
             worker.ReportProgress(50, string.Format("Reading... "));
@@ -315,6 +316,13 @@ namespace QUAREDEX
                 worker_DoWork_AbortFW(sender, e);
                 return;
             }
+            if (result != 1)
+            {
+                Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); })); }));
+                worker.ReportProgress(0, string.Format("Read Firmware LPL Command Execution Failed"));
+                ResumeMonitor();
+                return;
+            }
             // status_flag holds two bytes per block, and a first byte of 0x01 means that block
             // succeeded. The first failing pair is copied into UserInputBuffer for display. An odd
             // array length would make i + 1 run past the end.
@@ -326,6 +334,7 @@ namespace QUAREDEX
                     UserInputBuffer[1] = status_flag[i + 1];
                     Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); })); }));
                     worker.ReportProgress(0, string.Format("Read Firmware LPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -351,10 +360,11 @@ namespace QUAREDEX
             else
             {
                 worker.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
-            // ResumeMonitor is reached only on full success. Every early return above leaves the
-            // monitor paused.
+            // ResumeMonitor is reached here only on full success. Each failure return above
+            // resumes the monitor itself.
             ResumeMonitor();
         }
 
@@ -429,6 +439,7 @@ namespace QUAREDEX
                     Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); }));
                     worker.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
                 }
+                ResumeMonitor();
                 return;
             }
             worker.ReportProgress(50, string.Format("Programming... "));
@@ -440,6 +451,7 @@ namespace QUAREDEX
             {
                 Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; }));
                 worker.ReportProgress(100, string.Format("Failed to write Firmware image."));
+                ResumeMonitor();
                 return;
             }
             result = msaManager.GetCDBStatus(timeout, ref UserInputBuffer);
@@ -448,13 +460,14 @@ namespace QUAREDEX
                 worker_DoWork_AbortFW(sender, e);
                 return;
             }
-            // After the write, only a result of 0 counts as failure. Any value other than 0 or 2
+            // After the write, any result other than 1 counts as failure. Only a result of 1
             // goes on to the complete step.
-            if (result == 0)
+            if (result != 1)
             {
                 Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; }));
                 Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); }));
                 worker.ReportProgress(0, string.Format("Write Firmware EPL Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             worker.ReportProgress(90, string.Format("Write Firmware EPL Command Success"));
@@ -479,6 +492,7 @@ namespace QUAREDEX
             else
             {
                 worker.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();
@@ -554,6 +568,7 @@ namespace QUAREDEX
                     Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); })); }));
                     worker.ReportProgress(0, string.Format("Start Firmware Upgrade Command Execution Failed"));
                 }
+                ResumeMonitor();
                 return;
             }
             worker.ReportProgress(50, string.Format("Reading... "));
@@ -565,6 +580,13 @@ namespace QUAREDEX
                 worker_DoWork_AbortFW(sender, e);
                 return;
             }
+            if (result != 1)
+            {
+                Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); })); }));
+                worker.ReportProgress(0, string.Format("Read Firmware EPL Command Execution Failed"));
+                ResumeMonitor();
+                return;
+            }
             for (int i = 0; i < status_flag.Length; i += 2)
             {
                 if (status_flag[i] != 0x01)
@@ -573,6 +595,7 @@ namespace QUAREDEX
                     // so the grid shows the last CDB reply instead.
                     Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; Dispatcher.Invoke(new Action(() => { data_grid_firmware.StartCDBDataGrid(2, UserInputBuffer); })); }));
                     worker.ReportProgress(0, string.Format("Read Firmware EPL Command Execution Failed"));
+                    ResumeMonitor();
                     return;
                 }
             }
@@ -596,6 +619,7 @@ namespace QUAREDEX
             else
             {
                 worker.ReportProgress(0, string.Format("Firmware Download Complete Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             ResumeMonitor();

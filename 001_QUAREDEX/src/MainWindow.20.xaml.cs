@@ -493,6 +493,7 @@ namespace QUAREDEX
                     status = false;
                     return;
                 }));
+                ResumeMonitor();
             }
             if (status == false)
                 return;
@@ -651,6 +652,7 @@ namespace QUAREDEX
                     status = false;
                     return;
                 }));
+                ResumeMonitor();
             }
             if (status == false)
                 return;

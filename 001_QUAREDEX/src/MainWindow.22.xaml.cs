@@ -459,6 +459,7 @@ namespace QUAREDEX
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     status = false;
                 }));
+                ResumeMonitor();
             }
 
             if (!status) return;

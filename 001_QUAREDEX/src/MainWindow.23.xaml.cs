@@ -251,6 +251,7 @@ namespace QUAREDEX
                     worker.ReportProgress(0, string.Format("Execution Failed"));
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 });
+                ResumeMonitor();
                 status = false;
             }
             if (!status)
@@ -742,6 +743,7 @@ namespace QUAREDEX
                     worker.ReportProgress(0, string.Format("Execution Failed"));
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 });
+                ResumeMonitor();
                 status = false;
             }
             if (!status)

@@ -420,7 +420,7 @@ namespace QUAREDEX
             // request.
             length = result * 128u; //128 bytes per page
 
-            // On this path the tabs are re-enabled, but ResumeMonitor is never called before the
+            // On this path the tabs are re-enabled and the monitor is resumed before the
             // return.
             if (length_Epl > length)
             {
@@ -431,6 +431,7 @@ namespace QUAREDEX
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     status = false;
                 });
+                ResumeMonitor();//Resume Monitoring
             }
 
             if (!status)

@@ -420,7 +420,8 @@ namespace QUAREDEX
 
         private void txt_timeout_TextChanged(object sender, TextChangedEventArgs e)
         {
-            timeOutUser = txt_timeout.Text == "" ? 0 : Convert.ToInt32(txt_timeout.Text);
+            int value;
+            timeOutUser = txt_timeout.Text == "" ? 0 : (int.TryParse(txt_timeout.Text, out value) ? value : timeOutUser);
         }
 
         private void txt_maxDuration_PreviewTextInput(object sender, TextCompositionEventArgs e)
@@ -439,7 +440,8 @@ namespace QUAREDEX
 
         private void txt_maxDuration_TextChanged(object sender, TextChangedEventArgs e)
         {
-            timeOutPMUser = txt_maxDuration.Text == "" ? 0 : Convert.ToInt32(txt_maxDuration.Text);
+            int value;
+            timeOutPMUser = txt_maxDuration.Text == "" ? 0 : (int.TryParse(txt_maxDuration.Text, out value) ? value : timeOutPMUser);
         }
 
         private void btn_licenseChecker_Click(object sender, RoutedEventArgs e)
@@ -623,6 +625,10 @@ namespace QUAREDEX
                 }
             }
             catch (FormatException)
+            {
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
             {
                 MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }

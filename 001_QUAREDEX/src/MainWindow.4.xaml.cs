@@ -315,11 +315,16 @@ namespace QUAREDEX
         /// </summary>
         public void msaGrid2_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = msaGrid2[e.ColumnIndex, e.RowIndex].Value.ToString();
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
+            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value);
             if (e.ColumnIndex == 1)
             {
-                // Column 1 must hold a hex string such as "3F". Empty or non-hex text makes
-                // int.Parse throw here, before anything is written to the module. Setting columns
+                // Column 1 must hold a hex string such as "3F". Empty or non-hex text is ignored
+                // above, before anything is copied or written to the module. Setting columns
                 // 2 and 3 raises this handler again for those columns, which only copies them into
                 // msaTable2 and never writes.
                 msaGrid2[2, e.RowIndex].Value = int.Parse(msaTable2.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber);

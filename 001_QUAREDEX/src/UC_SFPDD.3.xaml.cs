@@ -642,30 +642,40 @@ namespace QUAREDEX
 
             monitorControl?.Invoke(true);
 
-            for (int i = 0; i < 640; i++)
+            try
             {
-                // The hex field is always column 1. A byte whose char column is a comma adds a
-                // field after it and does not move column 1.
-                temp = sr.ReadLine().Split(',');
-
-                // if we have this amount of data, we are actually adding data to the table
-                msaTable.Rows[i][1] = temp[1].Remove(0, 2);
-
-                // HexNumber with InvariantCulture accepts only hex digits. Every exit after the
-                // monitor is started must call monitorControl(false), and this path does.
-                if (Int32.TryParse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out tmp) != true)
+                for (int i = 0; i < 640; i++)
                 {
-                    System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
-                    sr.Close();
-                    monitorControl?.Invoke(false);
-                    return;
+                    // The hex field is always column 1. A byte whose char column is a comma adds a
+                    // field after it and does not move column 1.
+                    temp = sr.ReadLine().Split(',');
+
+                    // if we have this amount of data, we are actually adding data to the table
+                    msaTable.Rows[i][1] = temp[1].Remove(0, 2);
+
+                    // HexNumber with InvariantCulture accepts only hex digits. Every exit after the
+                    // monitor is started must call monitorControl(false), and this path does.
+                    if (Int32.TryParse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out tmp) != true)
+                    {
+                        System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        sr.Close();
+                        monitorControl?.Invoke(false);
+                        return;
+                    }
+
+                    // update dec column
+                    msaTable.Rows[i][2] = int.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+
+                    // update char column
+                    msaTable.Rows[i][3] = Convert.ToChar(int.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
                 }
-
-                // update dec column
-                msaTable.Rows[i][2] = int.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-
-                // update char column
-                msaTable.Rows[i][3] = Convert.ToChar(int.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                sr.Close();
+                monitorControl?.Invoke(false);
+                return;
             }
 
             // update the msaTable
@@ -892,29 +902,39 @@ namespace QUAREDEX
             // Remove Header Info
             sr.ReadLine(); sr.ReadLine(); sr.ReadLine();
 
-            for (int i = 0; i < 256; i++)
+            try
             {
-                // The two-character "0x" prefix written by the save is removed here. A row is
-                // stored before it is validated. Rows before a bad line keep the new values, but
-                // the grid is not rebound.
-                temp = sr.ReadLine().Split(',');
-
-                // if we have this amount of data, we are actually adding data to the table
-                msaTable2.Rows[i][1] = temp[1].Remove(0, 2);
-
-                if (Int32.TryParse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out tmp) != true)
+                for (int i = 0; i < 256; i++)
                 {
-                    System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
-                    sr.Close();
-                    monitorControl?.Invoke(false);
-                    return;
+                    // The two-character "0x" prefix written by the save is removed here. A row is
+                    // stored before it is validated. Rows before a bad line keep the new values, but
+                    // the grid is not rebound.
+                    temp = sr.ReadLine().Split(',');
+
+                    // if we have this amount of data, we are actually adding data to the table
+                    msaTable2.Rows[i][1] = temp[1].Remove(0, 2);
+
+                    if (Int32.TryParse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out tmp) != true)
+                    {
+                        System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        sr.Close();
+                        monitorControl?.Invoke(false);
+                        return;
+                    }
+
+                    // update dec column
+                    msaTable2.Rows[i][2] = int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+
+                    // update char column
+                    msaTable2.Rows[i][3] = Convert.ToChar(int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
                 }
-
-                // update dec column
-                msaTable2.Rows[i][2] = int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-
-                // update char column
-                msaTable2.Rows[i][3] = Convert.ToChar(int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                sr.Close();
+                monitorControl?.Invoke(false);
+                return;
             }
 
             // update the msaTable

@@ -49,7 +49,8 @@ namespace QUAREDEX.User_Controls
 
             catch (Exception ex)
             {
-
+                ResumeMonitor();
+                MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
@@ -233,7 +234,17 @@ namespace QUAREDEX.User_Controls
 
             // The reply is 5 bytes; rx[0] is the command status and the rest fill the three named
             // grid rows.
-            rx = msaManager.QueryStatus(data_length);
+            try
+            {
+                rx = msaManager.QueryStatus(data_length);
+            }
+            catch (Exception ex)
+            {
+                Dispatcher.Invoke(() => { tbc_tabControl.IsEnabled = true; });
+                ResumeMonitor();
+                worker.ReportProgress(0, ex.Message);
+                return;
+            }
 
             Dispatcher.Invoke(() => { tbc_tabControl.IsEnabled = true; });
 
@@ -313,7 +324,17 @@ namespace QUAREDEX.User_Controls
             Thread.Sleep(100);
             Dispatcher.Invoke(() => { tbc_tabControl.IsEnabled = false; });
 
-            rx = msaManager.EnterPassword(password);
+            try
+            {
+                rx = msaManager.EnterPassword(password);
+            }
+            catch (Exception ex)
+            {
+                Dispatcher.Invoke(() => { tbc_tabControl.IsEnabled = true; });
+                ResumeMonitor();
+                worker.ReportProgress(0, ex.Message);
+                return;
+            }
 
             Dispatcher.Invoke(() => { tbc_tabControl.IsEnabled = true; });
 

@@ -145,6 +145,7 @@ namespace QUAREDEX.User_Controls
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     status = false;
                 });
+                ResumeMonitor();
             }
 
             if (status == false)
@@ -863,6 +864,7 @@ namespace QUAREDEX.User_Controls
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     status = false;
                 });
+                ResumeMonitor();
             }
 
             if (status == false)

@@ -228,10 +228,11 @@ namespace QUAREDEX.User_Controls
             msaGrid2.DataSource = msaTable2.Copy();
             wfh_DataGridView2.Child = msaGrid2;
 
-            // Sets Page18 labels for all 128 rows after FillMSADescription3 has already chosen
-            // labels for the selected page. The rebind below shows these labels.
-            for (int i = 128; i <= 255; i++)
-                msaTable3.Rows[i - 128][0] = "Page18(12h) " + i.ToString() + "(" + i.ToString("X2") + "h)";
+            // Sets Page18 labels for all 128 rows only when Page18 is the selected page, so the
+            // labels FillMSADescription3 chose still match. The rebind below shows these labels.
+            if (cb_page1215.SelectedItem == cbi_12h)
+                for (int i = 128; i <= 255; i++)
+                    msaTable3.Rows[i - 128][0] = "Page18(12h) " + i.ToString() + "(" + i.ToString("X2") + "h)";
 
 
             msaGrid3.Columns.Clear();

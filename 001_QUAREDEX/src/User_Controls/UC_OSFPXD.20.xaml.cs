@@ -213,7 +213,10 @@ namespace QUAREDEX.User_Controls
             }
 
             if (!status)
+            {
+                ResumeMonitor();
                 return;
+            }
 
             // Two bytes beyond the page capacity are allocated, which matches the len + 2 handed
             // to the grid below.
@@ -438,7 +441,10 @@ namespace QUAREDEX.User_Controls
             }
 
             if (!status)
+            {
+                ResumeMonitor();
                 return;
+            }
 
             byte[] dataArray = new byte[csize+2];
             // selected_item is at most 129 here, so the cast to byte keeps the full value.
@@ -853,7 +859,10 @@ namespace QUAREDEX.User_Controls
             }
 
             if (!status)
+            {
+                ResumeMonitor();
                 return;
+            }
 
             // selected_item is 0 or 1 here, because this refresh path does no remapping.
             msaManager.ModulePMUsingEPL((byte)selected_item, pg_sel_msb_lsb_mask, dataArray);

@@ -206,6 +206,7 @@ namespace QUAREDEX.User_Controls
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     status = false;
                 }));
+                ResumeMonitor();    //Resume the LPMonitor//
             }
 
             if (status == false)

@@ -207,6 +207,7 @@ namespace QUAREDEX.User_Controls
             }
             if (status == false)
             {
+                ResumeMonitor();
                 return;
             }
             // The buffer is sized to the whole EPL area plus the 2 header bytes, not to len.
@@ -653,7 +654,21 @@ namespace QUAREDEX.User_Controls
                     switch ((sender as Button).Name)
                     {
                         case "btn_getOSFP_RW":
-                            // This branch reads port 1 bits 0 and 5 for every device id.
+                            // Device 7 reads port 3 bits 1 and 3; other devices read port 1 bits
+                            // 0 and 5.
+                            if (msaManager.DeviceId == 7)
+                            {
+                                if (msaManager.IsBitSet(msaManager.GetPort(3), BITS.BIT1)) // port 3
+                                    s_rstn.Value = 1;
+                                else
+                                    s_rstn.Value = 0;
+
+                                if (msaManager.IsBitSet(msaManager.GetPort(3), BITS.BIT3)) // port 3
+                                    s_lpWn.Value = 1;
+                                else
+                                    s_lpWn.Value = 0;
+                                break;
+                            }
                             val = msaManager.GetPort(1);
                             if (msaManager.IsBitSet(val, BITS.BIT0))
                                 s_rstn.Value = 1;

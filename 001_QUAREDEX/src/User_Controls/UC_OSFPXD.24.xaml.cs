@@ -25,9 +25,8 @@ namespace QUAREDEX.User_Controls
             if (saveFileDialog1.ShowDialog() == true)
             {
                 // Any ".csv" inside the chosen name is stripped and then appended once.
-                // OpenOrCreate does not truncate, so a shorter dump written over a longer file
-                // leaves old lines at the end.
-                fMultiByte2 = new FileStream(saveFileDialog1.FileName.Replace(".csv", "") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                // Create truncates an existing file, so no old lines remain at the end.
+                fMultiByte2 = new FileStream(saveFileDialog1.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 sMultiByte2 = new StreamWriter(fMultiByte2, Encoding.ASCII);
 
                 // These three header lines are the ones the loader skips, so their count must stay
@@ -169,17 +168,34 @@ namespace QUAREDEX.User_Controls
                     }
 
                     // Polling is paused so monitor traffic does not interleave with the four
-                    // single-byte writes. If a parse throws midway, the monitor stays paused.
+                    // single-byte writes. If a parse throws midway, the monitor is resumed and
+                    // the remaining bytes are not written.
                     PauseMonitor();
-                    tempValue = byte.Parse(tb_passByte1LS.Text, NumberStyles.HexNumber);
-                    isSucceeded = msaManager.I2CWrite(122, tempValue);
-                    tempValue = byte.Parse(tb_passByte2LS.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(123, tempValue);
-                    tempValue = byte.Parse(tb_passByte3LS.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(124, tempValue);
-                    tempValue = byte.Parse(tb_passByte4LS.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(125, tempValue);
-                    ResumeMonitor();
+                    try
+                    {
+                        tempValue = byte.Parse(tb_passByte1LS.Text, NumberStyles.HexNumber);
+                        isSucceeded = msaManager.I2CWrite(122, tempValue);
+                        tempValue = byte.Parse(tb_passByte2LS.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(123, tempValue);
+                        tempValue = byte.Parse(tb_passByte3LS.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(124, tempValue);
+                        tempValue = byte.Parse(tb_passByte4LS.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(125, tempValue);
+                    }
+                    catch (FormatException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    catch (OverflowException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    finally
+                    {
+                        ResumeMonitor();
+                    }
                 }
 
                 else
@@ -191,15 +207,31 @@ namespace QUAREDEX.User_Controls
                     }
 
                     PauseMonitor();
-                    tempValue = byte.Parse(tb_passByte1.Text, NumberStyles.HexNumber);
-                    isSucceeded = msaManager.I2CWrite(122, tempValue);
-                    tempValue = byte.Parse(tb_passByte2.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(123, tempValue);
-                    tempValue = byte.Parse(tb_passByte3.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(124, tempValue);
-                    tempValue = byte.Parse(tb_passByte4.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(125, tempValue);
-                    ResumeMonitor();
+                    try
+                    {
+                        tempValue = byte.Parse(tb_passByte1.Text, NumberStyles.HexNumber);
+                        isSucceeded = msaManager.I2CWrite(122, tempValue);
+                        tempValue = byte.Parse(tb_passByte2.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(123, tempValue);
+                        tempValue = byte.Parse(tb_passByte3.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(124, tempValue);
+                        tempValue = byte.Parse(tb_passByte4.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(125, tempValue);
+                    }
+                    catch (FormatException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    catch (OverflowException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    finally
+                    {
+                        ResumeMonitor();
+                    }
                 }
             }
 
@@ -737,15 +769,31 @@ namespace QUAREDEX.User_Controls
                     }
 
                     PauseMonitor();
-                    tempValue = byte.Parse(tb_passByte1LS.Text, NumberStyles.HexNumber);
-                    isSucceeded = msaManager.I2CWrite(122, tempValue);
-                    tempValue = byte.Parse(tb_passByte2LS.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(123, tempValue);
-                    tempValue = byte.Parse(tb_passByte3LS.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(124, tempValue);
-                    tempValue = byte.Parse(tb_passByte4LS.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(125, tempValue);
-                    ResumeMonitor();
+                    try
+                    {
+                        tempValue = byte.Parse(tb_passByte1LS.Text, NumberStyles.HexNumber);
+                        isSucceeded = msaManager.I2CWrite(122, tempValue);
+                        tempValue = byte.Parse(tb_passByte2LS.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(123, tempValue);
+                        tempValue = byte.Parse(tb_passByte3LS.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(124, tempValue);
+                        tempValue = byte.Parse(tb_passByte4LS.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(125, tempValue);
+                    }
+                    catch (FormatException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    catch (OverflowException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    finally
+                    {
+                        ResumeMonitor();
+                    }
                 }
 
                 else
@@ -757,15 +805,31 @@ namespace QUAREDEX.User_Controls
                     }
 
                     PauseMonitor();
-                    tempValue = byte.Parse(tb_passByte1.Text, NumberStyles.HexNumber);
-                    isSucceeded = msaManager.I2CWrite(122, tempValue);
-                    tempValue = byte.Parse(tb_passByte2.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(123, tempValue);
-                    tempValue = byte.Parse(tb_passByte3.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(124, tempValue);
-                    tempValue = byte.Parse(tb_passByte4.Text, NumberStyles.HexNumber);
-                    isSucceeded &= msaManager.I2CWrite(125, tempValue);
-                    ResumeMonitor();
+                    try
+                    {
+                        tempValue = byte.Parse(tb_passByte1.Text, NumberStyles.HexNumber);
+                        isSucceeded = msaManager.I2CWrite(122, tempValue);
+                        tempValue = byte.Parse(tb_passByte2.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(123, tempValue);
+                        tempValue = byte.Parse(tb_passByte3.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(124, tempValue);
+                        tempValue = byte.Parse(tb_passByte4.Text, NumberStyles.HexNumber);
+                        isSucceeded &= msaManager.I2CWrite(125, tempValue);
+                    }
+                    catch (FormatException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    catch (OverflowException)
+                    {
+                        System.Windows.MessageBox.Show("One of the password fields is not a valid hex byte.");
+                        return;
+                    }
+                    finally
+                    {
+                        ResumeMonitor();
+                    }
                 }
             }
 
@@ -812,20 +876,33 @@ namespace QUAREDEX.User_Controls
         {
             PauseMonitor();
 
-            // Convert throws on text that is not a number, and the monitor then stays paused. The
-            // cast to byte keeps only the low 8 bits of the integer part, so 300 becomes 44.
-            var amp_mV = Convert.ToDouble(ampVal.Text);
-
-            int freq = Convert.ToInt32(ampVal_Copy.Text);
-            // Frequencies outside 0..12500000 skip both settings silently, so the amplitude is not
-            // applied either.
-            if (freq >= 0 && freq <= 12500000)
+            try
             {
-                msaManager.Set_VCC_Noise_frequency(freq);
-                msaManager.Set_Noise_Amplitude((byte)amp_mV);
-            }
+                // Convert throws on text that is not a number, and nothing is then applied. The
+                // cast to byte keeps only the low 8 bits of the integer part, so 300 becomes 44.
+                var amp_mV = Convert.ToDouble(ampVal.Text);
 
-            ResumeMonitor();
+                int freq = Convert.ToInt32(ampVal_Copy.Text);
+                // Frequencies outside 0..12500000 skip both settings silently, so the amplitude is not
+                // applied either.
+                if (freq >= 0 && freq <= 12500000)
+                {
+                    msaManager.Set_VCC_Noise_frequency(freq);
+                    msaManager.Set_Noise_Amplitude((byte)amp_mV);
+                }
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please enter a valid amplitude and frequency.");
+            }
+            catch (OverflowException)
+            {
+                System.Windows.MessageBox.Show("Please enter a valid amplitude and frequency.");
+            }
+            finally
+            {
+                ResumeMonitor();
+            }
         }
 
         private void btn_reset_Click(object sender, RoutedEventArgs e)
@@ -939,33 +1016,43 @@ namespace QUAREDEX.User_Controls
 
             PauseMonitor();
 
-            // Skips the three header lines that the CSV save writes: timestamp, title and column
-            // names.
-            sr.ReadLine();
-            sr.ReadLine();
-            sr.ReadLine();
-            for (int i = 0; i < 256; i++)
+            try
             {
-                // Each data line must hold at least two fields. The second field has its first two
-                // characters removed before it is parsed as hex. A file shorter than 3 + 256 lines
-                // makes ReadLine return null and throws.
-                line = sr.ReadLine().Split(',');
-                msaTable2.Rows[i][1] = line[1].Remove(0, 2);
-                if (!int.TryParse(msaTable2.Rows[i][1].ToString(),
-                System.Globalization.NumberStyles.HexNumber, provider, out valu))
+                // Skips the three header lines that the CSV save writes: timestamp, title and column
+                // names.
+                sr.ReadLine();
+                sr.ReadLine();
+                sr.ReadLine();
+                for (int i = 0; i < 256; i++)
                 {
-                    System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                    // On a bad row the rows before it have already been overwritten in msaTable2,
-                    // but the grid is not rebound.
-                    sr.Close();
-                    ResumeMonitor();
-                    return;
+                    // Each data line must hold at least two fields. The second field has its first two
+                    // characters removed before it is parsed as hex. A file shorter than 3 + 256 lines
+                    // makes ReadLine return null and is reported as an invalid file.
+                    line = sr.ReadLine().Split(',');
+                    msaTable2.Rows[i][1] = line[1].Remove(0, 2);
+                    if (!int.TryParse(msaTable2.Rows[i][1].ToString(),
+                    System.Globalization.NumberStyles.HexNumber, provider, out valu))
+                    {
+                        System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                        // On a bad row the rows before it have already been overwritten in msaTable2,
+                        // but the grid is not rebound.
+                        sr.Close();
+                        ResumeMonitor();
+                        return;
+                    }
+                    else
+                    {
+                        msaTable2.Rows[i][2] = int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                        msaTable2.Rows[i][3] = Convert.ToChar(int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                    }
                 }
-                else
-                {
-                    msaTable2.Rows[i][2] = int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                    msaTable2.Rows[i][3] = Convert.ToChar(int.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                }
+            }
+            catch (Exception)
+            {
+                sr.Close();
+                ResumeMonitor();
+                System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
             }
 
             msaGrid2.DataSource = msaTable2.Copy();

@@ -39,9 +39,9 @@ namespace QUAREDEX.User_Controls
             if (msaManager.DeviceId == 1 | msaManager.DeviceId == 2) //MSA HW
             {
                 // Replace drops ".csv" before appending the tag, so "dump.csv" becomes
-                // "dumpOSFP.csv". OpenOrCreate does not truncate, so saving over a longer existing
-                // file leaves its old tail after the new rows.
-                fGrid = new FileStream(s.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                // "dumpOSFP.csv". Create truncates an existing file, so no old tail is left
+                // after the new rows.
+                fGrid = new FileStream(s.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 sGrid = new StreamWriter(fGrid, Encoding.ASCII);
                 sGrid.WriteLine(DateTime.Now);
                 sGrid.WriteLine("OSFP passive host: MSA");
@@ -66,7 +66,7 @@ namespace QUAREDEX.User_Controls
 
 
             //QDD HW
-            fGrid = new FileStream(s.FileName.Replace(".csv", "QDD") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+            fGrid = new FileStream(s.FileName.Replace(".csv", "QDD") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             sGrid = new StreamWriter(fGrid, Encoding.ASCII);
             sGrid.WriteLine(DateTime.Now);
             sGrid.WriteLine("QDD passive host: MSA");
@@ -666,18 +666,17 @@ namespace QUAREDEX.User_Controls
             else
             {
 
-                // Byte-by-byte path: page selection only happens when row i lands on a 128
-                // boundary and that row is writable, so a read-only row there skips the page
-                // switch.
+                // Byte-by-byte path: page selection happens whenever row i lands on a 128
+                // boundary, whether or not that row is writable.
                 for (int i = 0; i < 640; i++)
                 {
+                    if (i % 128 == 0 && i != 0)
+                    {
+                        msaManager.I2CWrite(127, (byte)((i / 128) - 1));
+                        System.Threading.Thread.Sleep(delay);
+                    }
                     if (!RowisChecked[i])
                     {
-                        if (i % 128 == 0 && i != 0)
-                        {
-                            msaManager.I2CWrite(127, (byte)((i / 128) - 1));
-                            System.Threading.Thread.Sleep(delay);
-                        }
                         msaManager.I2CWrite((byte)(i < 128 ? i : (i % 128) + 128), byte.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
                         System.Threading.Thread.Sleep(delay);
                     }
@@ -718,9 +717,16 @@ namespace QUAREDEX.User_Controls
 
             for (int i = 0; i < 640; i++)
             {
-                // A file with fewer than 643 lines makes ReadLine return null, and Split then
-                // throws.
-                temp = sr.ReadLine().Split(',');
+                // A file with fewer than 643 lines is rejected as an invalid format.
+                string line = sr.ReadLine();
+                if (line == null)
+                {
+                    MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    sr.Close();
+                    ResumeMonitor();
+                    return;
+                }
+                temp = line.Split(',');
                 msaTable.Rows[i][1] = temp[1].Remove(0, 2);
 
                 // Rows before the first bad line are already overwritten when the error is shown.
@@ -785,7 +791,7 @@ namespace QUAREDEX.User_Controls
 
             if (msaManager.DeviceId == 1 | msaManager.DeviceId == 2) //MSA HW
             {
-                fGrid = new FileStream(s.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                fGrid = new FileStream(s.FileName.Replace(".csv", "OSFP") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 sGrid = new StreamWriter(fGrid, Encoding.ASCII);
                 sGrid.WriteLine(DateTime.Now);
                 sGrid.WriteLine("OSFP passive host: MSA");
@@ -804,7 +810,7 @@ namespace QUAREDEX.User_Controls
                 return;
             }
             //QDD HW
-            fGrid = new FileStream(s.FileName.Replace(".csv", "QDD") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+            fGrid = new FileStream(s.FileName.Replace(".csv", "QDD") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             sGrid = new StreamWriter(fGrid, Encoding.ASCII);
             sGrid.WriteLine(DateTime.Now);
             sGrid.WriteLine("QDD passive host: MSA");

@@ -11,8 +11,7 @@ namespace OSFP_GUI
         //startup settings
         protected override void OnStartup(StartupEventArgs e)
         {
-            // Any exception during startup is swallowed, so a construction failure leaves the app
-            // running with no window.
+            // Any exception during startup is reported to the user and the app shuts down.
             try
             {
                 MainWindow mainWindow = new MainWindow();
@@ -29,7 +28,11 @@ namespace OSFP_GUI
                 mainWindow.MulThread.Start();
                 mainWindow.Show();
             }
-            catch { };
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                Shutdown(1);
+            };
         }
     }
 

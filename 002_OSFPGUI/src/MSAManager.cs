@@ -317,9 +317,8 @@ namespace OSFP_GUI
             }
             else
             {
-                // Convert.ToInt32 throws on non-numeric text instead of returning false. Only
-                // empty text is rejected before parsing.
-                num = Convert.ToInt32(textEntry);
+                // Non-numeric text returns false, as does empty text.
+                if (!int.TryParse(textEntry, out num)) return false;
                 if ((num < 0) || (num > 255))
                 {
                     return false;
@@ -358,11 +357,9 @@ namespace OSFP_GUI
         {
             for (int i = 0; i < str.Length; i++)
             {
-                // Any character outside '0' (48) to 'f' (102) becomes '0'. Replace changes every
-                // occurrence of that character, not only the one at i. Characters inside the range
-                // that are not hex digits, such as ':' or 'G', are kept and make the later hex
-                // parse throw.
-                if ((str[i] < 48 || str[i] > 102))
+                // Any character that is not a hex digit becomes '0'. Replace changes every
+                // occurrence of that character, not only the one at i.
+                if (!Uri.IsHexDigit(str[i]))
                 {
                     str = str.Replace(str[i], '0');
                 }
@@ -798,9 +795,9 @@ namespace OSFP_GUI
            
             Identifier MODULEID;
              MODULEID = (Identifier)(byte)(tempInt);
-            // Values 18 to 127 are all reported as CXP. Value 0x12 (CXP_28) falls in this range,
-            // so it is never shown by its own name.
-            if (tempInt >= 18 && tempInt <= 127)
+            // Values 18 to 127 without their own enum name are reported as CXP. Defined values
+            // such as 0x12 (CXP_28) are shown by their own name.
+            if (tempInt >= 18 && tempInt <= 127 && !Enum.IsDefined(typeof(Identifier), MODULEID))
             {
                 return Identifier.CXP.ToString();
             }

@@ -606,6 +606,26 @@ namespace QUAREDEX
             #endregion
             #region OSFP Only
                 case "btn_getOSFP_RW":
+                    if (msaManager.DeviceId == 7)
+                    {
+                        if (msaManager.IsBitSet(msaManager.GetPort(3), BITS.BIT1))
+                        {
+                            s_rstn.Value = 1;
+                        }
+                        else
+                        {
+                            s_rstn.Value = 0;
+                        }
+                        if (msaManager.IsBitSet(msaManager.GetPort(3), BITS.BIT3))
+                        {
+                            s_lpWn.Value = 1;
+                        }
+                        else
+                        {
+                            s_lpWn.Value = 0;
+                        }
+                        break;
+                    }
                     port = msaManager.GetPort(1);//for ResetL
                     if (msaManager.IsBitSet(port, BITS.BIT0))
                     {

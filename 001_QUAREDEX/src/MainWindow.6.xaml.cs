@@ -482,15 +482,15 @@ namespace QUAREDEX
                 {
                     for (int i = 0; i < 640; ++i)
                     {
+                        // The page is switched at the first row of each block, whether or not
+                        // that row is read-only.
+                        if (i % 128 == 0 && i != 0)
+                        {
+                            msaManager.I2CWrite(127, Convert.ToByte((i / 128) - 1));
+                            Thread.Sleep(delay);
+                        }
                         if (!RowisChecked[i]) // if row is not checked as ReadOnly
                         {
-                            // The page is switched only when the first row of a block is writable.
-                            // A read-only first row skips the switch for the whole block.
-                            if (i % 128 == 0 && i != 0)
-                            {
-                                msaManager.I2CWrite(127, Convert.ToByte((i / 128) - 1));
-                                Thread.Sleep(delay);
-                            }
                             // The address mapping matches the refresh: rows below 128 map to
                             // themselves, and later rows map to 128..255 of the selected page.
                             msaManager.I2CWrite(Convert.ToByte(i < 128 ? i : (i % 128 + 128)), byte.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));

@@ -232,7 +232,9 @@ namespace QUAREDEX {
                         break;
                 }
                 ResumeMonitor();
-            } catch (Exception) {
+            } catch (Exception ex) {
+                ResumeMonitor();
+                System.Windows.MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
         /// <summary>
@@ -606,7 +608,9 @@ namespace QUAREDEX {
                     ResumeMonitor();
                 }
 
-            } catch (Exception) {
+            } catch (Exception ex) {
+                ResumeMonitor();
+                System.Windows.MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -624,38 +628,52 @@ namespace QUAREDEX {
                     msaManager.Set_Module_VCC((float)dg);
                     ResumeMonitor();
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                ResumeMonitor();
+                System.Windows.MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
         private void btn_applyNoiseIns_Click(object sender, RoutedEventArgs e) {
             PauseMonitor();
-            // Text that does not parse throws here with no catch, after the monitor is paused.
-            double Amp = Convert.ToDouble(ampVal.Text);
-            int freq = Convert.ToInt32(ampVal_Copy.Text);
+            try {
+                // Text that does not parse is reported, and nothing is then applied.
+                double Amp = Convert.ToDouble(ampVal.Text);
+                int freq = Convert.ToInt32(ampVal_Copy.Text);
 
-            // Frequencies above 12500000 or below 0 are ignored without any message.
-            if (freq >= 0 && freq <= (12500000)) {
-                msaManager.Set_VCC_Noise_frequency(freq);
-                // The cast keeps only the integer part, and values above 255 wrap. For example
-                // 300.7 becomes 44.
-                msaManager.Set_Noise_Amplitude((byte)Amp);
+                // Frequencies above 12500000 or below 0 are ignored without any message.
+                if (freq >= 0 && freq <= (12500000)) {
+                    msaManager.Set_VCC_Noise_frequency(freq);
+                    // The cast keeps only the integer part, and values above 255 wrap. For example
+                    // 300.7 becomes 44.
+                    msaManager.Set_Noise_Amplitude((byte)Amp);
+                }
+            } catch (FormatException) {
+                System.Windows.MessageBox.Show("Please enter a valid amplitude and frequency.");
+            } catch (OverflowException) {
+                System.Windows.MessageBox.Show("Please enter a valid amplitude and frequency.");
+            } finally {
+                ResumeMonitor();
             }
-            
-            ResumeMonitor();
         }
 
         private void btn_applyNoiseIns_4064112_Click(object sender, RoutedEventArgs e) {
             PauseMonitor();
-            double Amp = Convert.ToDouble(ampVal_4064112.Text);
-            int freq = Convert.ToInt32(ampVal_Copy_4064112.Text);
+            try {
+                double Amp = Convert.ToDouble(ampVal_4064112.Text);
+                int freq = Convert.ToInt32(ampVal_Copy_4064112.Text);
 
-            if (freq >= 0 && freq <= (12500000)) {
-                msaManager.Set_VCC_Noise_frequency(freq);
-                msaManager.Set_Noise_Amplitude((byte)Amp);
+                if (freq >= 0 && freq <= (12500000)) {
+                    msaManager.Set_VCC_Noise_frequency(freq);
+                    msaManager.Set_Noise_Amplitude((byte)Amp);
+                }
+            } catch (FormatException) {
+                System.Windows.MessageBox.Show("Please enter a valid amplitude and frequency.");
+            } catch (OverflowException) {
+                System.Windows.MessageBox.Show("Please enter a valid amplitude and frequency.");
+            } finally {
+                ResumeMonitor();
             }
-
-            ResumeMonitor();
         }
     }
 

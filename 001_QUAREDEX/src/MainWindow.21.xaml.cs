@@ -394,8 +394,8 @@ namespace QUAREDEX
             // after the monitor has been paused and the tabs disabled.
             length = msaManager.GetEPLPages() * 128u;
 
-            // When the selection does not fit, this path re-enables the tabs and returns without
-            // resuming the monitor.
+            // When the selection does not fit, this path re-enables the tabs, resumes the monitor
+            // and returns.
             if (len > length)
             {
                 this.Dispatcher.Invoke((Action)(() =>
@@ -405,6 +405,7 @@ namespace QUAREDEX
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                     status = false;
                 }));
+                ResumeMonitor();
             }
 
             if (!status)
@@ -620,6 +621,7 @@ namespace QUAREDEX
                     MessageBox.Show("Length exceeded.\nSize exceeded supported EPL pages", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
                     status = false;
                 }));
+                ResumeMonitor();
             }
 
             if (!status)

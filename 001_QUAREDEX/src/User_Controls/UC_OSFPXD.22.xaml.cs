@@ -434,6 +434,7 @@ namespace QUAREDEX.User_Controls
             }
             if (status == false)
             {
+                ResumeMonitor();
                 return;
             }
             var PMObject = new byte[supported_size + 2];  // (2 header bytes)

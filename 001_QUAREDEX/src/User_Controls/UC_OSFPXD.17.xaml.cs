@@ -414,6 +414,17 @@ namespace QUAREDEX.User_Controls
                 worker_DoWork_AbortFW(sender, e);
                 return;
             }
+            if (status != Convert.ToInt32(Message_Status.CDB_SUCCESS))
+            {
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    tbc_tabControl.IsEnabled = true;
+                    data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
+                }));
+                worker?.ReportProgress(0, string.Format("Write Firmware LPL Command Execution Failed"));
+                ResumeMonitor();
+                return;
+            }
             // status_flag holds pairs of bytes; only the first byte of each pair is checked, and a
             // value other than 1 counts as a failed block.
             for (i = 0; i < status_flag.Length; i += 2)
@@ -723,6 +734,17 @@ namespace QUAREDEX.User_Controls
                 worker_DoWork_AbortFW(sender, e);
                 return;
             }
+            if (status != Convert.ToInt32(Message_Status.CDB_SUCCESS))
+            {
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    tbc_tabControl.IsEnabled = true;
+                    data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
+                }));
+                worker?.ReportProgress(0, string.Format("Read Firmware EPL Command Execution Failed"));
+                ResumeMonitor();
+                return;
+            }
             // Same pair check as the write path: the first byte of each status pair must be 1.
             for (i = 0; i < status_flag.Length; i += 2)
             {
@@ -876,6 +898,17 @@ namespace QUAREDEX.User_Controls
             if (status == Convert.ToInt32(Message_Status.CDB_CMD_ABORTED))
             {
                 worker_DoWork_AbortFW(sender, e);
+                return;
+            }
+            if (status != Convert.ToInt32(Message_Status.CDB_SUCCESS))
+            {
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    tbc_tabControl.IsEnabled = true;
+                    data_grid_firmware.StartCDBDataGrid(2, CDBArray, null, null);
+                }));
+                worker?.ReportProgress(0, string.Format("Read Firmware LPL Command Execution Failed"));
+                ResumeMonitor();
                 return;
             }
             // Reads the status pairs in steps of 2; i + 1 stays in range only while status_flag

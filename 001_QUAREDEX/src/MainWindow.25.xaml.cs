@@ -412,9 +412,10 @@ namespace QUAREDEX
         {
             if (e.Key == Key.Return)
             {
-                // Empty text counts as 0. Any other text must parse as an Int32, or Convert
-                // throws.
-                timeOutUser = txt_timeout.Text == "" ? 0 : Convert.ToInt32(txt_timeout.Text);
+                // Empty text counts as 0. Text that does not parse as an Int32 keeps the last
+                // value.
+                int value;
+                timeOutUser = txt_timeout.Text == "" ? 0 : (int.TryParse(txt_timeout.Text, out value) ? value : timeOutUser);
             }
         }
 
@@ -434,7 +435,8 @@ namespace QUAREDEX
         {
             if (e.Key == Key.Return)
             {
-                timeOutPMUser = txt_maxDuration.Text == "" ? 0 : Convert.ToInt32(txt_maxDuration.Text);
+                int value;
+                timeOutPMUser = txt_maxDuration.Text == "" ? 0 : (int.TryParse(txt_maxDuration.Text, out value) ? value : timeOutPMUser);
             }
         }
 

@@ -157,7 +157,8 @@ namespace QUAREDEX.User_Controls
             {
                 // An empty box maps to 0, which every command below reads as "use the module's own
                 // timeout" rather than as a zero wait.
-                timeOutUser=txt_timeout.Text == "" ? 0 : Convert.ToInt32(txt_timeout.Text);
+                int value;
+                timeOutUser=txt_timeout.Text == "" ? 0 : (int.TryParse(txt_timeout.Text, out value) ? value : timeOutUser);
             }
         }
 
@@ -167,7 +168,8 @@ namespace QUAREDEX.User_Controls
         /// </summary>
         private void txt_timeout_TextChanged(object sender, TextChangedEventArgs e)
         {
-            timeOutUser=txt_timeout.Text == "" ? 0 : Convert.ToInt32(txt_timeout.Text);
+            int value;
+            timeOutUser=txt_timeout.Text == "" ? 0 : (int.TryParse(txt_timeout.Text, out value) ? value : timeOutUser);
         }
 
         private void delay_run_1_TextChanged(object sender, TextChangedEventArgs e)

@@ -37,16 +37,23 @@ namespace QUAREDEX
             if (RowisChecked[e.RowIndex] == true)
                 return;
 
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value), NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
             // The grid cell text is mirrored into the same row and column of msaTable before any
-            // device write. A null cell value throws here.
-            msaTable.Rows[e.RowIndex][e.ColumnIndex] = msaGrid[e.ColumnIndex, e.RowIndex].Value.ToString();
+            // device write. A null cell value in column 1 is ignored above, before anything is
+            // copied or written.
+            msaTable.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value);
 
             if (e.ColumnIndex == 1)
             {
                 // Column 1 holds the hex text. Column 2 is refreshed with its decimal value and
                 // column 3 with its character, so "4A" shows 74 and 'J'. Text that is not hex
-                // throws FormatException here before any write. Setting these cells raises this
-                // handler again for columns 2 and 3, which then only copies them into msaTable.
+                // is ignored above, before anything is copied or written. Setting these cells
+                // raises this handler again for columns 2 and 3, which then only copies them into
+                // msaTable.
                 msaGrid[2, e.RowIndex].Value = int.Parse(msaTable.Rows[e.RowIndex][e.ColumnIndex].ToString(), NumberStyles.HexNumber);
                 // Convert.ToChar(int) throws for negative values or values above 0xFFFF, so very
                 // large hex input fails here.

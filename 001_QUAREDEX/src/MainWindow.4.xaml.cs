@@ -376,7 +376,12 @@ namespace QUAREDEX
         /// </summary>
         public void msaGrid3_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            msaTable3.Rows[e.RowIndex][e.ColumnIndex] = msaGrid3[e.ColumnIndex, e.RowIndex].Value.ToString();
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid3[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
+            msaTable3.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid3[e.ColumnIndex, e.RowIndex].Value);
             if (e.ColumnIndex == 1)
             {
                 msaGrid3[2, e.RowIndex].Value = int.Parse(msaTable3.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber);

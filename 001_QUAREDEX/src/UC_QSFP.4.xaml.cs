@@ -29,14 +29,20 @@ namespace QUAREDEX
         // 10h. Control, IRQ, Status, and Real Time Monitors to Feature Page 10h
         public void msaGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
             // The edited value is copied into the backing table as text, so the table stays the
-            // source for the derived columns. A null cell value throws on ToString.
-            msaTable.Rows[e.RowIndex][e.ColumnIndex] = msaGrid[e.ColumnIndex, e.RowIndex].Value.ToString();
+            // source for the derived columns. A null cell value in column 1 is ignored above,
+            // before anything is copied or written.
+            msaTable.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value);
             if(e.ColumnIndex == 1)
             {
                 // Column 1 holds the hex text, and columns 2 and 3 are derived from it as a
-                // decimal value and a character. A non-hex entry makes Int32.Parse throw before
-                // anything is sent to the module. Example: "4A" becomes 74 and 'J'.
+                // decimal value and a character. A non-hex entry is ignored above, before
+                // anything is copied or written. Example: "4A" becomes 74 and 'J'.
                 msaGrid[2, e.RowIndex].Value = Int32.Parse(msaTable.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber);
                 msaGrid[3, e.RowIndex].Value = Convert.ToChar(Int32.Parse(msaTable.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber));
 
@@ -74,7 +80,12 @@ namespace QUAREDEX
         /// </summary>
         public void msaGrid2_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = msaGrid2[e.ColumnIndex, e.RowIndex].Value.ToString();
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
+            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value);
             if (e.ColumnIndex == 1)
             {
                 msaGrid2[2, e.RowIndex].Value = Int32.Parse(msaTable2.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber);

@@ -373,16 +373,22 @@ namespace QUAREDEX
         /// <param name="e"></param>
         public void msaGrid_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value), NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
             // The grid value is copied into the backing table first, so the parsing below reads
-            // the edited text. A null cell value throws at ToString.
-            msaTable.Rows[e.RowIndex][e.ColumnIndex] = msaGrid[e.ColumnIndex, e.RowIndex].Value.ToString();
+            // the edited text. A null cell value in column 1 is ignored above, before anything is
+            // copied or written.
+            msaTable.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value);
 
             // If Hex filed value is changed, ascii value will also be changed
             if (e.ColumnIndex == 1)
             {
                 // The hex column is parsed as hexadecimal to fill the decimal column and the
                 // character column. For example, "41" gives 65 and 'A'. Text that is not valid hex
-                // throws here, before any write.
+                // is ignored above, before anything is copied or written.
                 msaGrid[2, e.RowIndex].Value = Int32.Parse(msaTable.Rows[e.RowIndex][e.ColumnIndex].ToString(), NumberStyles.HexNumber);
                 // Convert.ToChar throws for values outside the char range. A single-byte register
                 // value always fits.
@@ -451,13 +457,18 @@ namespace QUAREDEX
         /// <param name="e"></param>
         public void msaGrid2_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = msaGrid2[e.ColumnIndex, e.RowIndex].Value.ToString();
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value), NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
+            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value);
 
             // If Hex filed value is changed, ascii value will also be changed
             if (e.ColumnIndex == 1)
             {
                 // Same hex-to-decimal and hex-to-character update as the first grid. Invalid hex
-                // throws before the page select and the write.
+                // is ignored above, before anything is copied or written.
                 msaGrid2[2, e.RowIndex].Value = Int32.Parse(msaTable2.Rows[e.RowIndex][e.ColumnIndex].ToString(), NumberStyles.HexNumber);
                 msaGrid2[3, e.RowIndex].Value = Convert.ToChar(Int32.Parse(msaTable2.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber));
                 if (isSequentialWrite == false)

@@ -340,16 +340,21 @@ namespace QUAREDEX.User_Controls
         /// </summary>
         public void msaGrid3_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            // Value.ToString() requires a non-null cell value. A cleared cell throws a
-            // NullReferenceException here, before anything is written.
-            msaTable3.Rows[e.RowIndex][e.ColumnIndex] = msaGrid3[e.ColumnIndex, e.RowIndex].Value.ToString();
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid3[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
+            // Convert.ToString accepts a null cell value. A cleared cell in column 1 is ignored
+            // above, before anything is copied or written.
+            msaTable3.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid3[e.ColumnIndex, e.RowIndex].Value);
             // Setting columns 2 and 3 below raises this handler again for those columns. Those
             // nested calls only mirror into msaTable3, because only column 1 reaches the I2C
             // write, so there is no recursion into hardware.
             if (e.ColumnIndex == 1)
             {
                 // The hex text is parsed without a prefix. For example, "1F" gives 31. Text that
-                // is not valid hex throws a FormatException, and no write happens.
+                // is not valid hex is ignored above, before anything is copied or written.
                 msaGrid3[2, e.RowIndex].Value =
                     int.Parse(msaTable3.Rows[e.RowIndex][e.ColumnIndex].ToString(), System.Globalization.NumberStyles.HexNumber);
                 // The same parsed number is shown as a character. For example, 0x41 gives 'A', and

@@ -14,8 +14,13 @@ namespace QUAREDEX.User_Controls
     {
         public void msaGrid2_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
             //update the value set
-            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = msaGrid2[e.ColumnIndex, e.RowIndex].Value.ToString();
+            msaTable2.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid2[e.ColumnIndex, e.RowIndex].Value);
 
             if (e.ColumnIndex == 1)
             {
@@ -72,8 +77,13 @@ namespace QUAREDEX.User_Controls
                 return;
             }
 
+            int hexValue;
+            if (e.ColumnIndex == 1 && !int.TryParse(Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value), System.Globalization.NumberStyles.HexNumber, null, out hexValue))
+            {
+                return;
+            }
             //update the value set
-            msaTable.Rows[e.RowIndex][e.ColumnIndex] = msaGrid[e.ColumnIndex, e.RowIndex].Value.ToString();
+            msaTable.Rows[e.RowIndex][e.ColumnIndex] = Convert.ToString(msaGrid[e.ColumnIndex, e.RowIndex].Value);
 
             if (e.ColumnIndex == 1)
             {

@@ -417,22 +417,29 @@ namespace QUAREDEX {
             sr.ReadLine();
             sr.ReadLine();
             sr.ReadLine();
-            for (int i = 0; i < 256; i++) {
-                tmpString_array = sr.ReadLine().Split(',');
+            try {
+                for (int i = 0; i < 256; i++) {
+                    tmpString_array = sr.ReadLine().Split(',');
                
-                // Need to check the invalid format
-                msaTable2.Rows[i][1] = tmpString_array[1].Remove(0, 2);
-                // A field that is not hex stops the load, but rows before it have already been
-                // changed in the table.
-                if(!(int.TryParse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, format, out result))){
-                    System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                    sr.Close();
-                    ResumeMonitor();
-                    return;
-                }
+                    // Need to check the invalid format
+                    msaTable2.Rows[i][1] = tmpString_array[1].Remove(0, 2);
+                    // A field that is not hex stops the load, but rows before it have already been
+                    // changed in the table.
+                    if(!(int.TryParse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, format, out result))){
+                        System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                        sr.Close();
+                        ResumeMonitor();
+                        return;
+                    }
                 
-                msaTable2.Rows[i][2] = (int.Parse(msaTable2.Rows[i][1].ToString(), NumberStyles.HexNumber));
-                msaTable2.Rows[i][3] = Convert.ToChar(int.Parse(msaTable2.Rows[i][1].ToString(), NumberStyles.HexNumber));
+                    msaTable2.Rows[i][2] = (int.Parse(msaTable2.Rows[i][1].ToString(), NumberStyles.HexNumber));
+                    msaTable2.Rows[i][3] = Convert.ToChar(int.Parse(msaTable2.Rows[i][1].ToString(), NumberStyles.HexNumber));
+                }
+            } catch (Exception) {
+                System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                sr.Close();
+                ResumeMonitor();
+                return;
             }
             msaGrid2.DataSource = msaTable2.Copy();
 

@@ -525,28 +525,38 @@ namespace QUAREDEX
             sr.ReadLine();
             sr.ReadLine();
             sr.ReadLine();
-            for (int i = 0; i < 640; ++i)
+            try
             {
-                s = sr.ReadLine().Split(',');
-                // Remove(0, 2) drops the "0x" prefix that the save routine writes before each hex
-                // value.
-                msaTable.Rows[i][1] = s[1].Remove(0, 2);
-
-                // The first value that fails to parse stops the load. Rows already read keep their
-                // new values, and the grid is not refreshed.
-                if (!int.TryParse(msaTable.Rows[i][1].ToString(), NumberStyles.HexNumber, culture, out test))
+                for (int i = 0; i < 640; ++i)
                 {
-                    MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    s = sr.ReadLine().Split(',');
+                    // Remove(0, 2) drops the "0x" prefix that the save routine writes before each hex
+                    // value.
+                    msaTable.Rows[i][1] = s[1].Remove(0, 2);
 
-                    sr.Close();
-                    ResumeMonitor();
-                    return;
+                    // The first value that fails to parse stops the load. Rows already read keep their
+                    // new values, and the grid is not refreshed.
+                    if (!int.TryParse(msaTable.Rows[i][1].ToString(), NumberStyles.HexNumber, culture, out test))
+                    {
+                        MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+
+                        sr.Close();
+                        ResumeMonitor();
+                        return;
+                    }
+                    else
+                    {
+                        msaTable.Rows[i][2] = int.Parse(msaTable.Rows[i][1].ToString(), NumberStyles.HexNumber);
+                        msaTable.Rows[i][3] = Convert.ToChar(int.Parse(msaTable.Rows[i][1].ToString(), NumberStyles.HexNumber));
+                    }
                 }
-                else
-                {
-                    msaTable.Rows[i][2] = int.Parse(msaTable.Rows[i][1].ToString(), NumberStyles.HexNumber);
-                    msaTable.Rows[i][3] = Convert.ToChar(int.Parse(msaTable.Rows[i][1].ToString(), NumberStyles.HexNumber));
-                }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                sr.Close();
+                ResumeMonitor();
+                return;
             }
             // The file is read a second time for the read-only column only. Any failure, such as a
             // missing sixth column, is ignored. Flags read before the failure are kept and the

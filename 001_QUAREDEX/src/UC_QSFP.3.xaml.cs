@@ -428,25 +428,35 @@ namespace QUAREDEX
             sr.ReadLine();
             sr.ReadLine();
             monitorControl?.Invoke(true);
-            for (int i = 0; i < 640; i++)
+            try
             {
-                // The file must have at least 640 data rows with at least two fields each. A
-                // shorter file makes ReadLine return null.
-                text = sr.ReadLine().Split(',');
-                // Column 1 of the file carries a "0x" prefix, which is stripped here so the table
-                // holds bare hex like the device reads produce.
-                msaTable.Rows[i][1] = text[1].Remove(0, 2);
-                // The load stops at the first row that is not valid hex. Rows before it have
-                // already been replaced in msaTable.
-                if (!Int32.TryParse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out j))
+                for (int i = 0; i < 640; i++)
                 {
-                    MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                    sr.Close();
-                    monitorControl?.Invoke(false);
-                    return;
+                    // The file must have at least 640 data rows with at least two fields each. A
+                    // shorter file is reported as an invalid file.
+                    text = sr.ReadLine().Split(',');
+                    // Column 1 of the file carries a "0x" prefix, which is stripped here so the table
+                    // holds bare hex like the device reads produce.
+                    msaTable.Rows[i][1] = text[1].Remove(0, 2);
+                    // The load stops at the first row that is not valid hex. Rows before it have
+                    // already been replaced in msaTable.
+                    if (!Int32.TryParse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, provider, out j))
+                    {
+                        MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                        sr.Close();
+                        monitorControl?.Invoke(false);
+                        return;
+                    }
+                    msaTable.Rows[i][2] = Int32.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    msaTable.Rows[i][3] = System.Convert.ToChar(Int32.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
                 }
-                msaTable.Rows[i][2] = Int32.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                msaTable.Rows[i][3] = System.Convert.ToChar(Int32.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                sr.Close();
+                monitorControl?.Invoke(false);
+                return;
             }
             msaGrid.DataSource = msaTable.Copy();
             sr.Close();

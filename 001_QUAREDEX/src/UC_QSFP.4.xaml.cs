@@ -310,27 +310,37 @@ namespace QUAREDEX
             sr.ReadLine();
             sr.ReadLine();
 
-            for (int i = 0; i < 256; i++)
+            try
             {
-                // Exactly 256 data lines are required. A shorter file makes ReadLine return null
-                // and Split throws, and the reader stays open.
-                items = sr.ReadLine().Split(new char[] { ',' });
-                // The first two characters of the second field are dropped because the save format
-                // writes hex as "0x" followed by the digits. A field shorter than two characters
-                // throws here.
-                msaTable2.Rows[i][1] = items[1].Remove(0, 2);
-                // TryParse rejects a bad hex field before the derived columns are filled. Rows
-                // before the failing one have already been overwritten, so the table can be left
-                // partly loaded.
-                if (!Int32.TryParse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, ci, out tempData))
+                for (int i = 0; i < 256; i++)
                 {
-                    System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                    sr.Close();
-                    monitorControl?.Invoke(false);
-                    return;
+                    // Exactly 256 data lines are required. A shorter file is reported as an invalid
+                    // file, and the reader is closed.
+                    items = sr.ReadLine().Split(new char[] { ',' });
+                    // The first two characters of the second field are dropped because the save format
+                    // writes hex as "0x" followed by the digits. A field shorter than two characters
+                    // is reported as an invalid file.
+                    msaTable2.Rows[i][1] = items[1].Remove(0, 2);
+                    // TryParse rejects a bad hex field before the derived columns are filled. Rows
+                    // before the failing one have already been overwritten, so the table can be left
+                    // partly loaded.
+                    if (!Int32.TryParse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber, ci, out tempData))
+                    {
+                        System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                        sr.Close();
+                        monitorControl?.Invoke(false);
+                        return;
+                    }
+                    msaTable2.Rows[i][2] = Int32.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    msaTable2.Rows[i][3] = Convert.ToChar(Int32.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
                 }
-                msaTable2.Rows[i][2] = Int32.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                msaTable2.Rows[i][3] = Convert.ToChar(Int32.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show("Invalid File format.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                sr.Close();
+                monitorControl?.Invoke(false);
+                return;
             }
             // The grid is bound to a copy of the table. Later changes to msaTable2 do not show in
             // msaGrid2 until the DataSource is set again.

@@ -643,9 +643,8 @@ namespace QUAREDEX.User_Controls
             if (saveFileDialog.ShowDialog() == true)
             {
                 // Any ".csv" in the chosen name is removed and the extension is added once.
-                // OpenOrCreate does not truncate, so a shorter export over a longer file leaves
-                // old bytes at the end.
-                fMultiByte = new FileStream(saveFileDialog.FileName.Replace(".csv", "") + ".csv", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+                // Create truncates an existing file, so no old bytes remain at the end.
+                fMultiByte = new FileStream(saveFileDialog.FileName.Replace(".csv", "") + ".csv", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 // ASCII encoding turns any character above 127 in the ASCII column into "?".
                 sMultiByte = new StreamWriter(fMultiByte, Encoding.ASCII);
                 sMultiByte.WriteLine(DateTime.Now);

@@ -36,7 +36,11 @@ namespace QUAREDEX
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                Shutdown(1);
+            }
         }
     }
 }

@@ -517,7 +517,17 @@ namespace QUAREDEX
             Dispatcher.Invoke(new Action(() =>
             { tbc_tabControl.IsEnabled = false; }
             ));
-            rx = msaManager.EnterPassword(passwordEntryVal);
+            try
+            {
+                rx = msaManager.EnterPassword(passwordEntryVal);
+            }
+            catch (Exception ex)
+            {
+                Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; }));
+                ResumeMonitor();
+                worker.ReportProgress(0, ex.Message);
+                return;
+            }
             Dispatcher.Invoke(new Action(() =>
             {
                 tbc_tabControl.IsEnabled = true; }

@@ -397,7 +397,17 @@ namespace QUAREDEX
                 tbc_tabControl.IsEnabled = false;
             }));
 
-            rx = msaManager.QueryStatus((UInt16)temp_24_bit);
+            try
+            {
+                rx = msaManager.QueryStatus((UInt16)temp_24_bit);
+            }
+            catch (Exception ex)
+            {
+                Dispatcher.Invoke((Action)(() => { tbc_tabControl.IsEnabled = true; }));
+                ResumeMonitor();
+                worker.ReportProgress(0, ex.Message);
+                return;
+            }
 
             Dispatcher.Invoke((Action)(() =>
             {

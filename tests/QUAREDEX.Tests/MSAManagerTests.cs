@@ -85,6 +85,10 @@ namespace QUAREDEX.Tests
             try
             {
                 MSAManager msa = Connected();
+                string address = "A0";
+                Assert.False(msa.VerifyAddress(ref address));
+                address = "160";
+                Assert.True(msa.VerifyAddress(ref address));
                 byte[] page1 = Enumerable.Range(0, 128).Select(i => (byte)i).ToArray();
                 byte[] page2 = page1.Select(b => (byte)~b).ToArray();
                 WritePage(msa, 1, 128, page1);

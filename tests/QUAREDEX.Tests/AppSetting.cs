@@ -1,4 +1,4 @@
-// Stands in for the CMISVERSION setting of the WPF App class (001_QUAREDEX/src/App.xaml.cs),
+// Stands in for the CMISVERSION setting of the WPF App class (QUAREDEX/src/App.xaml.cs),
 // which can't load under Mono; the core classes read App.CMISVERSION.
 namespace QUAREDEX
 {

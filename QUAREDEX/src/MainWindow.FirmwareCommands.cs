@@ -120,6 +120,7 @@ namespace QUAREDEX
             fw_para_name.Add("Image A Extra String");
             fw_para_name.Add("Image A Extra String");
             fw_para_name.Add("Image A Extra String");
+            fw_para_name.Add("Image A Extra String");
             fw_para_name.Add("Image B Major");
             fw_para_name.Add("Image B Minor");
             fw_para_name.Add("Image B Build");
@@ -155,10 +156,12 @@ namespace QUAREDEX
             fw_para_name.Add("Image B Extra String");
             fw_para_name.Add("Image B Extra String");
             fw_para_name.Add("Image B Extra String");
+            fw_para_name.Add("Image B Extra String");
             fw_para_name.Add("Factory or Boot Major");
             fw_para_name.Add("Factory or Boot Minor");
             fw_para_name.Add("Factory or Boot Build");
             fw_para_name.Add("Factory or Boot Build");
+            fw_para_name.Add("Factory or Boot Extra String");
             fw_para_name.Add("Factory or Boot Extra String");
             fw_para_name.Add("Factory or Boot Extra String");
             fw_para_name.Add("Factory or Boot Extra String");
@@ -236,6 +239,7 @@ namespace QUAREDEX
             fw_para_des.Add("Image B Minor revision");
             fw_para_des.Add("Image B Build number");
             fw_para_des.Add("Image B Build number");
+            fw_para_des.Add("Image B Extra String");
             fw_para_des.Add("Image B Extra String");
             fw_para_des.Add("Image B Extra String");
             fw_para_des.Add("Image B Extra String");

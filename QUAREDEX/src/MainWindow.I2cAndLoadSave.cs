@@ -563,6 +563,7 @@ namespace QUAREDEX
             // rest are unchanged.
             try
             {
+                sr.Close();
                 sr = new StreamReader(openDialog.FileName);
                 sr.ReadLine();
                 sr.ReadLine();

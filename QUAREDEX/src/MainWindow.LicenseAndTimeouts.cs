@@ -302,9 +302,9 @@ namespace QUAREDEX
                 // array.
                 for (int i = 0x00; i < 0x80; i += 32)
                 {
-                    // Page select register 0x7F is written again before every read. Page 12h is
-                    // read from the upper half (0x80 to 0xFF) and page 15h from the lower half
-                    // (0x00 to 0x7F), but both fill table rows 0 to 127.
+                    // Page select register 0x7F is written again before every read. Pages 12h
+                    // and 15h are both read from the upper half (0x80 to 0xFF) into table rows
+                    // 0 to 127.
                     if (cb_page1215.SelectedIndex == 0)
                     {
                         msaManager.I2CWrite(0x7F, 0x12);
@@ -313,7 +313,7 @@ namespace QUAREDEX
                     else
                     {
                         msaManager.I2CWrite(0x7F, 0x15);
-                        pageOffset = i;
+                        pageOffset = i + 0x80;
                     }
                     I2CData = new byte[32];
                     I2CData = msaManager.I2CRead((byte)pageOffset);
@@ -340,7 +340,7 @@ namespace QUAREDEX
                     else
                     {
                         msaManager.I2CWrite(0x7F, 0x15);
-                        pageOffset = i;
+                        pageOffset = i + 0x80;
                     }
                     I2CData = new byte[8];
                     I2CData = msaManager.I2CRead((byte)pageOffset);
@@ -655,8 +655,7 @@ namespace QUAREDEX
             try
             {
                 // Only the first two characters are parsed as hex, so "A0" and "A0h" both give
-                // 0xA0. The slave address stays set on the connection after this method returns.
-                // Text shorter than two characters throws ArgumentOutOfRangeException, which is
+                // 0xA0. Text shorter than two characters throws ArgumentOutOfRangeException, which is
                 // caught, and nothing is written.
                 msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
                 msaManager.I2CWrite(0x7F, MemPage);
@@ -695,6 +694,7 @@ namespace QUAREDEX
             }
             catch (ArgumentOutOfRangeException) { }
             catch (IndexOutOfRangeException) { }
+            msaManager.cn.slaveAddress = 0xA0;
             ResumeMonitor();
         }
     }

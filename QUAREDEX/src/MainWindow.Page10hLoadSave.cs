@@ -183,10 +183,10 @@ namespace QUAREDEX {
                 FlagAsserted(ref elps_RxCDRLOL, msaManager.IsBitSet(ReadBuff[7], BITS.BIT2));
                 FlagAsserted(ref elps_RxLOS, msaManager.IsBitSet(ReadBuff[7], BITS.BIT1));
 
-                // A second read at the same offset 151, this time three bytes, feeds the second
-                // group of indicators; each group uses its own buffer indexes.
+                // A second read of three bytes at offset 160 feeds the second group of
+                // indicators; each group uses its own buffer indexes.
                 ReadBuff = new byte[3];          // create array
-                msaManager.ReadI2c(151, ref ReadBuff);
+                msaManager.ReadI2c(160, ref ReadBuff);
                 FlagAsserted(ref elps_RxPwrMon, msaManager.IsBitSet(ReadBuff[0], BITS.BIT2));
                 FlagAsserted(ref elps_TxPwrMon, msaManager.IsBitSet(ReadBuff[0], BITS.BIT1));
                 FlagAsserted(ref elps_TxBias, msaManager.IsBitSet(ReadBuff[0], BITS.BIT0));

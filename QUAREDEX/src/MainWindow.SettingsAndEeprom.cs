@@ -654,9 +654,9 @@ namespace QUAREDEX
                 msaManager.I2CRead(0xD3).CopyTo(calcArray, 83);
                 msaManager.I2CRead(0xDB).CopyTo(calcArray, 91);
             }
-            // Sums 93 bytes, indexes 0 to 92, which are registers 0x80 to 0xDC. At most 93 * 255 =
-            // 23715 is possible, so the sum fits in four hex digits.
-            for (int i = 0; i < (93); i++)
+            // Sums 94 bytes, indexes 0 to 93, which are registers 0x80 to 0xDD. At most 94 * 255 =
+            // 23970 is possible, so the sum fits in four hex digits.
+            for (int i = 0; i < (94); i++)
             {
                 calcCheckSum += (msaManager.StringIntoValue(calcArray[i].ToString("X2")));
             }

@@ -194,6 +194,8 @@ namespace QUAREDEX
         public void Monitor()
         {
             ReadBuff = new byte[1];
+            // Bytes 145 and 160 are on page 01h.
+            msaManager.I2CWrite(127, 1);
             msaManager.ReadI2c(145, ref ReadBuff);
             // Byte bits: bit0 gives Rx init complete and bit1 gives Tx init complete. Bit2 is
             // inverted, so a clear bit means true.

@@ -184,7 +184,7 @@ namespace QUAREDEX.User_Controls
             {
                 // The grid size is the record length plus two, matching the two extra bytes in the
                 // EPL buffer.
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)lengthEPL + 2, CDBArray, columns, tipText);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)lengthEPL + 2, eplReadBuffer, columns, tipText);
             });
 
             // Only a CDB status of 1 is reported as success. Any other value, including a timeout,
@@ -901,7 +901,7 @@ namespace QUAREDEX.User_Controls
 
             Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)lengthEPL + 2, CDBArray, columns, tipText);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)lengthEPL + 2, sff8024epl, columns, tipText);
             });
 
             if (cdbstatus == 1)

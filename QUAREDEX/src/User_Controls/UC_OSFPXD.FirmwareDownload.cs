@@ -359,7 +359,7 @@ namespace QUAREDEX.User_Controls
 
             // status_flag is sized from the image before the write, so it has one slot per status
             // the write step reports.
-            flagarraysize = msaManager.GetStatusFlagArraySize(imageSize);
+            flagarraysize = msaManager.GetStatusFlagArraySizeLPL(imageSize);
             Array.Resize(ref status_flag, Convert.ToInt32(flagarraysize));
             // Timeouts must be read before the start command, because timeOutStart is used right
             // after it.
@@ -843,12 +843,12 @@ namespace QUAREDEX.User_Controls
             {
                 tbc_tabControl.IsEnabled = false;
             }));
-            imagearraysize = msaManager.GetImageArraySize(imageSize);
-            yebloxarraysize = msaManager.GetAddressOfBlockArraySize(imageSize);
-            flagarraysize = msaManager.GetStatusFlagArraySize(imageSize);
+            imagearraysize = msaManager.GetImageArraySizeLPL(imageSize);
+            yebloxarraysize = msaManager.GetAddressOfBlockArraySizeLPL(imageSize);
+            flagarraysize = msaManager.GetStatusFlagArraySizeLPL(imageSize);
 
             Array.Resize(ref image_read, Convert.ToInt32(imagearraysize));
-            // Only the LPL read needs address_read, sized by GetAddressOfBlockArraySize for this
+            // Only the LPL read needs address_read, sized by GetAddressOfBlockArraySizeLPL for this
             // image.
             Array.Resize(ref address_read, Convert.ToInt32(yebloxarraysize));
             Array.Resize(ref status_flag, Convert.ToInt32(flagarraysize));

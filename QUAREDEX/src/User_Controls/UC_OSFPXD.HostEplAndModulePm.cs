@@ -225,7 +225,7 @@ namespace QUAREDEX.User_Controls
             msaManager.PMHostSideLaneEPL((byte)selected_item, bitmask, pg_sel_msb_lsb_mask, dataArray);
             byte[] CDBArray = new byte[10];
             // cs == 1 is treated as success further down. Any other value reports failure, but the
-            // grid is still filled from CDBArray either way.
+            // grid is still filled from dataArray either way.
             int cs = msaManager.GetCDBStatus(timeOutPMUser, ref CDBArray);
             this.Dispatcher.Invoke(() =>
             {
@@ -246,7 +246,7 @@ namespace QUAREDEX.User_Controls
             {
                 // The grid receives len + 2 bytes, the same two extra bytes allocated for
                 // dataArray.
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, dataArray, Records1, RecordDescriptions);
             });
 
             if (cs == 1)
@@ -467,7 +467,7 @@ namespace QUAREDEX.User_Controls
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, dataArray, Records1, RecordDescriptions);
             });
 
             if (cs == 1)
@@ -886,7 +886,7 @@ namespace QUAREDEX.User_Controls
             }
             this.Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, Records1, RecordDescriptions);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, dataArray, Records1, RecordDescriptions);
             });
 
             if (cs == 1)

@@ -218,8 +218,8 @@ namespace QUAREDEX.User_Controls
             {
                 PauseMonitor();
                 msaManager.I2CWrite(127, 0x01);
-                // The same block starting at byte 151 of page 01 is read twice into ReadBuff.
-                // Indexes 0 to 7 below are offsets from byte 151.
+                // The block starting at byte 151 of page 01 is read into ReadBuff, then the one
+                // starting at byte 160. Indexes 0 to 7 below are offsets from byte 151.
                 msaManager.ReadAddresses(151, 0, ref ReadBuff);
                 FlagAsserted(ref elps_Rxpwrmeas, msaManager.IsBitSet(ReadBuff[0], BITS.BIT4));
                 FlagAsserted(ref elps_RxoutAmp, msaManager.IsBitSet(ReadBuff[2], BITS.BIT7));
@@ -240,7 +240,7 @@ namespace QUAREDEX.User_Controls
                 FlagAsserted(ref elps_RxCDRLOL, msaManager.IsBitSet(ReadBuff[7], BITS.BIT2));
                 FlagAsserted(ref elps_RxLOS, msaManager.IsBitSet(ReadBuff[7], BITS.BIT1));
 
-                msaManager.ReadAddresses(151, 0, ref ReadBuff);
+                msaManager.ReadAddresses(160, 0, ref ReadBuff);
 
                 FlagAsserted(ref elps_RxPwrMon, msaManager.IsBitSet(ReadBuff[0], BITS.BIT2));
                 FlagAsserted(ref elps_TxPwrMon, msaManager.IsBitSet(ReadBuff[0], BITS.BIT1));
@@ -923,8 +923,9 @@ namespace QUAREDEX.User_Controls
             catch (IndexOutOfRangeException)
             {
             }
-            // This runs after every caught exception, so the monitor always resumes. The device
-            // address set above is not restored in this handler.
+            // This runs after every caught exception, so the device address is set back to the
+            // default and the monitor always resumes.
+            msaManager.cn.slaveAddress = 160;
             ResumeMonitor();
         }
 

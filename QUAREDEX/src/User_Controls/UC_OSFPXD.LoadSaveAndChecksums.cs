@@ -844,7 +844,7 @@ namespace QUAREDEX.User_Controls
         }
 
         /// <summary>
-        /// Builds an image of page 00h bytes 128..220 and page 01h bytes 130..254 from the edit
+        /// Builds an image of page 00h bytes 128..221 and page 01h bytes 130..254 from the edit
         /// boxes plus current module data, then sums each image modulo 256.
         /// </summary>
         private void btn_calculateChecksums_Click(object sender, RoutedEventArgs e)
@@ -918,9 +918,9 @@ namespace QUAREDEX.User_Controls
                 msaManager.I2CRead(219).CopyTo(buffer, 91);
             }
 
-            // Sums buffer[0..92], which is page 00h offsets 128..220. The low byte becomes the
+            // Sums buffer[0..93], which is page 00h offsets 128..221. The low byte becomes the
             // checksum stored at 222; a sum of 0x1A3C gives 3C.
-            for (int i = 0; i < 93; i++)
+            for (int i = 0; i < 94; i++)
             {
                 sum += msaManager.StringIntoValue(buffer[i].ToString("X2"));
             }

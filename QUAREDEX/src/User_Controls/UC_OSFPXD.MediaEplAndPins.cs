@@ -238,7 +238,7 @@ namespace QUAREDEX.User_Controls
             {
                 // The grid is given len + 2 so that it also shows the 2 header bytes in front of
                 // the data.
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, group_name, description);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, PMObject, group_name, description);
             });
 
             // Check for the OPERATION Result value
@@ -456,7 +456,7 @@ namespace QUAREDEX.User_Controls
             }
             Dispatcher.Invoke(() =>
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, CDBArray, group_name, description);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)len + 2, PMObject, group_name, description);
             });
 
             // Check for the OPERATION Result value

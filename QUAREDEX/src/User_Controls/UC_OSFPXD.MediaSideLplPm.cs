@@ -248,7 +248,7 @@ namespace QUAREDEX.User_Controls
 
             Dispatcher.Invoke(new Action(delegate
             {
-                data_grid_pm.StartCDBDataGridMonitorEPL((int)hostSize + 2, CDBArray, colName, headerDescription);
+                data_grid_pm.StartCDBDataGridMonitorEPL((int)hostSize + 2, dg, colName, headerDescription);
             }));
 
             // Only a return value of 1 counts as success. Any other value is reported as failure

@@ -112,9 +112,9 @@ namespace QUAREDEX.User_Controls
                 // Password bytes are sent least significant first into bytes 122..125.
                 byte passwordLSB, passwordBB2SB, passwordBB2MSB, passwordMSB;
 
-                // The LS text boxes are used only when the sender has this exact name. Any other
-                // button uses the plain password boxes.
-                if (button.Name == "btn_enterPassword_LS_sequential")
+                // The LS text boxes are used when the sender is the second group's button. Any
+                // other button uses the plain password boxes.
+                if (button.Name == "btn_enterPassword_LS")
                 {
                     if (tb_passByte1LS.Text == "" | tb_passByte2LS.Text == "" | tb_passByte3LS.Text == "" | tb_passByte4LS.Text == "")
                     {
@@ -718,7 +718,7 @@ namespace QUAREDEX.User_Controls
 
                 byte passwordLSB, passwordBB2SB, passwordBB2MSB, passwordMSB;
 
-                if (button.Name == "btn_enterPassword_LS_sequential")
+                if (button.Name == "btn_enterPassword_LS")
                 {
                     if (tb_passByte1LS.Text == "" | tb_passByte2LS.Text == "" | tb_passByte3LS.Text == "" | tb_passByte4LS.Text == "")
                     {

@@ -61,11 +61,11 @@ namespace QUAREDEX.User_Controls
             worker.ReportProgress(40, string.Format("Executing Temperature Histogram Command"));
             Thread.Sleep(100);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = false; }));
-            msaManager.TemperatureHistogram(bitmask);
+            byte[] rx = msaManager.TemperatureHistogram(bitmask);
             byte[] cdb = new byte[10];
             // The status is read with the user PM timeout; only a return value of 1 is reported as
-            // success. The grid is filled from the reply buffer in either case, so a failed
-            // command still shows whatever bytes came back.
+            // success. The grid is filled from the reply in either case, so a failed command
+            // still shows whatever bytes came back.
             int status_value = msaManager.GetCDBStatus(timeOutPMUser, ref cdb);
             Dispatcher.Invoke(new Action(() => { tbc_tabControl.IsEnabled = true; }));
             ResumeMonitor();
@@ -183,7 +183,7 @@ namespace QUAREDEX.User_Controls
 
             // The fixed length of 54 bytes sets how much of the reply the grid decodes for the
             // histogram.
-            Dispatcher.Invoke(new Action(() => { data_grid_pm.StartCDBDataGrid(length, cdb, fieldNames, descript); }));
+            Dispatcher.Invoke(new Action(() => { data_grid_pm.StartCDBDataGrid(length, rx, fieldNames, descript); }));
             if (status_value == 1)
                 worker.ReportProgress(100, string.Format("Success"));
             else

@@ -53,7 +53,7 @@ namespace QUAREDEX.Wrapper
         byte[] download;
         uint written;
         readonly Dictionary<int, int[]> pmStatistics = new Dictionary<int, int[]>();
-        readonly int[] histogram = new int[8];
+        readonly int[] histogram = new int[11];
 
         /// <summary>
         /// An object bound to no adapter; it never connects.
@@ -542,14 +542,15 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Runs the image that is not running (reset mode and delay take no time here); bytes 39-40
-        /// then hold its major and minor revision.
+        /// Modes 0 and 1 reset to the image that is not running, modes 2 and 3 to the running one
+        /// (the delay takes no time here); bytes 39-40 then hold its major and minor revision.
         /// </summary>
         public bool Run_Image(byte mode, ushort delay, byte[] reply)
         {
-            if (images[1 - running] == null || download != null)
+            if ((mode < 2 && images[1 - running] == null) || download != null)
                 return Cdb(reply, NotAllowed);
-            running = 1 - running;
+            if (mode < 2)
+                running = 1 - running;
             Array.Copy(images[running], 0, lower, 39, Math.Min(2, images[running].Length));
             return Cdb(reply, Done);
         }
@@ -667,68 +668,68 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Module PM records (min, average, max, current) of the monitors selected in select:
-        /// bit n is the monitor at lower page byte 14 + 2n (temperature, supply, aux 1-3, custom).
+        /// Module PM records (see Records) of the monitors selected in select: bit n is the
+        /// monitor at lower page byte 14 + 2n (temperature, supply, aux 1-3, custom).
         /// </summary>
-        public bool Module_PM_Using_LPL(byte clear, byte select, byte[] reply)
+        public bool Module_PM_Using_LPL(byte recordType, byte select, byte[] reply)
         {
-            return Cdb(reply, Done, Records(clear, Monitors(select, 6, 0, 14)));
+            return Cdb(reply, Done, Records(recordType, Monitors(select, 6, 0, 14)));
         }
 
         /// <summary>
         /// The module PM records of Module_PM_Using_LPL, into the EPL-sized data buffer.
         /// </summary>
-        public bool Module_PM_Using_EPL(byte clear, byte select, byte[] data)
+        public bool Module_PM_Using_EPL(byte recordType, byte select, byte[] data)
         {
-            return Cdb(data, Done, Records(clear, Monitors(select, 6, 0, 14)));
+            return Cdb(data, Done, Records(recordType, Monitors(select, 6, 0, 14)));
         }
 
         /// <summary>
         /// Host side PM records of the lanes in mask: page 11h transmit power.
         /// </summary>
-        public bool PM_Host_Side_Lane_LPL(byte clear, uint mask, byte select, byte[] reply)
+        public bool PM_Host_Side_Lane_LPL(byte recordType, uint mask, byte select, byte[] reply)
         {
-            return Cdb(reply, Done, Records(clear, Monitors(mask, 8, 0x11, 154)));
+            return Cdb(reply, Done, Records(recordType, Monitors(mask, 8, 0x11, 154)));
         }
 
         /// <summary>
         /// Host side PM records into the EPL-sized data buffer.
         /// </summary>
-        public bool PM_Host_Side_Lane_EPL(byte clear, uint mask, byte select, byte[] data)
+        public bool PM_Host_Side_Lane_EPL(byte recordType, uint mask, byte select, byte[] data)
         {
-            return Cdb(data, Done, Records(clear, Monitors(mask, 8, 0x11, 154)));
+            return Cdb(data, Done, Records(recordType, Monitors(mask, 8, 0x11, 154)));
         }
 
         /// <summary>
         /// Media side PM records of the lanes in mask: page 11h receive power.
         /// </summary>
-        public bool PM_Media_Side_Lane_LPL(byte clear, uint mask, ushort select, byte[] reply)
+        public bool PM_Media_Side_Lane_LPL(byte recordType, uint mask, ushort select, byte[] reply)
         {
-            return Cdb(reply, Done, Records(clear, Monitors(mask, 8, 0x11, 186)));
+            return Cdb(reply, Done, Records(recordType, Monitors(mask, 8, 0x11, 186)));
         }
 
         /// <summary>
         /// Media side PM records into the EPL-sized data buffer.
         /// </summary>
-        public bool PM_Media_Side_Lane_EPL(byte clear, uint mask, ushort select, byte[] data)
+        public bool PM_Media_Side_Lane_EPL(byte recordType, uint mask, ushort select, byte[] data)
         {
-            return Cdb(data, Done, Records(clear, Monitors(mask, 8, 0x11, 186)));
+            return Cdb(data, Done, Records(recordType, Monitors(mask, 8, 0x11, 186)));
         }
 
         /// <summary>
         /// Data path PM records of the lanes in mask: page 11h transmit bias.
         /// </summary>
-        public bool Data_Path_Related_LPL(byte clear, uint mask, byte select, byte[] reply)
+        public bool Data_Path_Related_LPL(byte recordType, uint mask, byte select, byte[] reply)
         {
-            return Cdb(reply, Done, Records(clear, Monitors(mask, 8, 0x11, 170)));
+            return Cdb(reply, Done, Records(recordType, Monitors(mask, 8, 0x11, 170)));
         }
 
         /// <summary>
         /// Data path PM records into the EPL-sized data buffer.
         /// </summary>
-        public bool Data_Path_Related_EPL(byte clear, uint mask, byte select, byte[] data)
+        public bool Data_Path_Related_EPL(byte recordType, uint mask, byte select, byte[] data)
         {
-            return Cdb(data, Done, Records(clear, Monitors(mask, 8, 0x11, 170)));
+            return Cdb(data, Done, Records(recordType, Monitors(mask, 8, 0x11, 170)));
         }
 
         /// <summary>
@@ -750,19 +751,26 @@ namespace QUAREDEX.Wrapper
         }
 
         /// <summary>
-        /// Takes a temperature sample when select bit 1 (save) is set and reports the histogram:
-        /// eight 20 °C bins from -40 °C, two bytes of samples each; bit 7 then clears it.
+        /// Counts one second of the module temperature in its bin when select bit 1 (save) is set
+        /// and reports the histogram: the echoed select byte, hours before the next write (0, not
+        /// indicated), two reserved bytes, the total seconds, then the seconds below -5 °C, in nine
+        /// 10 °C bins from -5 °C and at 85 °C or above, four big-endian bytes each; bit 7 then
+        /// clears it.
         /// </summary>
         public bool Temperature_Histogram(byte select, byte[] reply)
         {
             if ((select & 0x02) != 0)
-                histogram[Math.Max(0, Math.Min(7, ((short)(lower[14] << 8 | lower[15]) / 256 + 40) / 20))]++;
-            byte[] data = new byte[1 + 2 * histogram.Length];
+                histogram[Math.Max(0, Math.Min(10, (int)Math.Floor(((short)(lower[14] << 8 | lower[15]) / 256.0 + 15) / 10)))]++;
+            byte[] data = new byte[8 + 4 * histogram.Length];
             data[0] = select;
-            for (int i = 0; i < histogram.Length; i++)
+            int total = 0;
+            foreach (int seconds in histogram)
+                total += seconds;
+            for (int i = 0; i <= histogram.Length; i++)
             {
-                data[1 + 2 * i] = (byte)(histogram[i] >> 8);
-                data[2 + 2 * i] = (byte)histogram[i];
+                int value = i == 0 ? total : histogram[i - 1];
+                for (int b = 0; b < 4; b++)
+                    data[4 + 4 * i + b] = (byte)(value >> (24 - 8 * b));
             }
             if ((select & 0x80) != 0)
                 Array.Clear(histogram, 0, histogram.Length);
@@ -907,13 +915,15 @@ namespace QUAREDEX.Wrapper
 
         /// <summary>
         /// Samples each monitor into its statistics and returns one record per monitor: min,
-        /// average, max, current, two bytes each.
+        /// average and max, two bytes each, and the current value too when bit 0 of recordType
+        /// asks for 8-byte records; bit 7 first restarts the statistics.
         /// </summary>
-        byte[] Records(byte clear, List<int> monitors)
+        byte[] Records(byte recordType, List<int> monitors)
         {
-            if (clear == 1)
+            if ((recordType & 0x80) != 0)
                 pmStatistics.Clear();
-            byte[] data = new byte[8 * monitors.Count];
+            int size = (recordType & 0x01) != 0 ? 8 : 6;
+            byte[] data = new byte[size * monitors.Count];
             for (int m = 0; m < monitors.Count; m++)
             {
                 int address = monitors[m] & 0xFF;
@@ -927,10 +937,10 @@ namespace QUAREDEX.Wrapper
                 s[2] += value;
                 s[3]++;
                 int[] record = { s[0], s[2] / s[3], s[1], value };
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < size / 2; i++)
                 {
-                    data[8 * m + 2 * i] = (byte)(record[i] >> 8);
-                    data[8 * m + 2 * i + 1] = (byte)record[i];
+                    data[size * m + 2 * i] = (byte)(record[i] >> 8);
+                    data[size * m + 2 * i + 1] = (byte)record[i];
                 }
             }
             return data;

@@ -247,11 +247,10 @@ namespace QUAREDEX
      * 34:RJ45:
      * 35:No separable connector:
      * 36:MXC 2x16:
-     *    Note: Value Aliasing
-     * 36:SN Optical
-     * 36:CS Optical
-     * 36:MPO 2x12
-     * 36:MPO 1x16
+     * 37:CS Optical:
+     * 38:SN Optical:
+     * 39:MPO 2x12:
+     * 40:MPO 1x16:
      * 
      * 128:Vendor Specific:
      */
@@ -282,15 +281,11 @@ namespace QUAREDEX
         Copper_pigtail = 0x21,
         RJ45 = 0x22,
         No_separable_connector = 0x23,       
-        /// <summary>
-        /// These five names share 0x24 and cannot be told apart once a byte is cast. A switch
-        /// cannot give them separate cases, and ToString returns a single name for all of them.
-        /// </summary>
         MXC_2x16 = 0x24,     //To Support 400G-MXC-2x16
-        CS_Optical = 0x24,
-        SN_Optical = 0x24,
-        MPO_2x12 = 0x24,
-        MPO_1x16 = 0x24,        
+        CS_Optical = 0x25,
+        SN_Optical = 0x26,
+        MPO_2x12 = 0x27,
+        MPO_1x16 = 0x28,        
         Vendor_specific = 0x80
     }
 }

@@ -128,6 +128,8 @@ namespace QUAREDEX.Tests
             Assert.Equal("QSFP_DD", msa.ModuleID());
             Assert.Equal("LC", msa.ConnectorID());
             Assert.Equal("1625", msa.CenteredWavelength());
+            WritePage(msa, 0, 203, new byte[] { 0x26 });
+            Assert.Equal("SN_Optical", msa.ConnectorID());
         }
 
         [Fact]

@@ -655,8 +655,8 @@ namespace QUAREDEX
             try
             {
                 // Only the first two characters are parsed as hex, so "A0" and "A0h" both give
-                // 0xA0. Text shorter than two characters throws ArgumentOutOfRangeException, which is
-                // caught, and nothing is written.
+                // 0xA0. Text shorter than two characters throws ArgumentOutOfRangeException,
+                // which is caught, and nothing is written.
                 msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
                 msaManager.I2CWrite(0x7F, MemPage);
 

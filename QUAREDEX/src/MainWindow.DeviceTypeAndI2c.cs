@@ -317,7 +317,7 @@ namespace QUAREDEX
                     uc_SFPDDtabControl.uc_dvtDSFP.Visibility = Visibility.Visible;
                     uc_SFPDDtabControl.uc_dvtSFP_DD.Visibility = Visibility.Hidden;
                     uc_SFPDDtabControl.uc_dvtDSFP.Disconnected += Cntrls_Disconnected;
-                    uc_SFPDDtabControl.uc_dvtSFP_DD.monitorControl += Cntrls_monitorControl;
+                    uc_SFPDDtabControl.uc_dvtDSFP.monitorControl += Cntrls_monitorControl;
                     uc_SFPDDtabControl.lb_VCCR.Content = "VCC";
                     uc_SFPDDtabControl.lb_VCCT.Content = "AUX3";
                     uc_SFPDDtabControl.gb_eepromDSFP.Visibility = Visibility.Visible;
@@ -421,26 +421,37 @@ namespace QUAREDEX
             }
             else
             {
-                // Only the first two characters of the slave address box are parsed as hex, so "A2
-                // ..." gives 0xA2.
-                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));  //Add conversion 08-22-14
+                try
+                {
+                    // Only the first two characters of the slave address box are parsed as hex, so "A2
+                    // ..." gives 0xA2.
+                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));  //Add conversion 08-22-14
 
-                // Writing MemPage to byte 0x7F selects the upper page, so this must come before
-                // the read. The 100 ms pause gives the module time to switch.
-                msaManager.I2CWrite(0x7f, MemPage);
-                System.Threading.Thread.Sleep(100);
+                    // Writing MemPage to byte 0x7F selects the upper page, so this must come before
+                    // the read. The 100 ms pause gives the module time to switch.
+                    msaManager.I2CWrite(0x7f, MemPage);
+                    System.Threading.Thread.Sleep(100);
 
-                index = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text));
-                msaManager.ReadI2c(index, ref rdData);
-                System.Threading.Thread.Sleep(100);
-                tb_SingleByteHexadecimal2.Text = rdData[0].ToString("X2");
+                    index = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text));
+                    msaManager.ReadI2c(index, ref rdData);
+                    System.Threading.Thread.Sleep(100);
+                    tb_SingleByteHexadecimal2.Text = rdData[0].ToString("X2");
 
-                // The binary form is padded to 8 digits, so 0x05 shows as 00000101.
-                tb_SingleByteMEmoryContentbinary2.Text = msaManager.hex2binary(tb_SingleByteHexadecimal2.Text).PadLeft(8, Convert.ToChar("0"));
-                int num = msaManager.StringIntoValue(tb_SingleByteHexadecimal2.Text);
-                // The byte value becomes one character. Control codes give characters that do not
-                // print.
-                tb_SingleByteASCII2.textBox.Text = Convert.ToChar(num).ToString();
+                    // The binary form is padded to 8 digits, so 0x05 shows as 00000101.
+                    tb_SingleByteMEmoryContentbinary2.Text = msaManager.hex2binary(tb_SingleByteHexadecimal2.Text).PadLeft(8, Convert.ToChar("0"));
+                    int num = msaManager.StringIntoValue(tb_SingleByteHexadecimal2.Text);
+                    // The byte value becomes one character. Control codes give characters that do not
+                    // print.
+                    tb_SingleByteASCII2.textBox.Text = Convert.ToChar(num).ToString();
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
 
             // The slave address is set back to 0xA0 on both the success and error paths, so the
@@ -479,14 +490,25 @@ namespace QUAREDEX
                 if (msaManager.VerifyAddress(ref strhex))
                 {
 
-                    index = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text));
-                    value = Convert.ToByte(Convert.ToUInt32(tb_SingleByteHexadecimal2.Text.Substring(0, 2), 16));
+                    try
+                    {
+                        index = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text));
+                        value = Convert.ToByte(Convert.ToUInt32(tb_SingleByteHexadecimal2.Text.Substring(0, 2), 16));
 
-                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));          //Add conversion 08-22-14
-                    // The page select is written before the data byte so the write lands on
-                    // MemPage. There is no delay here, unlike the read path.
-                    msaManager.I2CWrite(0x7f, MemPage);
-                    msaManager.I2CWrite(index, value);
+                        msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));          //Add conversion 08-22-14
+                        // The page select is written before the data byte so the write lands on
+                        // MemPage. There is no delay here, unlike the read path.
+                        msaManager.I2CWrite(0x7f, MemPage);
+                        msaManager.I2CWrite(index, value);
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
                 else
                 {
@@ -529,62 +551,73 @@ namespace QUAREDEX
             PauseMonitor();
             if (msaManager.VerifyAddress(ref strhex1) && msaManager.VerifyAddress(ref strhex2))
             {
-                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));        //Add conversion 08-22-14
-
-                // The range is inclusive, for example start 250 and end 255 gives 6 bytes. If end
-                // is below start, the length is 0 or less and the range is rejected.
-                datalength = Convert.ToInt32(tb_EndAddress2.Text) - Convert.ToInt32(tb_StartingAddressDecimal2.Text) + 1;
-
-                if ((datalength > 0) && (datalength < 257))
+                try
                 {
-                    msaTableMultiRWAdv.Rows.Clear();
-                    index = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal2.Text));
-                    // i advances by whole chunks. The last chunk is shortened, so no read goes
-                    // past the requested length.
-                    for (i = 0; i < datalength; )
+                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));        //Add conversion 08-22-14
+
+                    // The range is inclusive, for example start 250 and end 255 gives 6 bytes. If end
+                    // is below start, the length is 0 or less and the range is rejected.
+                    datalength = Convert.ToInt32(tb_EndAddress2.Text) - Convert.ToInt32(tb_StartingAddressDecimal2.Text) + 1;
+
+                    if ((datalength > 0) && (datalength < 257))
                     {
-                        // With CMIS version 5 or later, reads are at most 8 bytes per transaction;
-                        // otherwise at most 32. For example, 20 bytes at CMIS 5 reads 8, 8 and 4.
-                        if (App.CMISVERSION >= 5)
+                        msaTableMultiRWAdv.Rows.Clear();
+                        index = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal2.Text));
+                        // i advances by whole chunks. The last chunk is shortened, so no read goes
+                        // past the requested length.
+                        for (i = 0; i < datalength; )
                         {
-                            rdData = new byte[((datalength - i) > 8) ? 8 : (datalength - i)];
-                        }
-                        else
-                        {
-                            rdData = new byte[((datalength - i) > 32) ? 32 : (datalength - i)];
-                        }
+                            // With CMIS version 5 or later, reads are at most 8 bytes per transaction;
+                            // otherwise at most 32. For example, 20 bytes at CMIS 5 reads 8, 8 and 4.
+                            if (App.CMISVERSION >= 5)
+                            {
+                                rdData = new byte[((datalength - i) > 8) ? 8 : (datalength - i)];
+                            }
+                            else
+                            {
+                                rdData = new byte[((datalength - i) > 32) ? 32 : (datalength - i)];
+                            }
 
-                        // The address wraps at 256. Within a chunk, however, the row address j + k
-                        // is not wrapped, so rows can show values above 255.
-                        j = (index + i) % 256;
+                            // The address wraps at 256. Within a chunk, however, the row address j + k
+                            // is not wrapped, so rows can show values above 255.
+                            j = (index + i) % 256;
 
-                        // The page is selected again before every chunk, so a page change between
-                        // chunks cannot mix data from two pages.
-                        msaManager.I2CWrite(0x7f, MemPage);
-                        msaManager.ReadI2c((byte)j, ref rdData);
-                        for (int k = 0; k < rdData.Length; k++)
-                        {
-                            msaTableMultiRWAdv.Rows.Add( j + k, rdData[k].ToString("X2"), Convert.ToString(Convert.ToUInt32(rdData[k]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(rdData[k]));
-                        }
+                            // The page is selected again before every chunk, so a page change between
+                            // chunks cannot mix data from two pages.
+                            msaManager.I2CWrite(0x7f, MemPage);
+                            msaManager.ReadI2c((byte)j, ref rdData);
+                            for (int k = 0; k < rdData.Length; k++)
+                            {
+                                msaTableMultiRWAdv.Rows.Add( j + k, rdData[k].ToString("X2"), Convert.ToString(Convert.ToUInt32(rdData[k]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(rdData[k]));
+                            }
 
-                        // This step must stay equal to the chunk size chosen above, or bytes are
-                        // skipped or read twice.
-                        if (App.CMISVERSION >= 5)
-                        {
-                            i = i + 8;
+                            // This step must stay equal to the chunk size chosen above, or bytes are
+                            // skipped or read twice.
+                            if (App.CMISVERSION >= 5)
+                            {
+                                i = i + 8;
+                            }
+                            else
+                            {
+                                i = i + 32;
+                            }
                         }
-                        else
-                        {
-                            i = i + 32;
-                        }
+                        // The grid is bound to a copy, so clearing the table on the next read does not
+                        // empty the displayed grid until the new copy is set.
+                        msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
                     }
-                    // The grid is bound to a copy, so clearing the table on the next read does not
-                    // empty the displayed grid until the new copy is set.
-                    msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
+                    else
+                    {
+                        MessageBox.Show("Error: Address Required (0 to 255)");
+                    }
                 }
-                else
+                catch (FormatException)
                 {
-                    MessageBox.Show("Error: Address Required (0 to 255)");
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
             else

@@ -148,14 +148,21 @@ namespace QUAREDEX
                 {
                     if (msaManager.VerifyAddress(ref vbyteaddress) == true)
                     {
-                        temp = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text));
-                        // Only the first two characters are taken as hex. For "A5FF" the byte
-                        // written is 0xA5, which is 165.
-                        tempval = Convert.ToByte(String.Format(Convert.ToUInt32(tb_SingleByteHexadecimal.Text.Substring(0, 2), 16).ToString(), 16));
-                        // The page select must come before the data write, or the byte lands on
-                        // whichever page was selected last.
-                        msaManager.I2CWrite(127, MemPage);
-                        msaManager.I2CWrite(temp, tempval);
+                        try
+                        {
+                            temp = Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text));
+                            // Only the first two characters are taken as hex. For "A5FF" the byte
+                            // written is 0xA5, which is 165.
+                            tempval = Convert.ToByte(String.Format(Convert.ToUInt32(tb_SingleByteHexadecimal.Text.Substring(0, 2), 16).ToString(), 16));
+                            // The page select must come before the data write, or the byte lands on
+                            // whichever page was selected last.
+                            msaManager.I2CWrite(127, MemPage);
+                            msaManager.I2CWrite(temp, tempval);
+                        }
+                        catch (FormatException)
+                        {
+                            System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                        }
                     }
                     else
                     {

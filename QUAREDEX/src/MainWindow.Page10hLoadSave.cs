@@ -198,10 +198,10 @@ namespace QUAREDEX {
                 FlagAsserted(ref elps_Rxcnt, msaManager.IsBitSet(ReadBuff[2], BITS.BIT2));
                 FlagAsserted(ref elps_RxCDRb, msaManager.IsBitSet(ReadBuff[2], BITS.BIT1));
                 FlagAsserted(ref elps_RxCDR, msaManager.IsBitSet(ReadBuff[2], BITS.BIT0));
-                // ResumeMonitor is inside the try only, so a failed read leaves the monitor
-                // paused.
                 ResumeMonitor();
-            } catch {
+            } catch (Exception ex) {
+                ResumeMonitor();
+                System.Windows.MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

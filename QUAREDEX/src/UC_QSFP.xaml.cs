@@ -128,14 +128,25 @@ namespace QUAREDEX
             }
             else
             {
-                if (advanced)
-                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
-                msaManager.I2CWrite(127, MemPage);
-                msaManager.ReadI2c(Convert.ToByte(Convert.ToInt32(addressBox.Text)), ref tempByte);
-                System.Threading.Thread.Sleep(100);
-                hexBox.Text = tempByte[0].ToString("X2");
-                (advanced ? tb_SingleByteMEmoryContentbinary2 : tb_SingleByteMEmoryContentbinary).Text = msaManager.hex2binary(hexBox.Text).PadLeft(8, '0');
-                (advanced ? tb_SingleByteASCII2 : tb_SingleByteASCII).textBox.Text = Convert.ToChar(msaManager.StringIntoValue(hexBox.Text)).ToString();
+                try
+                {
+                    if (advanced)
+                        msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+                    msaManager.I2CWrite(127, MemPage);
+                    msaManager.ReadI2c(Convert.ToByte(Convert.ToInt32(addressBox.Text)), ref tempByte);
+                    System.Threading.Thread.Sleep(100);
+                    hexBox.Text = tempByte[0].ToString("X2");
+                    (advanced ? tb_SingleByteMEmoryContentbinary2 : tb_SingleByteMEmoryContentbinary).Text = msaManager.hex2binary(hexBox.Text).PadLeft(8, '0');
+                    (advanced ? tb_SingleByteASCII2 : tb_SingleByteASCII).textBox.Text = Convert.ToChar(msaManager.StringIntoValue(hexBox.Text)).ToString();
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             if (advanced)
                 msaManager.cn.slaveAddress = 160;
@@ -167,12 +178,23 @@ namespace QUAREDEX
                 }
                 else
                 {
-                    byte byteaddr = Convert.ToByte(Convert.ToInt32(addressBox.Text));
-                    byte setval = Convert.ToByte(Convert.ToUInt32(hexBox.Text.Substring(0, 2), 16));
-                    if (advanced)
-                        msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
-                    msaManager.I2CWrite(127, MemPage);
-                    msaManager.I2CWrite(byteaddr, setval);
+                    try
+                    {
+                        byte byteaddr = Convert.ToByte(Convert.ToInt32(addressBox.Text));
+                        byte setval = Convert.ToByte(Convert.ToUInt32(hexBox.Text.Substring(0, 2), 16));
+                        if (advanced)
+                            msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+                        msaManager.I2CWrite(127, MemPage);
+                        msaManager.I2CWrite(byteaddr, setval);
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
             }
             else
@@ -251,8 +273,19 @@ namespace QUAREDEX
             monitorControl?.Invoke(true);
             if (msaManager.VerifyAddress(ref checkaddreess) && msaManager.VerifyAddress(ref checkendreess))
             {
-                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
-                ReadMultiByte(tb_StartingAddressDecimal2, tb_EndAddress2, msaTableMultiRWAdv, msaGridMultiRWAdv);
+                try
+                {
+                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
+                    ReadMultiByte(tb_StartingAddressDecimal2, tb_EndAddress2, msaTableMultiRWAdv, msaGridMultiRWAdv);
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             else
                 tb_StartingAddressDecimal2.Text = "";

@@ -274,7 +274,14 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            WriteSingleByte(tb_ByteAddressDecimal, tb_SingleByteHexadecimal);
+            try
+            {
+                WriteSingleByte(tb_ByteAddressDecimal, tb_SingleByteHexadecimal);
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
             monitorControl?.Invoke(false);
         }
 
@@ -495,8 +502,19 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
-            ReadSingleByte(tb_ByteAddressDecimal2, tb_SingleByteHexadecimal2, tb_SingleByteMEmoryContentbinary2, tb_SingleByteASCII2);
+            try
+            {
+                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+                ReadSingleByte(tb_ByteAddressDecimal2, tb_SingleByteHexadecimal2, tb_SingleByteMEmoryContentbinary2, tb_SingleByteASCII2);
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
             msaManager.cn.slaveAddress = 0xA0;
             monitorControl?.Invoke(false);
         }
@@ -513,8 +531,19 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
-            WriteSingleByte(tb_ByteAddressDecimal2, tb_SingleByteHexadecimal2);
+            try
+            {
+                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16));
+                WriteSingleByte(tb_ByteAddressDecimal2, tb_SingleByteHexadecimal2);
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
             msaManager.cn.slaveAddress = 0xA0;
             monitorControl?.Invoke(false);
         }
@@ -536,8 +565,19 @@ namespace QUAREDEX
             monitorControl?.Invoke(true);
             if (msaManager.VerifyAddress(ref strhex1) && msaManager.VerifyAddress(ref strhex2))
             {
-                msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
-                ReadMultiByte(tb_StartingAddressDecimal2, tb_EndAddress2, msaTableMultiRWAdv, msaGridMultiRWAdv);
+                try
+                {
+                    msaManager.cn.slaveAddress = Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16));
+                    ReadMultiByte(tb_StartingAddressDecimal2, tb_EndAddress2, msaTableMultiRWAdv, msaGridMultiRWAdv);
+                }
+                catch (FormatException)
+                {
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             else
             {

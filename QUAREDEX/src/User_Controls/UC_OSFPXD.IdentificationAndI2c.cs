@@ -212,8 +212,6 @@ namespace QUAREDEX.User_Controls
 
         private void b_refreshOptions_Click(object sender, RoutedEventArgs e)
         {
-            // Any exception is swallowed. ResumeMonitor is then skipped, so a failure here leaves
-            // the monitor paused.
             try
             {
                 PauseMonitor();
@@ -258,9 +256,10 @@ namespace QUAREDEX.User_Controls
                 FlagAsserted(ref elps_RxCDR, msaManager.IsBitSet(ReadBuff[2], BITS.BIT0));
 
                 ResumeMonitor();
-            }catch (Exception)
+            }catch (Exception ex)
             {
-                
+                ResumeMonitor();
+                MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -450,15 +449,21 @@ namespace QUAREDEX.User_Controls
                 }
                 else
                 {
-                    byteaddr = (Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text)));
+                    try
+                    {
+                        byteaddr = (Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal.Text)));
 
-                    // Non-hex characters in the first two positions throw FormatException here.
-                    // Nothing in this handler catches it.
-                    setval = Convert.ToByte((Convert.ToUInt32(tb_SingleByteHexadecimal.Text.Substring(0, 2), 16)));
+                        // Non-hex characters in the first two positions throw FormatException here.
+                        setval = Convert.ToByte((Convert.ToUInt32(tb_SingleByteHexadecimal.Text.Substring(0, 2), 16)));
 
-                    msaManager.I2CWrite(126, MemBank);
-                    msaManager.I2CWrite(127, MemPage);
-                    msaManager.I2CWrite(byteaddr, setval);
+                        msaManager.I2CWrite(126, MemBank);
+                        msaManager.I2CWrite(127, MemPage);
+                        msaManager.I2CWrite(byteaddr, setval);
+                    }
+                    catch (FormatException)
+                    {
+                        System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                    }
 
                 }
             }
@@ -711,21 +716,32 @@ namespace QUAREDEX.User_Controls
             }
             else
             {
-                // The device address is taken from the first two hex characters of the
-                // slave-address box. It stays in effect for the bank, page and data accesses that
-                // follow.
-                msaManager.cn.slaveAddress = (Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16)));//this will change the transceiver ID for calling different vendor
+                try
+                {
+                    // The device address is taken from the first two hex characters of the
+                    // slave-address box. It stays in effect for the bank, page and data accesses that
+                    // follow.
+                    msaManager.cn.slaveAddress = (Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16)));//this will change the transceiver ID for calling different vendor
 
-                msaManager.I2CWrite(126, MemBank);
-                msaManager.I2CWrite(127, MemPage);
-                Thread.Sleep(100);
-                byteaddr = (Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text)));
-                msaManager.ReadI2c(byteaddr, ref tempByte);
-                Thread.Sleep(100);
-                tb_SingleByteHexadecimal2.Text = tempByte[0].ToString("X2");
-                tb_SingleByteMEmoryContentbinary2.Text = (msaManager.hex2binary(tb_SingleByteHexadecimal2.Text)).PadLeft(8, Convert.ToChar("0"));
-                int tempint = msaManager.StringIntoValue(tb_SingleByteHexadecimal2.Text);
-                tb_SingleByteASCII2.textBox.Text = Convert.ToChar(tempint).ToString();
+                    msaManager.I2CWrite(126, MemBank);
+                    msaManager.I2CWrite(127, MemPage);
+                    Thread.Sleep(100);
+                    byteaddr = (Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text)));
+                    msaManager.ReadI2c(byteaddr, ref tempByte);
+                    Thread.Sleep(100);
+                    tb_SingleByteHexadecimal2.Text = tempByte[0].ToString("X2");
+                    tb_SingleByteMEmoryContentbinary2.Text = (msaManager.hex2binary(tb_SingleByteHexadecimal2.Text)).PadLeft(8, Convert.ToChar("0"));
+                    int tempint = msaManager.StringIntoValue(tb_SingleByteHexadecimal2.Text);
+                    tb_SingleByteASCII2.textBox.Text = Convert.ToChar(tempint).ToString();
+                }
+                catch (FormatException)
+                {
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                }
             }
 
 
@@ -760,15 +776,26 @@ namespace QUAREDEX.User_Controls
                 }
                 else
                 {
-                    byteaddr = (Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text)));
+                    try
+                    {
+                        byteaddr = (Convert.ToByte(Convert.ToInt32(tb_ByteAddressDecimal2.Text)));
 
-                    setval = Convert.ToByte((Convert.ToUInt32(tb_SingleByteHexadecimal2.Text.Substring(0, 2), 16)));
+                        setval = Convert.ToByte((Convert.ToUInt32(tb_SingleByteHexadecimal2.Text.Substring(0, 2), 16)));
 
-                    msaManager.cn.slaveAddress = (Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16)));//this will change the transceiver ID for calling different vendor
+                        msaManager.cn.slaveAddress = (Convert.ToByte(Convert.ToInt32(tb_ByteSlaveAdd.Text.Substring(0, 2), 16)));//this will change the transceiver ID for calling different vendor
 
-                    msaManager.I2CWrite(126, MemBank);
-                    msaManager.I2CWrite(127, MemPage);
-                    msaManager.I2CWrite(byteaddr, setval);
+                        msaManager.I2CWrite(126, MemBank);
+                        msaManager.I2CWrite(127, MemPage);
+                        msaManager.I2CWrite(byteaddr, setval);
+                    }
+                    catch (FormatException)
+                    {
+                        System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                    }
 
                 }
             }
@@ -806,51 +833,62 @@ namespace QUAREDEX.User_Controls
             PauseMonitor();
             if (msaManager.VerifyAddress(ref checkaddreess) && msaManager.VerifyAddress(ref checkendreess))
             {
-                // The device address is set only once both addresses are valid. It is reset to 160
-                // after the read.
-                msaManager.cn.slaveAddress = (Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16)));//this will change the transceiver ID for calling different vendor
-
-                numOfreading = Convert.ToInt32(tb_EndAddress2.Text) - Convert.ToInt32(tb_StartingAddressDecimal2.Text) + 1;
-                if (numOfreading > 0 && numOfreading < 257)
+                try
                 {
-                    msaTableMultiRWAdv.Rows.Clear();
-                    byteaddr = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal2.Text));
-                    maxread = 0;
-                    while (maxread < numOfreading)
+                    // The device address is set only once both addresses are valid. It is reset to 160
+                    // after the read.
+                    msaManager.cn.slaveAddress = (Convert.ToByte(Convert.ToInt32(tb_SlaveAdd.Text.Substring(0, 2), 16)));//this will change the transceiver ID for calling different vendor
+
+                    numOfreading = Convert.ToInt32(tb_EndAddress2.Text) - Convert.ToInt32(tb_StartingAddressDecimal2.Text) + 1;
+                    if (numOfreading > 0 && numOfreading < 257)
                     {
-                        if (App.CMISVERSION >= 5)
+                        msaTableMultiRWAdv.Rows.Clear();
+                        byteaddr = Convert.ToByte(Convert.ToUInt32(tb_StartingAddressDecimal2.Text));
+                        maxread = 0;
+                        while (maxread < numOfreading)
                         {
-                            tempByte = new byte[((numOfreading - maxread) > 8 ? 8 : (numOfreading - maxread))];
-                        }
-                        else
-                        {
-                            tempByte = new byte[((numOfreading - maxread) > 32 ? 32 : (numOfreading - maxread))];
-                        }
+                            if (App.CMISVERSION >= 5)
+                            {
+                                tempByte = new byte[((numOfreading - maxread) > 8 ? 8 : (numOfreading - maxread))];
+                            }
+                            else
+                            {
+                                tempByte = new byte[((numOfreading - maxread) > 32 ? 32 : (numOfreading - maxread))];
+                            }
 
-                        readByte = (byteaddr + maxread) % 256;
-                        msaManager.I2CWrite(126, MemBank);
-                        msaManager.I2CWrite(127, MemPage);
-                        msaManager.ReadI2c(readByte, ref tempByte);
+                            readByte = (byteaddr + maxread) % 256;
+                            msaManager.I2CWrite(126, MemBank);
+                            msaManager.I2CWrite(127, MemPage);
+                            msaManager.ReadI2c(readByte, ref tempByte);
 
-                        for (int i = 0; i < tempByte.Length; i++)
-                        {
-                            msaTableMultiRWAdv.Rows.Add(readByte + i, tempByte[i].ToString("X2"), Convert.ToString(Convert.ToUInt32(tempByte[i]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(tempByte[i]));
-                        }
+                            for (int i = 0; i < tempByte.Length; i++)
+                            {
+                                msaTableMultiRWAdv.Rows.Add(readByte + i, tempByte[i].ToString("X2"), Convert.ToString(Convert.ToUInt32(tempByte[i]), 2).PadLeft(8, Convert.ToChar("0")), Convert.ToChar(tempByte[i]));
+                            }
 
-                        if (App.CMISVERSION >= 5)
-                        {
-                            maxread = maxread + 8;
+                            if (App.CMISVERSION >= 5)
+                            {
+                                maxread = maxread + 8;
+                            }
+                            else
+                            {
+                                maxread = maxread + 32;
+                            }
                         }
-                        else
-                        {
-                            maxread = maxread + 32;
-                        }
+                        msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
                     }
-                    msaGridMultiRWAdv.DataSource = msaTableMultiRWAdv.Copy();
+                    else
+                    {
+                        System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                    }
                 }
-                else
+                catch (FormatException)
                 {
-                    System.Windows.MessageBox.Show("Error: Address Required (0 to 255)");
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                 }
             }
             else

@@ -383,13 +383,17 @@ namespace QUAREDEX
 
         /// <summary>
         /// Empty input leaves MemPage unchanged. Any other text must parse as a decimal 0 to 255,
-        /// or Convert.ToByte throws.
+        /// or it is reported and MemPage stays unchanged.
         /// </summary>
         private void btn_setPageNum2_Click(object sender, RoutedEventArgs e)
         {
             if ((tbox_pageNum2.Text != ""))
             {
-                MemPage = Convert.ToByte(tbox_pageNum2.Text);
+                byte page;
+                if (byte.TryParse(tbox_pageNum2.Text, out page))
+                    MemPage = page;
+                else
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

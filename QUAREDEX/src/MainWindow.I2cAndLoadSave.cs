@@ -79,11 +79,15 @@ namespace QUAREDEX
         }
         private void btn_setPageNum_Click(object sender, RoutedEventArgs e)
         {
-            // An empty box would make Convert.ToByte throw. Text outside 0..255 or non-numeric
-            // text still throws here.
+            // An empty box leaves the page unchanged. Text outside 0..255 or non-numeric text is
+            // reported and leaves it unchanged too.
             if(tbox_pageNum.Text != "") // Avoid Empty Exceptions
             {
-                MemPage = Convert.ToByte(tbox_pageNum.Text);
+                byte page;
+                if (byte.TryParse(tbox_pageNum.Text, out page))
+                    MemPage = page;
+                else
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
         private void rb_UpperPage00_Checked(object sender, RoutedEventArgs e)
@@ -417,93 +421,104 @@ namespace QUAREDEX
                     return;
                 }
 
-                // Sequential mode writes runs of writable bytes as bursts; the other mode writes
-                // one byte at a time.
-                if (isSequentialWrite)
+                try
                 {
-                    for (int j = 0; j < 5; j++)
+                    // Sequential mode writes runs of writable bytes as bursts; the other mode writes
+                    // one byte at a time.
+                    if (isSequentialWrite)
                     {
-                        // Block 0 is the lower memory and needs no page select; blocks 1..4 select
-                        // pages 0..3.
-                        if (j != 0)
+                        for (int j = 0; j < 5; j++)
                         {
-                            msaManager.I2CWrite(127, Convert.ToByte(j - 1));
-                            Thread.Sleep(delay);
-                        }
-                        List<byte> page = new List<byte>();
-                        int start = -1;
-                        bool sequenceStarted = false;
-                        for (int i = 0; i < 128; ++i)
-                        {
-                            // A read-only row ends the current run, so protected bytes are never
-                            // part of a burst.
-                            if (!RowisChecked[i + 128 * j]) // if row is not checked as ReadOnly
+                            // Block 0 is the lower memory and needs no page select; blocks 1..4 select
+                            // pages 0..3.
+                            if (j != 0)
                             {
-                                if (start == -1)
+                                msaManager.I2CWrite(127, Convert.ToByte(j - 1));
+                                Thread.Sleep(delay);
+                            }
+                            List<byte> page = new List<byte>();
+                            int start = -1;
+                            bool sequenceStarted = false;
+                            for (int i = 0; i < 128; ++i)
+                            {
+                                // A read-only row ends the current run, so protected bytes are never
+                                // part of a burst.
+                                if (!RowisChecked[i + 128 * j]) // if row is not checked as ReadOnly
                                 {
-                                    start = i;
-                                    sequenceStarted = true;
-                                }
-                                page.Add(byte.Parse(msaTable.Rows[i + 128 * j][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                                // For the last block (page 3), bursts are capped at 8 bytes and
-                                // flushed as soon as 8 have collected, with an 80 ms wait after
-                                // each.
-                                if (j == 4)
-                                {
-                                    // Only for MRs with bytewise max write.
-                                    if (page.Count % 8 == 0 && page.Count != 0) // 8byte single write required for case if writing to 255, 254 etc.
+                                    if (start == -1)
                                     {
-                                        int tempStart = start + 128;
-                                        msaManager.I2CSequentialWrite(tempStart, page.ToArray());
-                                        System.Threading.Thread.Sleep(80);
-                                        page = new List<byte>();
-                                        sequenceStarted = false;
+                                        start = i;
+                                        sequenceStarted = true;
+                                    }
+                                    page.Add(byte.Parse(msaTable.Rows[i + 128 * j][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                                    // For the last block (page 3), bursts are capped at 8 bytes and
+                                    // flushed as soon as 8 have collected, with an 80 ms wait after
+                                    // each.
+                                    if (j == 4)
+                                    {
+                                        // Only for MRs with bytewise max write.
+                                        if (page.Count % 8 == 0 && page.Count != 0) // 8byte single write required for case if writing to 255, 254 etc.
+                                        {
+                                            int tempStart = start + 128;
+                                            msaManager.I2CSequentialWrite(tempStart, page.ToArray());
+                                            System.Threading.Thread.Sleep(80);
+                                            page = new List<byte>();
+                                            sequenceStarted = false;
+                                            start = -1;
+                                        }
+                                    }
+                                }
+                                else // if row is checked as ReadOnly
+                                {
+                                    if (sequenceStarted)
+                                    {
+                                        // Block 0 uses its offsets as addresses directly. Upper pages
+                                        // add 128, so offset 5 goes to address 133.
+                                        msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, page.ToArray());
+                                        Thread.Sleep(delay);
+                                        page.Clear();
                                         start = -1;
+                                        sequenceStarted = false;
                                     }
                                 }
                             }
-                            else // if row is checked as ReadOnly
+                            // This writes the trailing run after the page ends. It is reached even
+                            // when the last row was read-only and no run is pending.
+                            msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, page.ToArray());
+                            Thread.Sleep(delay);
+                            page.Clear();
+                            start = -1;
+                            sequenceStarted = false;
+                        }
+                    }
+                    else
+                    {
+                        for (int i = 0; i < 640; ++i)
+                        {
+                            // The page is switched at the first row of each block, whether or not
+                            // that row is read-only.
+                            if (i % 128 == 0 && i != 0)
                             {
-                                if (sequenceStarted)
-                                {
-                                    // Block 0 uses its offsets as addresses directly. Upper pages
-                                    // add 128, so offset 5 goes to address 133.
-                                    msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, page.ToArray());
-                                    Thread.Sleep(delay);
-                                    page.Clear();
-                                    start = -1;
-                                    sequenceStarted = false;
-                                }
+                                msaManager.I2CWrite(127, Convert.ToByte((i / 128) - 1));
+                                Thread.Sleep(delay);
+                            }
+                            if (!RowisChecked[i]) // if row is not checked as ReadOnly
+                            {
+                                // The address mapping matches the refresh: rows below 128 map to
+                                // themselves, and later rows map to 128..255 of the selected page.
+                                msaManager.I2CWrite(Convert.ToByte(i < 128 ? i : (i % 128 + 128)), byte.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                                Thread.Sleep(delay);
                             }
                         }
-                        // This writes the trailing run after the page ends. It is reached even
-                        // when the last row was read-only and no run is pending.
-                        msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, page.ToArray());
-                        Thread.Sleep(delay);
-                        page.Clear();
-                        start = -1;
-                        sequenceStarted = false;
                     }
                 }
-                else
+                catch (FormatException)
                 {
-                    for (int i = 0; i < 640; ++i)
-                    {
-                        // The page is switched at the first row of each block, whether or not
-                        // that row is read-only.
-                        if (i % 128 == 0 && i != 0)
-                        {
-                            msaManager.I2CWrite(127, Convert.ToByte((i / 128) - 1));
-                            Thread.Sleep(delay);
-                        }
-                        if (!RowisChecked[i]) // if row is not checked as ReadOnly
-                        {
-                            // The address mapping matches the refresh: rows below 128 map to
-                            // themselves, and later rows map to 128..255 of the selected page.
-                            msaManager.I2CWrite(Convert.ToByte(i < 128 ? i : (i % 128 + 128)), byte.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                            Thread.Sleep(delay);
-                        }
-                    }
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
+                catch (OverflowException)
+                {
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 this.Cursor = Cursors.Arrow;
                 ResumeMonitor();

@@ -460,8 +460,9 @@ namespace QUAREDEX {
                 return;
             }
             
+            PauseMonitor();
             this.Cursor = System.Windows.Input.Cursors.Wait;
-
+            try {
                 // The sequential path writes each page as one 128-byte block starting at offset
                 // 128; the other path writes byte by byte and selects the page again before every
                 // byte.
@@ -473,8 +474,8 @@ namespace QUAREDEX {
                     System.Threading.Thread.Sleep(10);
                     byte[] data = new byte[128];
                     for (int i = 0; i < 128; i++) {
-                        // Byte.Parse throws on a non-hex cell; no catch is present, so the wait
-                        // cursor would stay set.
+                        // Byte.Parse throws on a non-hex cell; the write stops there with a
+                        // message, and the cursor and monitor are restored.
                         data[i] = Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
                     }
                     msaManager.I2CSequentialWrite(128, data);
@@ -504,7 +505,13 @@ namespace QUAREDEX {
                         System.Threading.Thread.Sleep(10);
                     }
                 }
+            } catch (FormatException) {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            } catch (OverflowException) {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
             this.Cursor = System.Windows.Input.Cursors.Arrow;
+            ResumeMonitor();
         }
 
         /// <summary>

@@ -366,48 +366,59 @@ namespace QUAREDEX
             monitorControl?.Invoke(true);
             this.Cursor = System.Windows.Input.Cursors.Wait;
             const Int32 threadDelay = 10;
-            if (isSequentialWrite)
+            try
             {
-                // The sequential path writes one 128-byte block per pass. Pass 0 is the lower
-                // block at address 0. Pass j (1 to 4) selects page j-1 and writes at address 128.
-                for (int j = 0; j < 5; j++)
+                if (isSequentialWrite)
                 {
-                    if (j != 0)
+                    // The sequential path writes one 128-byte block per pass. Pass 0 is the lower
+                    // block at address 0. Pass j (1 to 4) selects page j-1 and writes at address 128.
+                    for (int j = 0; j < 5; j++)
                     {
-                        msaManager.I2CWrite(127, (byte)(j - 1));
-                        // A pause of threadDelay ms follows every page switch and every write.
+                        if (j != 0)
+                        {
+                            msaManager.I2CWrite(127, (byte)(j - 1));
+                            // A pause of threadDelay ms follows every page switch and every write.
+                            Thread.Sleep(threadDelay);
+                        }
+                        List<Byte> oTemp = new List<Byte>();
+                        for (int i = 0; i < 128; i++)
+                        {
+                            // Column 1 must hold plain hex digits with no "0x" prefix. Otherwise
+                            // Byte.Parse stops the write with a message, and the module is left
+                            // partly written.
+                            oTemp.Add(Byte.Parse(msaTable.Rows[i + (128 * j)][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                        }
+                        msaManager.I2CSequentialWrite((byte)(j < 1 ? 0 : 128), oTemp.ToArray());
+                        Thread.Sleep(threadDelay);
+                        oTemp.Clear();
+                    }
+                }
+                else
+                {
+                    // The byte-wise path issues 640 single writes, each followed by 10 ms, so one full
+                    // write takes at least 6.4 s plus the page switches.
+                    for (int j = 0; j < 640; j++)
+                    {
+                        if (j % 128 == 0 && j != 0)
+                        {
+
+                            msaManager.I2CWrite(127, (byte)((j / 128) - 1));
+                            Thread.Sleep(threadDelay);
+                        }
+                        // This uses the same index-to-address folding as the read, so the rows written
+                        // back match the rows that were read.
+                        msaManager.I2CWrite((byte)(j < 128 ? j : (j % 128) + 128), Byte.Parse(msaTable.Rows[j][1].ToString(), System.Globalization.NumberStyles.HexNumber));
                         Thread.Sleep(threadDelay);
                     }
-                    List<Byte> oTemp = new List<Byte>();
-                    for (int i = 0; i < 128; i++)
-                    {
-                        // Column 1 must hold plain hex digits with no "0x" prefix. Otherwise
-                        // Byte.Parse throws in the middle of the write and leaves the module
-                        // partly written.
-                        oTemp.Add(Byte.Parse(msaTable.Rows[i + (128 * j)][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                    }
-                    msaManager.I2CSequentialWrite((byte)(j < 1 ? 0 : 128), oTemp.ToArray());
-                    Thread.Sleep(threadDelay);
-                    oTemp.Clear();
                 }
             }
-            else
+            catch (FormatException)
             {
-                // The byte-wise path issues 640 single writes, each followed by 10 ms, so one full
-                // write takes at least 6.4 s plus the page switches.
-                for (int j = 0; j < 640; j++)
-                {
-                    if (j % 128 == 0 && j != 0)
-                    {
-
-                        msaManager.I2CWrite(127, (byte)((j / 128) - 1));
-                        Thread.Sleep(threadDelay);
-                    }
-                    // This uses the same index-to-address folding as the read, so the rows written
-                    // back match the rows that were read.
-                    msaManager.I2CWrite((byte)(j < 128 ? j : (j % 128) + 128), Byte.Parse(msaTable.Rows[j][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                    Thread.Sleep(threadDelay);
-                }
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
+            {
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
             this.Cursor = System.Windows.Input.Cursors.Arrow;
             monitorControl?.Invoke(false);

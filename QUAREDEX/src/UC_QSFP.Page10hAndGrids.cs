@@ -225,65 +225,76 @@ namespace QUAREDEX
             }
 
             monitorControl?.Invoke(true);
-            // The wait cursor is restored only at the end of the method, so an exception in
-            // between leaves it showing.
+            // The wait cursor is restored only at the end of the method, after a bad table value
+            // too.
             Cursor = System.Windows.Input.Cursors.Wait;
 
-            // The block path writes each 128-byte half in one I2CSequentialWrite starting at
-            // address 128, after switching the bank in byte 127. Rows 0-127 go to bank 16 and rows
-            // 128-255 go to bank 17.
-            if (isSequentialWrite == true)
+            try
             {
-                msaManager.I2CWrite(127, 16);
-                // The 10 ms pauses separate the bank switch from the data transfer and each
-                // transfer from the next step. Removing them changes the timing the module sees
-                // between those writes.
-                System.Threading.Thread.Sleep(10);
-                byte[] dataArray = new byte[128];
-                for (int i = 0; i < 128; i++)
-                {
-                    dataArray[i] = Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                }
-                msaManager.I2CSequentialWrite(128, dataArray);
-                // The 256 table rows must all hold two-digit-parseable hex, or Byte.Parse throws
-                // and the page is left half written.
-                System.Threading.Thread.Sleep(10);
-
-                dataArray = new byte[128];
-                msaManager.I2CWrite(127, 17);
-                System.Threading.Thread.Sleep(10);
-                for (int i = 128; i < 256; i++)
-                {
-                    dataArray[i - 128] = Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                }
-                msaManager.I2CSequentialWrite(128, dataArray);
-                System.Threading.Thread.Sleep(10);
-                dataArray = new byte[128];;
-            }
-            else
-            {
-                // The byte-by-byte path re-selects the bank before every single byte and pauses 10
-                // ms on each side. With 256 bytes at two 10 ms sleeps each, a full write waits at
-                // least about 5 seconds in sleeps alone.
-                for (int i = 0; i < 128; i++)
+                // The block path writes each 128-byte half in one I2CSequentialWrite starting at
+                // address 128, after switching the bank in byte 127. Rows 0-127 go to bank 16 and rows
+                // 128-255 go to bank 17.
+                if (isSequentialWrite == true)
                 {
                     msaManager.I2CWrite(127, 16);
+                    // The 10 ms pauses separate the bank switch from the data transfer and each
+                    // transfer from the next step. Removing them changes the timing the module sees
+                    // between those writes.
                     System.Threading.Thread.Sleep(10);
-                    // Row i in the first half lands at address i + 128. Example: row 5 is written
-                    // to 133 in bank 16.
-                    msaManager.I2CWrite((byte)(i + 128), Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                    byte[] dataArray = new byte[128];
+                    for (int i = 0; i < 128; i++)
+                    {
+                        dataArray[i] = Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    }
+                    msaManager.I2CSequentialWrite(128, dataArray);
+                    // The 256 table rows must all hold two-digit-parseable hex, or Byte.Parse stops
+                    // the write with a message and the page is left half written.
                     System.Threading.Thread.Sleep(10);
-                }
 
-                for (int i = 128; i < 256; i++)
-                {
+                    dataArray = new byte[128];
                     msaManager.I2CWrite(127, 17);
                     System.Threading.Thread.Sleep(10);
-                    // In the second half the row index is already in 128-255, so it is used as the
-                    // address unchanged.
-                    msaManager.I2CWrite((byte)i, Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                    for (int i = 128; i < 256; i++)
+                    {
+                        dataArray[i - 128] = Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    }
+                    msaManager.I2CSequentialWrite(128, dataArray);
                     System.Threading.Thread.Sleep(10);
+                    dataArray = new byte[128];;
                 }
+                else
+                {
+                    // The byte-by-byte path re-selects the bank before every single byte and pauses 10
+                    // ms on each side. With 256 bytes at two 10 ms sleeps each, a full write waits at
+                    // least about 5 seconds in sleeps alone.
+                    for (int i = 0; i < 128; i++)
+                    {
+                        msaManager.I2CWrite(127, 16);
+                        System.Threading.Thread.Sleep(10);
+                        // Row i in the first half lands at address i + 128. Example: row 5 is written
+                        // to 133 in bank 16.
+                        msaManager.I2CWrite((byte)(i + 128), Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                        System.Threading.Thread.Sleep(10);
+                    }
+
+                    for (int i = 128; i < 256; i++)
+                    {
+                        msaManager.I2CWrite(127, 17);
+                        System.Threading.Thread.Sleep(10);
+                        // In the second half the row index is already in 128-255, so it is used as the
+                        // address unchanged.
+                        msaManager.I2CWrite((byte)i, Byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
             monitorControl?.Invoke(false);
             Cursor = System.Windows.Input.Cursors.Arrow;

@@ -99,7 +99,11 @@ namespace QUAREDEX
             TextBox pageBox = sender == btn_setPageNumAdv ? tbox_pageNum2 : tbox_pageNum;
             if (pageBox.Text != "")
             {
-                MemPage = Convert.ToByte(pageBox.Text);
+                byte page;
+                if (byte.TryParse(pageBox.Text, out page))
+                    MemPage = page;
+                else
+                    MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

@@ -192,7 +192,11 @@ namespace QUAREDEX
         {
             if (tbox_pageNum.Text != "")
             {
-                MemPage = Convert.ToByte(tbox_pageNum.Text);
+                byte page;
+                if (byte.TryParse(tbox_pageNum.Text, out page))
+                    MemPage = page;
+                else
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -486,7 +490,11 @@ namespace QUAREDEX
         {
             if (tbox_pageNum2.Text != "")
             {
-                MemPage = Convert.ToByte(tbox_pageNum2.Text);
+                byte page;
+                if (byte.TryParse(tbox_pageNum2.Text, out page))
+                    MemPage = page;
+                else
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

@@ -564,53 +564,64 @@ namespace QUAREDEX
             // View the cursor w/ wait indicator
             this.Cursor = Cursors.Wait;
 
-            if (isSequentialWrite)
+            try
             {
-                // Pass 0 writes the lower page at 0x00 with no select. Passes 1–4 select page i −
-                // 1 and write 128 bytes at 0x80 from rows 128 × i onward.
-                for (int i = 0; i < 5; i++)
+                if (isSequentialWrite)
                 {
-                    if (i != 0) // Page select for the upper pages 00 thru 03
+                    // Pass 0 writes the lower page at 0x00 with no select. Passes 1–4 select page i −
+                    // 1 and write 128 bytes at 0x80 from rows 128 × i onward.
+                    for (int i = 0; i < 5; i++)
                     {
-                        msaManager.I2CWrite(0x7F, (byte)(i - 1));
+                        if (i != 0) // Page select for the upper pages 00 thru 03
+                        {
+                            msaManager.I2CWrite(0x7F, (byte)(i - 1));
+                            Thread.Sleep(10);
+                        }
+
+                        byte[] ByteBlock = new byte[128];
+
+                        // The lower page is written first because its last byte, row 127, lands on
+                        // address 0x7F, the page select register. The select for page 00 on the next
+                        // pass overwrites whatever value that row put there.
+                        for (int j = 0; j < 128; j++)
+                        {
+                            ByteBlock[j] = (Byte.Parse(msaTable.Rows[j + (128 * i)][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
+                        }
+
+                        msaManager.I2CSequentialWrite((byte)(i < 1 ? 0x00 : 0x80), ByteBlock);
                         Thread.Sleep(10);
+
+                        ByteBlock = new byte[128];
                     }
 
-                    byte[] ByteBlock = new byte[128];
-
-                    // The lower page is written first because its last byte, row 127, lands on
-                    // address 0x7F, the page select register. The select for page 00 on the next
-                    // pass overwrites whatever value that row put there.
-                    for (int j = 0; j < 128; j++)
-                    {
-                        ByteBlock[j] = (Byte.Parse(msaTable.Rows[j + (128 * i)][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
-                    }
-
-                    msaManager.I2CSequentialWrite((byte)(i < 1 ? 0x00 : 0x80), ByteBlock);
-                    Thread.Sleep(10);
-
-                    ByteBlock = new byte[128];
                 }
+                else
+                {
+                    for (int i = 0; i < 640; i++)
+                    {
+                        if (i % 128 == 0 && i != 0)
+                        {
+                            msaManager.I2CWrite(0x7F, (byte)((i / 128) - 1));
+                            Thread.Sleep(10);
 
+                        }
+                        msaManager.I2CWrite((byte)(i < 128 ? i : (i % 128) + 128), Byte.Parse(msaTable.Rows[i][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
+                        // There is a 10 ms pause after every write and select. This mode takes about
+                        // 644 × 10 ms ≈ 6.4 s in total.
+                        Thread.Sleep(10);
+
+                    }
+
+
+                }
             }
-            else
+            catch (FormatException)
             {
-                for (int i = 0; i < 640; i++)
-                {
-                    if (i % 128 == 0 && i != 0)
-                    {
-                        msaManager.I2CWrite(0x7F, (byte)((i / 128) - 1));
-                        Thread.Sleep(10);
-
-                    }
-                    msaManager.I2CWrite((byte)(i < 128 ? i : (i % 128) + 128), Byte.Parse(msaTable.Rows[i][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
-                    // There is a 10 ms pause after every write and select. This mode takes about
-                    // 644 × 10 ms ≈ 6.4 s in total.
-                    Thread.Sleep(10);
-
-                }
-
-
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             this.Cursor = Cursors.Arrow;
@@ -819,60 +830,71 @@ namespace QUAREDEX
             // View the cursor w/ wait indicator
             this.Cursor = Cursors.Wait;
 
-            if (isSequentialWrite)
+            try
             {
-                msaManager.I2CWrite(0x7F, (byte)0x10);
-                Thread.Sleep(10);
-                byte[] ByteBlock = new byte[128];
-
-                for (int j = 0; j < 128; j++)
-                {
-                    ByteBlock[j] = (Byte.Parse(msaTable2.Rows[j][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
-                }
-
-                // Both pages are written at 0x80 as 128-byte blocks. The first comes from rows
-                // 0–127 and the second from rows 128–255.
-                msaManager.I2CSequentialWrite((byte)(0x80), ByteBlock);
-                Thread.Sleep(10);
-
-                ByteBlock = new byte[128];
-
-                msaManager.I2CWrite(0x7F, (byte)0x11);
-                Thread.Sleep(10);
-
-                for (int j = 128; j < 256; j++)
-                {
-                    ByteBlock[j - 128] = (Byte.Parse(msaTable2.Rows[j][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
-                }
-
-                msaManager.I2CSequentialWrite((byte)(0x80), ByteBlock);
-                Thread.Sleep(10);
-
-                ByteBlock = new byte[128];
-            }
-            else
-            {
-                // The page is selected again before every byte. With a 10 ms pause after each
-                // select and each write, the 256 bytes take about 5.1 s.
-                for (int j = 0; j < 128; j++)
+                if (isSequentialWrite)
                 {
                     msaManager.I2CWrite(0x7F, (byte)0x10);
                     Thread.Sleep(10);
-                    msaManager.I2CWrite((byte)(j + 128), (Byte.Parse(msaTable2.Rows[j][1].ToString(), global::System.Globalization.NumberStyles.HexNumber)));
+                    byte[] ByteBlock = new byte[128];
+
+                    for (int j = 0; j < 128; j++)
+                    {
+                        ByteBlock[j] = (Byte.Parse(msaTable2.Rows[j][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
+                    }
+
+                    // Both pages are written at 0x80 as 128-byte blocks. The first comes from rows
+                    // 0–127 and the second from rows 128–255.
+                    msaManager.I2CSequentialWrite((byte)(0x80), ByteBlock);
                     Thread.Sleep(10);
 
-                }
+                    ByteBlock = new byte[128];
 
-                for (int i = 128; i < 256; i++)
-                {
                     msaManager.I2CWrite(0x7F, (byte)0x11);
                     Thread.Sleep(10);
-                    msaManager.I2CWrite((byte)(i), (Byte.Parse(msaTable2.Rows[i][1].ToString(), global::System.Globalization.NumberStyles.HexNumber)));
+
+                    for (int j = 128; j < 256; j++)
+                    {
+                        ByteBlock[j - 128] = (Byte.Parse(msaTable2.Rows[j][1].ToString(), global::System.Globalization.NumberStyles.HexNumber));
+                    }
+
+                    msaManager.I2CSequentialWrite((byte)(0x80), ByteBlock);
                     Thread.Sleep(10);
 
+                    ByteBlock = new byte[128];
                 }
+                else
+                {
+                    // The page is selected again before every byte. With a 10 ms pause after each
+                    // select and each write, the 256 bytes take about 5.1 s.
+                    for (int j = 0; j < 128; j++)
+                    {
+                        msaManager.I2CWrite(0x7F, (byte)0x10);
+                        Thread.Sleep(10);
+                        msaManager.I2CWrite((byte)(j + 128), (Byte.Parse(msaTable2.Rows[j][1].ToString(), global::System.Globalization.NumberStyles.HexNumber)));
+                        Thread.Sleep(10);
+
+                    }
+
+                    for (int i = 128; i < 256; i++)
+                    {
+                        msaManager.I2CWrite(0x7F, (byte)0x11);
+                        Thread.Sleep(10);
+                        msaManager.I2CWrite((byte)(i), (Byte.Parse(msaTable2.Rows[i][1].ToString(), global::System.Globalization.NumberStyles.HexNumber)));
+                        Thread.Sleep(10);
+
+                    }
 
 
+                }
+            }
+            catch (FormatException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
+            {
+                System.Windows.MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             monitorControl?.Invoke(false);

@@ -370,9 +370,13 @@ namespace QUAREDEX.User_Controls
         {
             if (tbox_pageNum.Text != "")
             {
-                // Convert.ToByte takes decimal text only. Text outside 0 to 255, or non-numeric
-                // text, throws here, and nothing in this handler catches it.
-                MemPage = Convert.ToByte(tbox_pageNum.Text);
+                // Only decimal text from 0 to 255 is taken. Other text is reported, and the page
+                // stays as it was.
+                byte page;
+                if (byte.TryParse(tbox_pageNum.Text, out page))
+                    MemPage = page;
+                else
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
         }
 
@@ -687,7 +691,11 @@ namespace QUAREDEX.User_Controls
         {
             if (tbox_pageNum2.Text != "")
             {
-                MemPage = Convert.ToByte(tbox_pageNum2.Text);
+                byte page;
+                if (byte.TryParse(tbox_pageNum2.Text, out page))
+                    MemPage = page;
+                else
+                    System.Windows.MessageBox.Show("Please validate your input value.", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
         }
 

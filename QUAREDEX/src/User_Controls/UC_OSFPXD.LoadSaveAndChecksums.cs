@@ -95,63 +95,76 @@ namespace QUAREDEX.User_Controls
                 Disconnected?.Invoke();
                 return;
             }
+            PauseMonitor();
             this.Cursor = Cursors.Wait;
 
-            // Sequential mode sends each bank as one 128-byte burst starting at offset 128;
-            // otherwise each byte is written singly.
-            if (isSequentialWrite)
+            try
             {
-                // Register 0x7F selects the page, so the page must be set before the data write
-                // that targets it. The 10 ms sleeps give the module time to settle between
-                // transactions.
-                msaManager.I2CWrite(0x7F, 0x10);
-                System.Threading.Thread.Sleep(10);
-                byte[] data = new byte[128];
-                for (int i = 0; i < 128; i++)
+                // Sequential mode sends each bank as one 128-byte burst starting at offset 128;
+                // otherwise each byte is written singly.
+                if (isSequentialWrite)
                 {
-                    // Column 1 holds the byte as hex text; a non-hex cell throws here and leaves
-                    // the cursor on Wait.
-                    data[i] = byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                }
-                msaManager.I2CSequentialWrite(128, data);
-                System.Threading.Thread.Sleep(10);
-                data = new byte[128];
-                msaManager.I2CWrite(0x7F, 0x11);
-                System.Threading.Thread.Sleep(10);
-                for (int i = 128; i < 256; i++)
-                {
-                    // Rows 128..255 are shifted into a fresh 0-based buffer, so row 200 lands at
-                    // data[72] and on the device at offset 200.
-                    data[i - 128] = byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
-                }
-                msaManager.I2CSequentialWrite(128, data);
-                System.Threading.Thread.Sleep(10);
-            }
-            else
-            {
-                for (int i = 0; i < 128; i++)
-                {
-                    // The page is reselected before every byte, which doubles the transaction
-                    // count but keeps each write on the right page.
+                    // Register 0x7F selects the page, so the page must be set before the data write
+                    // that targets it. The 10 ms sleeps give the module time to settle between
+                    // transactions.
                     msaManager.I2CWrite(0x7F, 0x10);
                     System.Threading.Thread.Sleep(10);
-                    // Rows 0..127 map to device offsets 128..255 on page 10h, so row 5 becomes
-                    // offset 133.
-                    msaManager.I2CWrite((byte)(i + 128), byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                    byte[] data = new byte[128];
+                    for (int i = 0; i < 128; i++)
+                    {
+                        // Column 1 holds the byte as hex text; a non-hex cell throws here and stops
+                        // the write with a message.
+                        data[i] = byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    }
+                    msaManager.I2CSequentialWrite(128, data);
                     System.Threading.Thread.Sleep(10);
-                }
-                for (int i = 128; i < 256; i++)
-                {
+                    data = new byte[128];
                     msaManager.I2CWrite(0x7F, 0x11);
                     System.Threading.Thread.Sleep(10);
-                    // Rows 128..255 already equal the upper-page offset, so no shift is applied
-                    // for page 11h.
-                    msaManager.I2CWrite((byte)i, byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                    for (int i = 128; i < 256; i++)
+                    {
+                        // Rows 128..255 are shifted into a fresh 0-based buffer, so row 200 lands at
+                        // data[72] and on the device at offset 200.
+                        data[i - 128] = byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    }
+                    msaManager.I2CSequentialWrite(128, data);
                     System.Threading.Thread.Sleep(10);
                 }
+                else
+                {
+                    for (int i = 0; i < 128; i++)
+                    {
+                        // The page is reselected before every byte, which doubles the transaction
+                        // count but keeps each write on the right page.
+                        msaManager.I2CWrite(0x7F, 0x10);
+                        System.Threading.Thread.Sleep(10);
+                        // Rows 0..127 map to device offsets 128..255 on page 10h, so row 5 becomes
+                        // offset 133.
+                        msaManager.I2CWrite((byte)(i + 128), byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                        System.Threading.Thread.Sleep(10);
+                    }
+                    for (int i = 128; i < 256; i++)
+                    {
+                        msaManager.I2CWrite(0x7F, 0x11);
+                        System.Threading.Thread.Sleep(10);
+                        // Rows 128..255 already equal the upper-page offset, so no shift is applied
+                        // for page 11h.
+                        msaManager.I2CWrite((byte)i, byte.Parse(msaTable2.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
+            {
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             this.Cursor = Cursors.Arrow;
+            ResumeMonitor();
         }
 
         private void cb_page1215_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -597,90 +610,101 @@ namespace QUAREDEX.User_Controls
                 ResumeMonitor();
                 return;
             }
-            if (isSequentialWrite == true)
+            try
             {
-                // Block j = 0 is lower memory and blocks 1..4 are pages 00h..03h. Contiguous runs
-                // of writable rows are sent as one burst each.
-                for (int j = 0; j < 5; j++)
+                if (isSequentialWrite == true)
+                {
+                    // Block j = 0 is lower memory and blocks 1..4 are pages 00h..03h. Contiguous runs
+                    // of writable rows are sent as one burst each.
+                    for (int j = 0; j < 5; j++)
+                    {
+
+                        if (j != 0)
+                        {
+                            msaManager.I2CWrite(127, (byte)(j - 1));
+                            System.Threading.Thread.Sleep(delay);
+                        }
+                        {
+                            List<byte> data = new List<byte>();
+                            int start = -1;
+                            bool swStart = false;
+                            for (int i = 0; i < 128; i++)
+                            {
+                                if (!RowisChecked[i + (128 * j)])
+                                {
+                                    if (start == -1)
+                                    {
+                                        start = i;
+                                        swStart = true;
+                                    }
+                                    data.Add(byte.Parse(msaTable.Rows[i + (128 * j)][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                                    // On page 03h the bursts are capped at 8 bytes and followed by an
+                                    // 80 ms pause, so a long run is split into multiple 8-byte writes.
+                                    if (j == 4 && (data.Count % 8) == 0 && data.Count != 0)
+                                    {
+                                        int st = start + 128;
+                                        msaManager.I2CSequentialWrite(st, data.ToArray());
+                                        System.Threading.Thread.Sleep(80);
+
+                                        data = new List<byte>();
+                                        swStart = false;
+                                        start = -1;
+                                    }
+                                }
+                                else if (swStart)
+                                {
+                                    // A read-only row ends the current run; the run is flushed at
+                                    // offset start, with 128 added for the upper pages.
+                                    msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, data.ToArray());
+                                    System.Threading.Thread.Sleep(delay);
+
+                                    data.Clear();
+
+                                    start = -1;
+                                    swStart = false;
+                                }
+                            }
+
+                            // Flushes the trailing run. When the run is empty, start is -1 and an
+                            // empty array is still passed.
+                            msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, data.ToArray());
+                            System.Threading.Thread.Sleep(delay);
+                            data.Clear();
+
+
+                            start = -1;
+                            swStart = false;
+                        }
+                    }
+                }
+
+                else
                 {
 
-                    if (j != 0)
+                    // Byte-by-byte path: page selection happens whenever row i lands on a 128
+                    // boundary, whether or not that row is writable.
+                    for (int i = 0; i < 640; i++)
                     {
-                        msaManager.I2CWrite(127, (byte)(j - 1));
-                        System.Threading.Thread.Sleep(delay);
-                    }
-                    {
-                        List<byte> data = new List<byte>();
-                        int start = -1;
-                        bool swStart = false;
-                        for (int i = 0; i < 128; i++)
+                        if (i % 128 == 0 && i != 0)
                         {
-                            if (!RowisChecked[i + (128 * j)])
-                            {
-                                if (start == -1)
-                                {
-                                    start = i;
-                                    swStart = true;
-                                }
-                                data.Add(byte.Parse(msaTable.Rows[i + (128 * j)][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                                // On page 03h the bursts are capped at 8 bytes and followed by an
-                                // 80 ms pause, so a long run is split into multiple 8-byte writes.
-                                if (j == 4 && (data.Count % 8) == 0 && data.Count != 0)
-                                {
-                                    int st = start + 128;
-                                    msaManager.I2CSequentialWrite(st, data.ToArray());
-                                    System.Threading.Thread.Sleep(80);
-
-                                    data = new List<byte>();
-                                    swStart = false;
-                                    start = -1;
-                                }
-                            }
-                            else if (swStart)
-                            {
-                                // A read-only row ends the current run; the run is flushed at
-                                // offset start, with 128 added for the upper pages.
-                                msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, data.ToArray());
-                                System.Threading.Thread.Sleep(delay);
-
-                                data.Clear();
-
-                                start = -1;
-                                swStart = false;
-                            }
+                            msaManager.I2CWrite(127, (byte)((i / 128) - 1));
+                            System.Threading.Thread.Sleep(delay);
                         }
-
-                        // Flushes the trailing run. When the run is empty, start is -1 and an
-                        // empty array is still passed.
-                        msaManager.I2CSequentialWrite(j < 1 ? start : start + 128, data.ToArray());
-                        System.Threading.Thread.Sleep(delay);
-                        data.Clear();
-
-
-                        start = -1;
-                        swStart = false;
+                        if (!RowisChecked[i])
+                        {
+                            msaManager.I2CWrite((byte)(i < 128 ? i : (i % 128) + 128), byte.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
+                            System.Threading.Thread.Sleep(delay);
+                        }
                     }
                 }
             }
-
-            else
+            catch (FormatException)
             {
-
-                // Byte-by-byte path: page selection happens whenever row i lands on a 128
-                // boundary, whether or not that row is writable.
-                for (int i = 0; i < 640; i++)
-                {
-                    if (i % 128 == 0 && i != 0)
-                    {
-                        msaManager.I2CWrite(127, (byte)((i / 128) - 1));
-                        System.Threading.Thread.Sleep(delay);
-                    }
-                    if (!RowisChecked[i])
-                    {
-                        msaManager.I2CWrite((byte)(i < 128 ? i : (i % 128) + 128), byte.Parse(msaTable.Rows[i][1].ToString(), System.Globalization.NumberStyles.HexNumber));
-                        System.Threading.Thread.Sleep(delay);
-                    }
-                }
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            catch (OverflowException)
+            {
+                MessageBox.Show("Please validate your input value.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             this.Cursor = Cursors.Arrow;
